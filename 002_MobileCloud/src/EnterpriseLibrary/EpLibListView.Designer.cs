@@ -1,0 +1,60 @@
+namespace MobileCloud.EnterpriseLibrary
+{
+    partial class EpLibListView
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.flowLayoutPanel = new GalroFen.ComView.NorsarelFlowPanel();
+            this.SuspendLayout();
+            // 
+            // flowLayoutPanel
+            // 
+            this.flowLayoutPanel.AutoScroll = true;
+            this.flowLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanel.Location = new System.Drawing.Point(0, 0);
+            this.flowLayoutPanel.Margin = new System.Windows.Forms.Padding(0);
+            this.flowLayoutPanel.MatchSize = false;
+            this.flowLayoutPanel.Name = "flowLayoutPanel";
+            this.flowLayoutPanel.PageSize = 100;
+            this.flowLayoutPanel.Size = new System.Drawing.Size(660, 430);
+            this.flowLayoutPanel.TabIndex = 1;
+            // 
+            // EpLibListView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.flowLayoutPanel);
+            this.Name = "EpLibListView";
+            this.Size = new System.Drawing.Size(660, 430);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private GalroFen.ComView.NorsarelFlowPanel flowLayoutPanel;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalroFen.Utils.Executor
+{
+    public interface IRunnable
+    {
+        void Run();
+    }
+}
