@@ -1,0 +1,1 @@
+namespace WebServer { static class Program { static void Main(string[] args) { } } }
