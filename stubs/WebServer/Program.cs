@@ -24,8 +24,13 @@ namespace WebServer
         public NameValueCollection Args = new NameValueCollection();
         public byte[] FileData;
         public User User;
+        /// The space a file call works in: the caller's own unless a share, fast transfer or library route sets it.
+        public string OwnerId, OwnerType;
 
-        public string this[string key] { get { return Args[key] ?? ""; } }
+        /// A parameter's first non-empty value (query and body may both carry it; names are case-insensitive).
+        public string this[string key] { get { return Args.GetValues(key)?.FirstOrDefault(v => v != "") ?? ""; } set { Args[key] = value; } }
+        public string Owner { get { return OwnerId ?? User.userId; } }
+        public string Space { get { return OwnerType ?? (this["ownerType"] == "" ? "0" : this["ownerType"]); } }
     }
 
     static class Program
@@ -78,7 +83,7 @@ namespace WebServer
                 lock (store)
                 {
                     string sid = call["sessionId"], uid;
-                    if (store.State.sessions.TryGetValue(sid, out uid) && (call["userId"] == "" || call["userId"] == uid))
+                    if (store.State.sessions.TryGetValue(sid, out uid) && (call["userId"] == "" || call.Args.GetValues("userId").Contains(uid)))
                         call.User = store.UserById(uid);
                     reply = call.User == null && !Routes.Open.Contains(path.Substring(prefix.Length))
                         ? Routes.Fail("未登录") : route(call);

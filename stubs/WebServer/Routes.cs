@@ -22,6 +22,12 @@
 //   ONLINE_CHECK             = /userManage/onlineCheck       (only dead code calls it; not served)
 //   (no constant; FrmGroupChat's missing member-list request, code 3) = /talk/getDisGroupMembers?discussGroupId=
 //   REGISTER                 = /cloud/public.html?path=cloud/vm_register (a browser page, like forgot-password; not served)
+// Paths that the new code of 002 (written where the first commit lacks the class) calls, served as named:
+//   /fileShare/download?fileId&shareId (SyncFoldUnit), /syncFileInfo/getSyncHistory?fileId|userId (SyncHistoryDlg),
+//   /FFTShare/sendFileInfo?fileId&userIds&content (SendInfoDialog), /company/addBannerUsers, /company/getComments,
+//   /company/addComment, /company/auditApply?applyId&status&reason, /cooperation/integration?coopId&fileId.
+// Share, FFT, link, label, safe-box, backup, version, notice, search, library and cooperation routes are in
+// Shares.cs, Transfers.cs, Spaces.cs and Library.cs.
 // Organisation tree (IMConstants): top department pid "ROOT" (ROOT_STR; 002 tests the same literal),
 // ROOT "current", NODE_USER 4, NODE_ENTERPRISE 5 (no site nodes are served), departments nodeType 1.
 using System;
@@ -35,7 +41,7 @@ using Newtonsoft.Json.Linq;
 
 namespace WebServer
 {
-    static class Routes
+    static partial class Routes
     {
         public static readonly HashSet<string> Open = new HashSet<string> {
             "/userManage/login", "/sysManage/getSystemName", "/sysManage/getCustomImage", "/userManage/captcha-image", "/update/im/update_c.xml" };
@@ -56,9 +62,9 @@ namespace WebServer
             { "/userManage/departmentTree", UserTree },
             { "/talk/getMyDisGroups", c => Ok(new JArray(Db.State.groups.Where(g => g.ownerId == c.User.userId || g.members.Contains(c.User.userId)).Select(GroupJson))) },
             { "/userManage/systemMsgCount", c => Ok(new JObject { { "count", Letters(c).Count(l => !l.read) } }) },
-            { "/userManage/systemMsg", c => Ok(new JObject { { "list", JArray.FromObject(Letters(c)) } }) },
-            { "/userManage/readAllSystemMsg", c => { foreach (var l in Letters(c)) l.read = true; Db.Save(); return Ok(null); } },
-            { "/userManage/clearAllSystemMsg", c => { Db.State.letters.RemoveAll(l => l.userId == c.User.userId); Db.Save(); return Ok(null); } },
+            { "/userManage/systemMsg", c => Ok(new JObject { { "list", JArray.FromObject(Letters(c).OrderByDescending(l => l.createTime)) } }) },
+            { "/userManage/readAllSystemMsg", c => { foreach (var l in Letters(c).Where(l => c["msgIds"] == "" || Split(c["msgIds"]).Contains(l.id))) l.read = true; Db.Save(); return Ok(null); } },
+            { "/userManage/clearAllSystemMsg", c => { Db.State.letters.RemoveAll(l => l.userId == c.User.userId && (c["msgIds"] == "" || Split(c["msgIds"]).Contains(l.id))); Db.Save(); return Ok(null); } },
             { "/personalcontrol/userfilelist", FileList },
             { "/personalcontrol/getFileInfo", c => { var f = Db.FileById(c["fileId"]); return f == null ? Fail("文件不存在") : Ok(FileJson(f)); } },
             { "/personalcontrol/getUserFileSize", c => Ok(new JObject { { "useSize", Unit(Db.UsedSize(c.User.userId)) }, { "totalSize", Unit(Quota) } }) },
@@ -102,6 +108,16 @@ namespace WebServer
             { "/talk/searchDisGroups", c => Ok(new JArray(Db.State.groups.Where(g => g.name.Contains(c["groupName"]))
                 .Select(g => new JObject { { "groupId", g.id }, { "groupName", g.name }, { "status", g.members.Contains(c.User.userId) ? 0 : 1 } }))) },
         };
+
+        static Routes()
+        {
+            foreach (var table in new[] { ShareTable, TransferTable, SpaceTable, LibraryTable })
+                foreach (var route in table) Table.Add(route.Key, route.Value);
+            // 001's group chat asks this site's /otherSiteFileShare/getFileBreakPos, and its upload task posts to the
+            // same path with uploadByBreakPos; there are no other sites, so both are the personal space's calls.
+            Table["/otherSiteFileShare/getFileBreakPos"] = Table["/personalcontrol/getFileBreakPos"];
+            Table["/otherSiteFileShare/uploadByBreakPos"] = Table["/personalcontrol/uploadByBreakPos"];
+        }
 
         static readonly Random random = new Random();
         static Store Db { get { return Program.Store; } }
@@ -172,35 +188,59 @@ namespace WebServer
         {
             return new JObject { { "id", f.id }, { "parentId", f.parentId }, { "ownerType", f.ownerType }, { "ownerId", f.ownerId },
                 { "fileType", f.fileType }, { "fileName", f.fileName }, { "norsarelFileName", f.fileName }, { "size", f.size }, { "hash", f.hash },
-                { "ctime", f.ctime }, { "mtime", f.mtime }, { "labelName", "" }, { "labelId", "" }, { "hasUpload", false } };
+                { "ctime", f.ctime }, { "mtime", f.mtime }, { "labelName", (string)Row("labels", f.labelId ?? "")?["labelName"] ?? "" }, { "labelId", f.labelId ?? "" }, { "hasUpload", false } };
         }
 
-        static object FileList(Call c)
+        static object FileList(Call c) { return Ok(new JArray(Sort(Db.Children(c.Owner, c.Space, c["parentId"]), c).Select(FileJson))); }
+
+        static bool Desc(Call c) { return c["asc"].Equals("desc", StringComparison.OrdinalIgnoreCase); }
+
+        /// Folders first, then by the call's `order` (fileName, size, ctime, mtime) and `asc`.
+        static IEnumerable<FileNode> Sort(IEnumerable<FileNode> files, Call c)
         {
-            string order = c["order"];
+            string order = c["order"].ToLowerInvariant();
             Func<FileNode, object> key = order == "size" ? f => (object)f.size : order == "ctime" ? f => f.ctime : order == "mtime" ? f => f.mtime : (Func<FileNode, object>)(f => f.fileName);
-            var files = Db.Children(c.User.userId, c["ownerType"] == "" ? "0" : c["ownerType"], c["parentId"]).OrderBy(f => f.fileType);
-            var sorted = c["asc"].Equals("desc", StringComparison.OrdinalIgnoreCase) ? files.ThenByDescending(key) : files.ThenBy(key);
-            return Ok(new JArray(sorted.Select(FileJson)));
+            var folders = files.OrderBy(f => f.fileType);
+            return Desc(c) ? folders.ThenByDescending(key) : folders.ThenBy(key);
         }
+
+        /// Rows by the call's `order` key (else `fallback`) and `asc`.
+        static IEnumerable<JObject> Sort(IEnumerable<JObject> rows, Call c, string fallback)
+        {
+            string order = c["order"] != "" ? c["order"] : fallback;
+            Func<JObject, string> key = r => (string)(r[order] ?? r[fallback]) ?? "";
+            return Desc(c) ? rows.OrderByDescending(key) : rows.OrderBy(key);
+        }
+
+        static string[] Split(string ids) { return ids.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries); }
+        static JObject Row(string table, string id) { return Db.Rows(table).FirstOrDefault(r => (string)r["id"] == id); }
 
         static FileNode NewNode(Call c, string name, int fileType)
         {
-            var f = new FileNode { id = Store.NewId(), parentId = c["parentId"], ownerId = c.User.userId, ownerType = c["ownerType"] == "" ? "0" : c["ownerType"],
-                fileName = name, fileType = fileType, ctime = Store.Now(), mtime = Store.Now() };
+            name = BaseName(name);
+            var f = new FileNode { id = Store.NewId(), parentId = c["parentId"], ownerId = c.Owner, ownerType = c.Space,
+                fileName = name, fileType = fileType, ctime = Store.Now(), mtime = Store.Now(), creatorId = c.User.userId };
             Db.State.files.Add(f);
             return f;
         }
 
+        /// A name without the local folders some clients send with it.
+        static string BaseName(string name) { return name.Substring(name.LastIndexOfAny(new[] { '/', '\\' }) + 1); }
+
         static FileNode Sibling(Call c, string name, int fileType)
         {
-            return Db.Children(c.User.userId, c["ownerType"] == "" ? "0" : c["ownerType"], c["parentId"]).FirstOrDefault(f => f.fileName == name && f.fileType == fileType);
+            name = BaseName(name);
+            return Db.Children(c.Owner, c.Space, c["parentId"]).FirstOrDefault(f => f.fileName == name && f.fileType == fileType);
         }
 
         /// New folder (type 0) or new empty document in parentId; body `&ownerId&ownerType&type&parentId&path`.
-        static object Create(Call c)
+        static object Create(Call c) { return Create(c, c["type"] == "0" ? 0 : 1); }
+
+        /// createAssignTypeFile: `type` names the document kind, the result is always a file.
+        static object CreateFile(Call c) { return Create(c, 1); }
+
+        static object Create(Call c, int fileType)
         {
-            int fileType = c["type"] == "0" ? 0 : 1;
             if (c["fileName"] == "") return Fail("名称不能为空");
             if (Sibling(c, c["fileName"], fileType) != null) return Fail("该名称已存在");
             if (c["parentId"] != "" && Db.FileById(c["parentId"]) == null) return Fail("父文件夹不存在");
@@ -212,7 +252,7 @@ namespace WebServer
 
         static string OverQuota(Call c, long size, FileNode replaced)
         {
-            return Db.UsedSize(c.User.userId) - (replaced == null ? 0 : replaced.size) + size > Quota ? "存储空间容量不足，不允许上传" : null;
+            return Db.UsedSize(c.Owner) - (replaced == null ? 0 : replaced.size) + size > Quota ? "存储空间容量不足，不允许上传" : null;
         }
 
         /// Instant upload: a file with this hash and size is already stored, so its content is reused.
@@ -229,6 +269,7 @@ namespace WebServer
 
         static FileNode Keep(Call c, FileNode old, string content, bool move)
         {
+            if (old != null && c["needCreateVersion"].ToLowerInvariant() != "false") Snapshot(old);
             FileNode f = old ?? NewNode(c, c["fileName"], 1);
             string target = Db.ContentPath(f);
             if (File.Exists(target)) File.Delete(target);
@@ -254,9 +295,9 @@ namespace WebServer
         /// success false with data = bytes received so far, the finished one its file object.
         static object Upload(Call c)
         {
-            long size = long.Parse(c["size"]), breakPos = long.Parse(c["breakpos"] == "" ? "0" : c["breakpos"]);
+            long size = long.Parse(c["size"]), breakPos = long.Parse(c["breakpos"] != "" ? c["breakpos"] : c["startPos"] != "" ? c["startPos"] : "0");
             FileNode old = Sibling(c, c["fileName"], 1);
-            if (old != null && c["needReplace"] != "true") return Fail("文件已存在");
+            if (old != null && c["needReplace"].ToLowerInvariant() != "true") return Fail("文件已存在");
             string refuse = OverQuota(c, size, old) ?? LockedByOther(c, old);
             if (refuse != null) return Fail(refuse, -1);
             if (c.FileData == null) return Fail("没有上传文件", -1);
@@ -273,9 +314,10 @@ namespace WebServer
 
         /// The file's bytes (a folder's as one zip archive) from startPos, at most destSize of them,
         /// with the headers the download task reads: Content-Length, fileSize, hash, contentType.
-        static object Download(Call c)
+        static object Download(Call c) { return Download(c, Db.FileById(c["fileId"])); }
+
+        static object Download(Call c, FileNode f)
         {
-            FileNode f = Db.FileById(c["fileId"]);
             if (f == null || f.deleteTime != null) return Fail("文件不存在");
             byte[] all = f.fileType == 1 ? File.ReadAllBytes(Db.ContentPath(f)) : Zip(f);
             long start = c["startPos"] == "" ? 0 : Math.Min(long.Parse(c["startPos"]), all.Length);
@@ -364,13 +406,14 @@ namespace WebServer
             return Ok(null);
         }
 
-        static List<Letter> Letters(Call c) { return Db.State.letters.Where(l => l.userId == c.User.userId).ToList(); }
+        /// The caller's system messages of the types he takes (getAllMSGTypes).
+        static List<Letter> Letters(Call c) { return Db.State.letters.Where(l => l.userId == c.User.userId && MsgTypes(c).Contains(l.type ?? "0")).ToList(); }
 
         /// Applies a change to each of the user's files in the comma-separated ids.
         static object Own(Call c, string ids, Action<FileNode> change)
         {
             var files = ids.Split(',').Select(Db.FileById).ToList();
-            if (files.Any(f => f == null || f.ownerId != c.User.userId)) return Fail("文件不存在");
+            if (files.Any(f => f == null || f.ownerId != c.Owner)) return Fail("文件不存在");
             files.ForEach(change);
             Db.Save();
             return Ok(null);
@@ -388,7 +431,7 @@ namespace WebServer
         static object Rename(Call c)
         {
             FileNode f = Db.FileById(c["fileId"]);
-            if (f == null || f.ownerId != c.User.userId) return Fail("文件不存在");
+            if (f == null || f.ownerId != c.Owner) return Fail("文件不存在");
             if (c["newName"] == "") return Fail("名称不能为空");
             if (Db.Children(f.ownerId, f.ownerType, f.parentId).Any(x => x != f && x.fileName == c["newName"] && x.fileType == f.fileType)) return Fail("该名称已存在");
             f.fileName = c["newName"];
@@ -404,9 +447,13 @@ namespace WebServer
             return path == "" ? "/" : path;
         }
 
+        /// The caller's deleted files, by deleter names (csv) and a deleteTime range when given.
         static object RecycleList(Call c)
         {
-            var files = Db.State.files.Where(f => f.ownerId == c.User.userId && f.deleteTime != null);
+            string start = c["startDate"], end = c["endDate"];
+            var files = Db.State.files.Where(f => f.ownerId == c.User.userId && f.deleteTime != null
+                && (c["deleteUserNames"] == "" || Split(c["deleteUserNames"]).Contains(NameOf(f.delOperatorId, false)))
+                && string.CompareOrdinal(f.deleteTime, start) >= 0 && (end == "" || string.CompareOrdinal(f.deleteTime.Substring(0, Math.Min(end.Length, f.deleteTime.Length)), end) <= 0));
             var sorted = c["asc"].Equals("desc", StringComparison.OrdinalIgnoreCase) ? files.OrderByDescending(f => f.deleteTime) : files.OrderBy(f => f.deleteTime);
             return Ok(new JArray(sorted.Select(f => new JObject { { "id", f.id }, { "fileType", f.fileType }, { "fileName", f.fileName }, { "deleteTime", f.deleteTime },
                 { "delOperatorName", NameOf(f.delOperatorId, false) }, { "path", PathOf(f) }, { "size", f.fileType == 1 ? f.size : Db.Descendants(f).Sum(x => x.size) } })));
@@ -417,10 +464,10 @@ namespace WebServer
         {
             refuse = null;
             FileNode to = Db.FileById(c["toid"]);
-            if (c["toid"] != "" && (to == null || to.fileType != 0 || to.ownerId != c.User.userId)) refuse = "目标文件夹不存在";
-            else if (from.Any(f => f == null || f.ownerId != c.User.userId)) refuse = "文件不存在";
+            if (c["toid"] != "" && (to == null || to.fileType != 0 || to.ownerId != c.Owner)) refuse = "目标文件夹不存在";
+            else if (from.Any(f => f == null || f.ownerId != c.Owner && f.ownerId != c.User.userId)) refuse = "文件不存在";
             else if (to != null && from.Any(f => f == to || Db.Descendants(f).Contains(to))) refuse = "不能移动到自身或其子文件夹中";
-            else if (from.Any(f => Db.Children(c.User.userId, f.ownerType, c["toid"]).Any(x => x != f && x.fileName == f.fileName && x.fileType == f.fileType))) refuse = "目标文件夹中已存在同名文件";
+            else if (from.Any(f => Db.Children(c.Owner, to == null ? c.Space : to.ownerType, c["toid"]).Any(x => x != f && x.fileName == f.fileName && x.fileType == f.fileType))) refuse = "目标文件夹中已存在同名文件";
             return to;
         }
 
@@ -428,9 +475,15 @@ namespace WebServer
         {
             var from = c["fromid"].Split(',').Select(Db.FileById).ToList();
             string refuse;
-            Target(c, from, out refuse);
+            FileNode to = Target(c, from, out refuse);
             if (refuse != null) return Fail(refuse);
-            foreach (var f in from) { f.parentId = c["toid"]; f.mtime = Store.Now(); }
+            string space = to == null ? c.Space : to.ownerType;
+            foreach (var f in from)
+            {
+                f.parentId = c["toid"];
+                f.mtime = Store.Now();
+                foreach (var x in Db.Descendants(f).Concat(new[] { f })) { x.ownerId = c.Owner; x.ownerType = space; }
+            }
             Db.Save();
             return Ok(null);
         }
@@ -439,21 +492,22 @@ namespace WebServer
         {
             var from = c["fromid"].Split(',').Select(Db.FileById).ToList();
             string refuse;
-            Target(c, from, out refuse);
+            FileNode to = Target(c, from, out refuse);
             if (refuse == null) refuse = OverQuota(c, from.Sum(f => f.size + Db.Descendants(f).Sum(x => x.size)), null);
             if (refuse != null) return Fail(refuse);
-            foreach (var f in from) CopyTree(f, c["toid"]);
+            foreach (var f in from) CopyTree(f, c["toid"], c.Owner, to == null ? c.Space : to.ownerType);
             Db.Save();
             return Ok(null);
         }
 
-        static void CopyTree(FileNode f, string parentId)
+        static FileNode CopyTree(FileNode f, string parentId, string ownerId, string ownerType, string name = null)
         {
-            var copy = new FileNode { id = Store.NewId(), parentId = parentId, ownerId = f.ownerId, ownerType = f.ownerType, fileName = f.fileName,
-                fileType = f.fileType, size = f.size, hash = f.hash, ctime = Store.Now(), mtime = Store.Now() };
+            var copy = new FileNode { id = Store.NewId(), parentId = parentId, ownerId = ownerId, ownerType = ownerType, fileName = name ?? f.fileName,
+                fileType = f.fileType, size = f.size, hash = f.hash, ctime = Store.Now(), mtime = Store.Now(), creatorId = f.creatorId };
             Db.State.files.Add(copy);
             if (f.fileType == 1) File.Copy(Db.ContentPath(f), Db.ContentPath(copy));
-            foreach (var child in Db.State.files.Where(x => x.parentId == f.id && x.deleteTime == null).ToList()) CopyTree(child, copy.id);
+            foreach (var child in Db.Kids(f.id).ToList()) CopyTree(child, copy.id, ownerId, ownerType);
+            return copy;
         }
 
         static string NameOf(string id, bool group)

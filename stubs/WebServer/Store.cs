@@ -1,6 +1,7 @@
-// Stand-in data of the cloud web service: departments and users from seed.json, and what the
-// clients send (sessions, changed passwords, files and folders with content on disk, locks,
-// discussion groups, chat history), kept in <data>/state.json and <data>/files/.
+// Stand-in data of the cloud web service: departments, users, notices and libraries from seed.json,
+// and what the clients send (sessions, changed passwords, files and folders with content on disk,
+// versions, locks, discussion groups, chat history, and the rows of shares, member groups, fast
+// transfers, links, labels …), kept in <data>/state.json and <data>/files/.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +9,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace WebServer
 {
@@ -21,8 +23,9 @@ namespace WebServer
 
     class FileNode
     {
-        public string id, parentId = "", ownerId, ownerType = "0", fileName, hash = "", ctime, mtime, lockUserId, deleteTime, delOperatorId;
-        public int fileType;
+        public string id, parentId = "", ownerId, ownerType = "0", fileName, hash = "", ctime, mtime, lockUserId, deleteTime, delOperatorId, labelId, versionOf, creatorId;
+        public int fileType, historyNum;
+        public bool historyStatus;
         public long size;
     }
 
@@ -32,7 +35,7 @@ namespace WebServer
         public List<string> members = new List<string>();
     }
 
-    class Letter { public string id, userId, title, content, createTime, msgType; public bool read; }
+    class Letter { public string id, userId, title, content, createTime, type; public bool read; }
 
     class SyncFolder { public string id, userId, cloudFoldId, cloudFoldPath, isLock, localFoldPath, lockLocalPath, lockPassword, syncType, machineId; }
 
@@ -47,6 +50,7 @@ namespace WebServer
         public List<Department> departments = new List<Department>();
         public List<User> users = new List<User>();
         public List<Group> groups = new List<Group>();
+        public List<JObject> notices = new List<JObject>(), libraries = new List<JObject>();
     }
 
     class State
@@ -58,6 +62,10 @@ namespace WebServer
         public List<Message> messages = new List<Message>();
         public List<Letter> letters = new List<Letter>();
         public List<SyncFolder> syncs = new List<SyncFolder>();
+        public Dictionary<string, string> safePwd = new Dictionary<string, string>(), msgTypes = new Dictionary<string, string>();
+        public HashSet<string> safeOpen = new HashSet<string>();
+        /// Rows by table name (shares, memberGroups, ffts, relations, links, labels, receipts, searches …).
+        public Dictionary<string, List<JObject>> tables = new Dictionary<string, List<JObject>>();
     }
 
     class Store
@@ -103,9 +111,18 @@ namespace WebServer
 
         public FileNode FileById(string id) { return State.files.FirstOrDefault(f => f.id == id); }
 
+        public List<JObject> Rows(string table)
+        {
+            List<JObject> rows;
+            if (!State.tables.TryGetValue(table, out rows)) State.tables[table] = rows = new List<JObject>();
+            return rows;
+        }
+
+        public IEnumerable<FileNode> Kids(string parentId) { return State.files.Where(f => f.parentId == parentId && f.deleteTime == null && f.versionOf == null); }
+
         public IEnumerable<FileNode> Children(string ownerId, string ownerType, string parentId)
         {
-            return State.files.Where(f => f.ownerId == ownerId && f.ownerType == ownerType && f.parentId == (parentId ?? "") && f.deleteTime == null);
+            return State.files.Where(f => f.ownerId == ownerId && f.ownerType == ownerType && f.parentId == (parentId ?? "") && f.deleteTime == null && f.versionOf == null);
         }
 
         public IEnumerable<FileNode> Descendants(FileNode folder)
@@ -127,6 +144,7 @@ namespace WebServer
         {
             using (var fs = System.IO.File.OpenRead(path)) return Hex(MD5.Create().ComputeHash(fs));
         }
+        public static string Md5Bytes(byte[] b) { return Hex(MD5.Create().ComputeHash(b)); }
         static string Hex(byte[] b) { return string.Concat(b.Select(x => x.ToString("x2"))); }
     }
 }

@@ -188,6 +188,58 @@ namespace WebServer.Tests
         }
 
         [Fact]
+        public void ShareIsSeenByItsTargetsDirectlyOrThroughAMemberGroupOnlyWhileOpen()
+        {
+            string owner = Auth(Login("zhangsan", "123456")), reader = Auth(Login("lisi", "123456")), other = Auth(Login("wangfang", "123456"));
+            string all = "/fileShare/getAllFileShare?start=-1&limit=-1&order=cTime&asc=desc&hideType=1";
+            Func<string, bool> sees = auth => ((JArray)server.Get(all + auth)["data"]["fileShareViews"]).Any(v => (string)v["fileName"] == "季度资料");
+            JObject share = (JObject)server.Get("/fileShare/createSyncFileShare?fileName=" + Uri.EscapeDataString("季度资料") + "&fileShares=" + Uri.EscapeDataString("[{\"targetId\":\"1002\",\"type\":0,\"permission\":\"11000\"}]") + owner)["data"];
+            string enter = "/fileShare/getEnterFileShare?" + "&otherType=1&parentId=" + share["fileId"] + "&start=0&limit=0&order=fileName&asc=ASC&setPermissionStatus=0&shareId=" + share["shareId"];
+            Assert.True(sees(reader));
+            Assert.Equal("11000", (string)((JArray)server.Get(all + reader)["data"]["fileShareViews"]).First(v => (string)v["fileName"] == "季度资料")["permission"]);
+            Assert.False(sees(other));
+            Assert.False((bool)server.Get(enter + other)["success"]);
+            Assert.Equal("没有操作权限", (string)server.Get("/fileShare/create?fileName=x" + reader, "&shareId=" + share["shareId"] + "&type=0&parentId=" + share["fileId"])["msg"]);
+            string group = (string)server.Get("/groupManage/createNumberGroup?groupName=" + Uri.EscapeDataString("市场组") + owner, "&hasNumberGroup=false&userSiteIds=&groupIds=&userIds=1003")["data"]["id"];
+            server.Get("/fileShare/addSharePersonGroup?" + owner, "fileId=" + share["fileId"] + "&fileShares=" + Uri.EscapeDataString("[{\"targetId\":\"" + group + "\",\"type\":1,\"permission\":\"11111\"}]") + "&shareId=" + share["shareId"]);
+            Assert.True(sees(other) && !sees(reader));
+            Assert.True((bool)server.Get("/fileShare/create?fileName=x" + other, "&shareId=" + share["shareId"] + "&type=0&parentId=" + share["fileId"])["success"]);
+            Assert.Equal("x", (string)((JArray)server.Get(enter + owner)["data"]).Single()["fileName"]);
+            server.Get("/fileShare/closeFileShare?shareId=" + share["shareId"] + owner);
+            Assert.False(sees(other));
+            Assert.True(sees(owner));
+        }
+
+        [Fact]
+        public void FastTransferKeepsItsUploadPasswordReadCountAndReceivers()
+        {
+            string sender = Auth(Login("chenjie", "123456")), receiver = Auth(Login("lisi", "123456")), other = Auth(Login("wangfang", "123456"));
+            string id = (string)Upload(sender, "合同.txt", Encoding.UTF8.GetBytes("合同正文"), 0, Encoding.UTF8.GetBytes("合同正文").Length)["data"]["id"];
+            JObject fft = (JObject)server.Get("/FFTShare/createFFTForFileIds?ownerId=1005&fileIds=" + id + "&readDate=&uploadPassWd=pw1&readCount=1&uploadDate=" + sender + "&userIds=1002@localhost&linkType=2&jsonStr=t1")["data"];
+            Assert.Equal("t1", (string)fft["jsonStr"]);
+            string relation = (string)fft["fftRelationInfos"].Single()["id"];
+            Assert.Equal("密码错误", (string)server.Get("/FFTShare/checkUploadPassWd?outerLinkId=" + fft["id"] + "&passWd=pw2" + receiver)["msg"]);
+            Assert.True((bool)server.Get("/FFTShare/checkUploadPassWd?outerLinkId=" + fft["id"] + "&passWd=pw1" + receiver)["success"]);
+            string receive = "/FFTShare/receiveFileForUser?fftRelationId=" + relation + "&isDownLoad=True&path=";
+            Assert.Equal("合同正文", new WebClient { Encoding = Encoding.UTF8 }.DownloadString(server.Base + receive + receiver));
+            Assert.Equal("该FFT已超过访问次数", (string)server.Get(receive + receiver)["msg"]);
+            Assert.Equal("该FFT已被删除", (string)server.Get(receive + other)["msg"]);
+        }
+
+        [Fact]
+        public void SafeBoxAnswersLockUntilThisSessionGivesItsPassword()
+        {
+            string first = Auth(Login("wangfang", "123456")), second = Auth(Login("wangfang", "123456"));
+            string list = "/secretCabDeploy/getSecretFile?ownerType=3&parentId=&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc";
+            Assert.False((bool)server.Get("/secretCabDeploy/isHasSafeBox?" + first)["success"]);
+            Assert.Equal("LOCK", (string)server.Get(list + first)["msg"]);
+            Assert.True((bool)server.Get("/secretCabDeploy/loginSafeBox?passWd=" + Md5("s1") + first)["success"]);
+            Assert.True((bool)server.Get(list + first)["success"]);
+            Assert.Equal("LOCK", (string)server.Get(list + second)["msg"]);
+            Assert.Equal("密码错误", (string)server.Get("/secretCabDeploy/loginSafeBox?passWd=" + Md5("s2") + second)["msg"]);
+        }
+
+        [Fact]
         public void CallWithoutLiveSessionAnswersNotLoggedIn()
         {
             JObject reply = server.Get("/personalcontrol/getUserFileSize?ownerId=1001&ownerType=0&userId=1001&sessionId=dead");
