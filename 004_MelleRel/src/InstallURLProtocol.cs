@@ -20,8 +20,9 @@ namespace MelleRel
         }
         protected override void OnAfterInstall(IDictionary savedState)
         {
-            string strApplicationExePath = Path.GetDirectoryName(Context.Parameters["AssemblyPath"]) + "\\" 
-                + "WordInDOTNET.exe";
+            // Mono's installutil hands the installer no Context; AssemblyPath is then this assembly's own path.
+            string assemblyPath = Context != null ? Context.Parameters["AssemblyPath"] : GetType().Assembly.Location;
+            string strApplicationExePath = Path.Combine(Path.GetDirectoryName(assemblyPath), "WordInDOTNET.exe");
 
             // The quoted "%1" passes the whole link as one argument, even when it contains spaces.
             string strCommand = strApplicationExePath + " \"%1\"";

@@ -218,6 +218,14 @@ namespace GalroFen.DAO
             return future.Get();
         }
 
+        /// <summary>
+        /// Runs the operation in a transaction, as ExecuteSQLRequest(operation, false) does.
+        /// </summary>
+        public T ExecuteSQLRequest<T>(SqlOperation<T> operation)
+        {
+            return ExecuteSQLRequest(operation, false);
+        }
+
         public int GetDBFreelistCount()
         {
             int count = 0;

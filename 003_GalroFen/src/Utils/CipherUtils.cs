@@ -1,5 +1,4 @@
 using System.Security.Cryptography;
-using zlib;
 
 namespace GalroFen.Utils
 {

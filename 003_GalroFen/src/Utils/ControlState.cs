@@ -8,6 +8,8 @@ namespace GalroFen.Utils
         Focus,
         Disabled,
         Selected,
-        None
+        None,
+        // 待定: the state a label starts in, before the first mouse event
+        PENGDING = None
     }
 }

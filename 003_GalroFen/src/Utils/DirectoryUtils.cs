@@ -180,9 +180,9 @@ namespace GalroFen.Utils
 
             public long GetLastModified()
             {
-                // Reads a file named "renlenia.db" rather than DB_FILE_NAME. A missing file gives
-                // the FileInfo default time instead of throwing, so such accounts sort last.
-                return new FileInfo(Path.Combine(GetDbDir(), "renlenia.db")).LastWriteTimeUtc.Ticks;
+                // A missing file gives the FileInfo default time instead of throwing, so such
+                // accounts sort last.
+                return new FileInfo(Path.Combine(GetDbDir(), DB_FILE_NAME)).LastWriteTimeUtc.Ticks;
             }
 
             public string GetSigDir()
@@ -235,9 +235,8 @@ namespace GalroFen.Utils
             }
             COMM_APP_DATA_DIR = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             APP_DATA_DIR = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            // Throws when there is no entry assembly, for example under some hosts or test
-            // runners.
-            RENLENIA_INSTALL_DIR = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            // Hosts such as test runners have no entry assembly; this library's folder stands in.
+            RENLENIA_INSTALL_DIR = Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? typeof(DirectoryUtils).Assembly).Location);
             Preconditions.CheckState(!string.IsNullOrEmpty(APP_DATA_DIR), "No application data? how can we work without it???",
                 new object[0]);
             try

@@ -12,8 +12,8 @@ namespace GalroFen.Utils
     public class IniFile
     {
         public string path;
-        private static readonly string USER_PATH = string.Concat(DirectoryUtils.RENLENIA_SETTING_DIR, "\\setting.ini");
-        private static readonly string DEFAULT_PATH = string.Concat(System.Windows.Forms.Application.StartupPath, "\\setting.ini");
+        private static readonly string USER_PATH = Path.Combine(DirectoryUtils.RENLENIA_SETTING_DIR, "setting.ini");
+        private static readonly string DEFAULT_PATH = Path.Combine(System.Windows.Forms.Application.StartupPath, "setting.ini");
         private static IniFile iniFile;
         [DllImport("kernel32", CharSet = CharSet.Ansi)]
         private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);

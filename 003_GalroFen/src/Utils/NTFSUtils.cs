@@ -1,8 +1,4 @@
 using log4net;
-using Norsarel.Collections;
-using Norsarel.Datas;
-using Norsarel.IO;
-using Norsarel.Logger;
 using System;
 using System.IO;
 using System.Security.AccessControl;
