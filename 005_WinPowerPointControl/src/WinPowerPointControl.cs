@@ -135,6 +135,9 @@ namespace WinPowerPointControl
             // created only once.
             if (powerpoint == null)
                 powerpoint = new Microsoft.Office.Interop.PowerPoint.ApplicationClass();
+            powerpoint.PresentationBeforeSave += this.OnSave;
+            powerpoint.PresentationBeforeClose += this.OnClose;
+            powerpoint.PresentationOpen += this.OnOpenDoc;
         }
 
         private void CleanUnhandledAppInstance()
@@ -510,6 +513,9 @@ namespace WinPowerPointControl
                         // The key is the file path, so loading the same path twice makes Add
                         // throw. The empty catch below swallows that.
                         openedPresentations.Add(filename, pre);
+                        pptWnd = FindWindow("PPTFrameClass", null);
+                        SetParent(pptWnd, this.Handle.ToInt32());
+                        this.OnResize();
                     }
                 }
                 if (presentation == null)

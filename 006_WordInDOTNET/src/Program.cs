@@ -31,45 +31,7 @@ namespace WordInDOTNET
 
             string[] Args = Environment.GetCommandLineArgs();
 
-            string prefix = "norsarel://";
-            string Path = HttpUtility.UrlDecode(
-                Args[1].Substring(prefix.Length),
-                Encoding.GetEncoding("utf-8"));
-
-            int length3 = Path.Length;
-            if (Path[length3 - 1] == '/')
-            {
-                Path = Path.Substring(0, length3 - 1);
-            }
-
-            StringBuilder builder = new StringBuilder();
-            try
-            {
-                using (StreamReader reader = File.OpenText(Path))
-                {
-                    string s = "";
-                    while ((s = reader.ReadLine()) != null)
-                    {
-                        builder.Append(s);
-                    }
-                }
-            }
-            catch (IOException exception)
-            {
-                MessageBox.Show(exception.ToString());
-            }
-            string argstring = HttpUtility.UrlDecode(builder.ToString(),
-              Encoding.GetEncoding("utf-8"));
-
-            string constr = argstring;
-
-            string[] CS1 = constr.Split('&');
-            Dictionary<string, string> UrlParam = new Dictionary<string, string>();
-            foreach (var dd in CS1)
-            {
-                string[] stKeyValue = dd.Split('=');
-                UrlParam.Add(stKeyValue[0], stKeyValue[1]);
-            }
+            Dictionary<string, string> UrlParam = frmMain.ReadLink(Args[1]);
             bool isFileList = false;
             //可能是导览FileList
             if (UrlParam.ContainsKey("fileId"))

@@ -83,6 +83,7 @@ namespace WordInDOTNET
                 StreamReader httpStreamReader = new StreamReader(httpResponse.GetResponseStream(), encoding);
                 
                 strResult = httpStreamReader.ReadToEnd();
+                httpResponse.Close();
                 
             }
             catch (UriFormatException uriE)
