@@ -720,10 +720,6 @@ namespace MobileCloud
 
                 }
             }
-
-
-
-            graphics.Dispose();
         }
         private void DrawImage(Graphics g, ListViewItem item, bool selected)
         {
@@ -1039,7 +1035,7 @@ namespace MobileCloud
 
         private void CloudMainForm_Resize(object sender, EventArgs e)
         {
-            if (searchSetting.Visible)
+            if (searchSetting != null && searchSetting.Visible)
             {
                 searchSetting.Location = new Point(this.Width- searchSetting.Width - 1, 143);
             }
@@ -1798,7 +1794,7 @@ namespace MobileCloud
                     Hashtable tablewatchers = new Hashtable();
 
                     // one drive letter...
-                    foreach (string driveLetter in Directory.GetLogicalDrives())
+                    foreach (string driveLetter in Util.GetDropRoots())
                     {
                         if (Directory.Exists(driveLetter))
                         {
@@ -2554,7 +2550,7 @@ namespace MobileCloud
         {
             if (string.Equals(Program.MAIN_TITLE, "晨星移动云"))
             {
-                e.Graphics.DrawImage(Properties.Resources.sugonlogo, new Rectangle(14, 4, 96, 14));
+                e.Graphics.DrawImage(Properties.Resources.norsarellogo, new Rectangle(14, 4, 96, 14));
                 return;
             }
             e.Graphics.DrawImage(Properties.Resources.logo_white, new Rectangle(7, 4, 14, 14));

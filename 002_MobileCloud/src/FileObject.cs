@@ -1,6 +1,5 @@
 using log4net;
 using log4net.Repository;
-using MobileCloud.Controller.active;
 using MobileCloud.Model;
 using MobileCloud.Model.Enumeration;
 using MobileCloud.Properties;
@@ -17,6 +16,7 @@ namespace MobileCloud
     /// </summary>
     public class FileObject
     {
+        public const int FILE_TYPE_FILE = (int)MobileCloud.Model.Enumeration.FileType.FILE, FILE_TYPE_FOLD = (int)MobileCloud.Model.Enumeration.FileType.FOLD;
         /// <summary>
         /// KeyId is assigned on construction from Util.GenerateId, so it identifies a node even
         /// when Id is still empty, as it is for a local-only entry.

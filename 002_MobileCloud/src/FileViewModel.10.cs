@@ -8,15 +8,12 @@ using Newtonsoft.Json.Linq;
 
 using MobileCloud.Com;
 using MobileCloud.Dialog;
-using MobileCloud.Data;
 using System.Diagnostics;
 using System.Web;
 
 using GalroFen;
 using ControlExs;
 using ControlExs.ControlExs.Controls.MessageBox;
-using MobileCloud.SyncFolder.Data;
-using MobileCloud.SyncFolder;
 using MobileCloud.Model;
 
 namespace MobileCloud
@@ -36,7 +33,7 @@ namespace MobileCloud
             }
         }
 
-        public void GetTroucFileShare(SugonFileInfo file, string sortType, string sortOrder="ASC")
+        public void GetTroucFileShare(NorsarelFileInfo file, string sortType, string sortOrder="ASC")
         {
             string type = file.GetStringValueOfJson("otherType");
             string shareId = file.GetStringValueOfJson("shareId");
@@ -56,7 +53,7 @@ namespace MobileCloud
             }
             if (!string.IsNullOrEmpty(url))
             {
-                List<SugonFileInfo> lstData = GetFileParent(file.ParentId);
+                List<NorsarelFileInfo> lstData = GetFileParent(file.ParentId);
                 for (int i = lstData.Count - 1; i >= 0; i--)
                 {
                     lstData[i].ObjData = file.ObjData;
@@ -67,7 +64,7 @@ namespace MobileCloud
             }
         }
 
-        public void GetEnterFileShare(SugonFileInfo file, string sortType, string sortOrder = "ASC")
+        public void GetEnterFileShare(NorsarelFileInfo file, string sortType, string sortOrder = "ASC")
         {
             string type = file.GetStringValueOfJson("otherType");
             string shareId = file.GetStringValueOfJson("shareId");
@@ -104,7 +101,7 @@ namespace MobileCloud
             }
         }
 
-        private void CloseFileShare(SugonFileInfo file)
+        private void CloseFileShare(NorsarelFileInfo file)
         {
             string shareId = file.GetStringValueOfJson("shareId");
             string url = Program.UI.BasicUrl + "/fileShare/closeFileShare?shareId=" + shareId + Util.GetUserMustIds(userInfo);
@@ -114,7 +111,7 @@ namespace MobileCloud
                 task.Execute(url, true);
             }
         }
-        private void OpenFileShare(SugonFileInfo file)
+        private void OpenFileShare(NorsarelFileInfo file)
         {
             string shareId = file.GetStringValueOfJson("shareId");
             string url = Program.UI.BasicUrl + "/fileShare/openFileShare?shareId=" + shareId + Util.GetUserMustIds(userInfo);
@@ -125,12 +122,12 @@ namespace MobileCloud
             }
         }
 
-        private void DeleteFileShare(List<SugonFileInfo> fileList)
+        private void DeleteFileShare(List<NorsarelFileInfo> fileList)
         {
             string ids = "";
             for (int i = 0; i < fileList.Count; i++)
             {
-                SugonFileInfo file = fileList[i];
+                NorsarelFileInfo file = fileList[i];
                 string shareId = file.GetStringValueOfJson("shareId");
                 ids += shareId;
                 if (i < fileList.Count - 1)
@@ -247,7 +244,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
         /// <returns></returns>
         private string GetNameByParentId(string parentId)
         {
-            foreach (SugonFileInfo info in fileInfoList)
+            foreach (NorsarelFileInfo info in fileInfoList)
             {
                 string id = info.Id;
                 if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.TRANSFER_FFT)
@@ -361,7 +358,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
             task.Execute(url, param, true);
         }
         //复制共享地址
-        private void CopyFFTAddress(SugonFileInfo fft)
+        private void CopyFFTAddress(NorsarelFileInfo fft)
         {
             string address = fft.GetStringValueOfJson("url");
             string linkType = fft.GetStringValueOfJson("linkType");
@@ -399,9 +396,9 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
             Util.ShowMessageBox("该FFT地址已复制到系统剪切板", MyMessageBoxIcon.Information, Program.UI.MainForm);
         }
         //关闭地址
-        private void CloseFFT(SugonFileInfo fft)
+        private void CloseFFT(NorsarelFileInfo fft)
         {
-            SugonFileInfo file = fileListView.SelectedItems[0].Tag as SugonFileInfo;
+            NorsarelFileInfo file = fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
             string id = fft.GetStringValueOfJson("id");
             NetRequestTask task = new NetRequestTask(182, this);
             string url = "";
@@ -423,7 +420,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
             task.Execute(url, param, true);
         }
 
-        private void FFTSetting(SugonFileInfo fft)
+        private void FFTSetting(NorsarelFileInfo fft)
         {
             CreateFFTDialog dlg = new CreateFFTDialog("", 1, fft);
             dlg.DialogType = 27;
@@ -561,7 +558,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
                 string ids = "";
                 for (int i = 0; i < fileListView.Items.Count; i++)
                 {
-                    SugonFileInfo fi = fileListView.Items[i].Tag as SugonFileInfo;
+                    NorsarelFileInfo fi = fileListView.Items[i].Tag as NorsarelFileInfo;
                     if (i == (fileListView.Items.Count - 1))
                         ids = ids + fi.Id;
                     else
@@ -746,7 +743,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
                             bool hasSynchronizingBackupFile = false;
                             foreach (ListViewItem item in fileListView.SelectedItems)
                             {
-                                SugonFileInfo fi = item.Tag as SugonFileInfo;
+                                NorsarelFileInfo fi = item.Tag as NorsarelFileInfo;
                                 if (fi.ObjType == FileObjectType.BackupFileView)
                                 {
                                     SyncFoldUnit unit = GetSyncFoldUnit(fi.Tag as SyncFoldInfo);
@@ -779,7 +776,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
                         }
                         else if (num == 1)
                         {
-                            SugonFileInfo fi = fileListView.SelectedItems[0].Tag as SugonFileInfo;
+                            NorsarelFileInfo fi = fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
                             if (fi != null && fi.ObjType == FileObjectType.BackupFileView)
                             {
                                 SyncFoldInfo folderInfo = fi.Tag as SyncFoldInfo;
@@ -834,7 +831,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
                 case 225:
                     break;
                 case 224:
-                    var file = fileListView.SelectedItems[0].Tag as SugonFileInfo;
+                    var file = fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
                     if (file != null && file.ObjType == FileObjectType.BackupFileView)
                     {
                         SyncFoldUnit unit = GetSyncFoldUnit(file.Tag as SyncFoldInfo);

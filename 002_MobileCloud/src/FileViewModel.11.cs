@@ -7,20 +7,17 @@ using System.Web;
 using System.Windows.Forms;
 using ControlExs;
 using ControlExs.Controls.MessageBox;
-using MobileCloud.app.LocalCode;
+using ControlExs.ControlExs.Controls.MessageBox;
 using MobileCloud.Cooperation;
 using MobileCloud.Dialog;
-using MobileCloud.Enterprise;
 using MobileCloud.EnterpriseLibrary;
 using MobileCloud.Model;
 using MobileCloud.Properties;
-using MobileCloud.personalControl;
 using MobileCloud.SyncFile;
 using Newtonsoft.Json.Linq;
 using System.Diagnostics;
 using GalroFen;
 using GalroFen.Dialog;
-using NorsarelSkinForm.Layout;
 
 
 namespace MobileCloud

@@ -2,8 +2,6 @@ using ControlExs.ControlExs.Classes.Wrapper;
 using ControlExs.ControlExs.Controls.MessageBox;
 using log4net;
 using MobileCloud.Dialog;
-using MobileCloud.Fail;
-using MobileCloud.Messagebox;
 using MobileCloud.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

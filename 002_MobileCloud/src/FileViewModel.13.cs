@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GalroFen;
-using GalroFen.Controls;
 using Newtonsoft.Json.Linq;
 
 using Newtonsoft.Json;

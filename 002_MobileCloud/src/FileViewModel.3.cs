@@ -4,25 +4,11 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MobileCloud.Policy;
-using MobileCloud.Log;
 using ControlExs.ControlExs.Controls.MessageBox;
 using ControlExs.ControlExs.Controls;
-using MobileCloud.NorsarelUpdate;
-using MobileCloud.Controller;
-using MobileCloud.MobileService;
-using MobileCloud.Config;
-using MobileCloud.UI;
-using MobileCloud.UI.ShareCenter;
-using MobileCloud.SysInfo;
-using MobileCloud.NorsarelUser;
 using ControlExs.ControlExs.Controls.ContentPanel;
 using GalroFen;
-using MobileCloud.Protocol;
-using MobileCloud.ICSClient;
 using Microsoft.Win32;
-using MobileCloud.Share;
-using MobileCloud.Plugin;
 
 namespace MobileCloud
 {

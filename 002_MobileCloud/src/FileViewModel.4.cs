@@ -1,11 +1,4 @@
 using ControlExs.ControlExs.Controls.MessageBox;
-using MobileCloud.Common;
-using MobileCloud.Config;
-using MobileCloud.Connection.netProtocol.api;
-using MobileCloud.Connection.netProtocol.callback;
-using MobileCloud.Connection.netProtocol.connect;
-using MobileCloud.Forms;
-using MobileCloud.GlobalData;
 using Newtonsoft.Json;
 using System;
 using System.IO;
@@ -71,7 +64,7 @@ namespace MobileCloud
                         // Running takes precedence over paused or pausing.
                         if (Program.ISVERSION2)
                         {
-                            FileSync.SyncFoldUnit unit = Program.MainController.SyncFileModel.GetSyncFoldUnit(tempFileInfo);
+                            SyncFoldUnit unit = Program.MainController.SyncFileModel.GetSyncFoldUnit(tempFileInfo);
                             if (unit != null)
                             {
                                 if (unit.IsRunning())
@@ -404,7 +397,7 @@ namespace MobileCloud
                             Program.UI.MainForm.MainMenubar.SetMenuByActionType((int)ActionType.MEMU_EXIT_FILE_GROUP, false);
                             Program.UI.MainForm.MainFileManger.SetVisible(true);
                             Program.UI.MainForm.MainFileManger.SetValue(-1);
-                            RequestReceiveList("receiveTime", "DESC");
+                            RequestReceiveList("receiveTime", "DESC", "", -1, -1, "");
                         }
                         else
                         {
@@ -429,7 +422,7 @@ namespace MobileCloud
                             }
                             Program.UI.MainForm.MainMenubar.SetMenuByActionType((int)ActionType.MEMU_FFT_FILE_EXIT, false);
                             Program.UI.MainForm.MainFileManger.SetValue(-1);
-                            RequestFFTList("ctime");
+                            RequestFFTList("ctime", "DESC", "", -1, -1, "");
                         }
                         else
                         {

@@ -12,7 +12,6 @@ using ControlExs.ControlExs.Controls.MessageBox;
 using Microsoft.Win32;
 using MobileCloud.Model;
 using MobileCloud.CloudFile;
-using GalroFen.Log;
 
 
 /***

@@ -10,8 +10,6 @@ using ControlExs.ControlExs.Controls.MessageBox;
 using System.Threading;
 using ControlExs;
 using Newtonsoft.Json.Linq;
-using MobileCloud.Set;
-using MobileCloud.SafeBoxHelper;
 using MobileCloud.Model;
 
 namespace MobileCloud
@@ -52,7 +50,7 @@ namespace MobileCloud
             {
                 for (int j = 0; j < selectedItemData.Count; j++)
                 {
-                    SugonFileInfo temp = selectedItemData[j] as SugonFileInfo;
+                    NorsarelFileInfo temp = selectedItemData[j] as NorsarelFileInfo;
                     if (j == selectedItemData.Count - 1)
                     {
                         selectIds += temp.TargetFileId;
@@ -67,7 +65,7 @@ namespace MobileCloud
             {
                 for (int j = 0; j < fileListView.SelectedItems.Count; j++)
                 {
-                    SugonFileInfo temp = fileListView.SelectedItems[j].Tag as SugonFileInfo;
+                    NorsarelFileInfo temp = fileListView.SelectedItems[j].Tag as NorsarelFileInfo;
                     if (j == fileListView.SelectedItems.Count - 1)
                     {
                         selectIds += temp.TargetFileId;
@@ -88,7 +86,7 @@ namespace MobileCloud
             {
                 for (int j = 0; j < selectedItemData.Count; j++)
                 {
-                    SugonFileInfo temp = selectedItemData[j] as SugonFileInfo;
+                    NorsarelFileInfo temp = selectedItemData[j] as NorsarelFileInfo;
                     if (j == selectedItemData.Count - 1)
                     {
                         selectIds += temp.Id;
@@ -103,7 +101,7 @@ namespace MobileCloud
             {
                 for (int j = 0; j < fileListView.SelectedItems.Count; j++)
                 {
-                    SugonFileInfo temp = fileListView.SelectedItems[j].Tag as SugonFileInfo;
+                    NorsarelFileInfo temp = fileListView.SelectedItems[j].Tag as NorsarelFileInfo;
                     if (j == fileListView.SelectedItems.Count - 1)
                     {
                         selectIds += temp.Id;
@@ -122,7 +120,7 @@ namespace MobileCloud
             bool isFile = false;
             for (int j = 0; j < fileListView.SelectedItems.Count; j++)
             {
-                SugonFileInfo temp = fileListView.SelectedItems[j].Tag as SugonFileInfo;
+                NorsarelFileInfo temp = fileListView.SelectedItems[j].Tag as NorsarelFileInfo;
                 if (temp.FileType == 0)
                 {
                     isFile = true;
@@ -139,7 +137,7 @@ namespace MobileCloud
             {
                 for (int j = 0; j < selectedItemData.Count; j++)
                 {
-                    SugonFileInfo temp = selectedItemData[j] as SugonFileInfo;
+                    NorsarelFileInfo temp = selectedItemData[j] as NorsarelFileInfo;
                     if (temp.ObjType == FileObjectType.FileLabel)
                     {
                         if (j == selectedItemData.Count - 1)
@@ -157,7 +155,7 @@ namespace MobileCloud
 
             for (int j = 0; j < fileListView.SelectedItems.Count; j++)
             {
-                SugonFileInfo temp = fileListView.SelectedItems[j].Tag as SugonFileInfo;
+                NorsarelFileInfo temp = fileListView.SelectedItems[j].Tag as NorsarelFileInfo;
                 if (temp.ObjType == FileObjectType.FileLabel)
                 {
                     if (j == fileListView.SelectedItems.Count - 1)
@@ -178,7 +176,7 @@ namespace MobileCloud
             for (int j = fileListView.SelectedItems.Count - 1; j >= 0; j--)
             {
                 ListViewItem item = fileListView.SelectedItems[j];
-                SugonFileInfo fileInfo = item.Tag as SugonFileInfo;
+                NorsarelFileInfo fileInfo = item.Tag as NorsarelFileInfo;
                 if (fileInfo != null)
                 {
                     fileInfoList.Remove(fileInfo);
@@ -187,12 +185,12 @@ namespace MobileCloud
             }
         }
 
-        public List<SugonFileInfo> GetSeleteFileInfoList()
+        public List<NorsarelFileInfo> GetSeleteFileInfoList()
         {
-            List<SugonFileInfo> selectedList = new List<SugonFileInfo>();
+            List<NorsarelFileInfo> selectedList = new List<NorsarelFileInfo>();
             for (int j = 0; j < fileListView.SelectedItems.Count; j++)
             {
-                SugonFileInfo fileInfo = fileListView.SelectedItems[j].Tag as SugonFileInfo;
+                NorsarelFileInfo fileInfo = fileListView.SelectedItems[j].Tag as NorsarelFileInfo;
                 selectedList.Add(fileInfo);
             }
             return selectedList;
@@ -220,7 +218,7 @@ namespace MobileCloud
             }
             else if (CurrentWorkspace == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE)
             {//共享文件
-                SugonFileInfo temp = GetSeleteFileInfoList()[0];
+                NorsarelFileInfo temp = GetSeleteFileInfoList()[0];
                 string shareId = temp.GetStringValueOfJson("shareId");
                 string otherSiteId = temp.GetStringValueOfJson("otherSiteId");
                 string url = "";
@@ -285,7 +283,7 @@ namespace MobileCloud
                 String nodeIds = "";
                 for (int j = 0; j < fileListView.SelectedItems.Count; j++)
                 {
-                    SugonFileInfo temp = fileListView.SelectedItems[j].Tag as SugonFileInfo;
+                    NorsarelFileInfo temp = fileListView.SelectedItems[j].Tag as NorsarelFileInfo;
                     if (j == fileListView.SelectedItems.Count - 1)
                     {
                         nodeIds += temp.GetStringValueOfJson("nodeId");
@@ -305,7 +303,7 @@ namespace MobileCloud
         {
             foreach (ListViewItem item in fileListView.SelectedItems)
             {
-                SugonFileInfo fileInfo = item.Tag as SugonFileInfo;
+                NorsarelFileInfo fileInfo = item.Tag as NorsarelFileInfo;
                 if (fileInfo.ReceiveType == "1")
                 {
                     return true;
@@ -460,7 +458,7 @@ namespace MobileCloud
             List<String> upFileNames = new List<string>();
             for (int j = 0; j < fileListView.Items.Count; j++)
             {
-                SugonFileInfo temp = fileListView.Items[j].Tag as SugonFileInfo;
+                NorsarelFileInfo temp = fileListView.Items[j].Tag as NorsarelFileInfo;
                 upFileNames.Add(temp.FileName.Trim());
             }
             foreach (string fileName in fileNames)

@@ -4,13 +4,11 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using ControlExs;
+using ControlExs.ControlExs.Controls.MessageBox;
 using ControlExs.Controls.DataGridViewEx;
-using Logger;
-using MobileCloud.Common;
 using MobileCloud.Dialog;
 using MobileCloud.EditFile;
 using MobileCloud.FileTransfer;
-using MobileCloud.FileTransfer.DataTransferObject;
 using MobileCloud.Model;
 using GalroFen;
 using Newtonsoft.Json.Linq;
@@ -27,7 +25,7 @@ namespace MobileCloud
         /// folder. When isOpen is false the user picks a save folder. openType 1 opens read-only,
         /// and openType 2 skips the browser viewer for company library files.
         /// </summary>
-        public void DownlaodFile(SugonFileInfo file, bool isOpen, WorkSpaceEnum ws,int openType=0)
+        public void DownlaodFile(NorsarelFileInfo file, bool isOpen, WorkSpaceEnum ws,int openType=0)
         {
             // Kept in fields so that the callbacks this class implements can tell later which
             // workspace and mode started the transfer.
@@ -59,7 +57,7 @@ namespace MobileCloud
 
                 //如果远程打开支持方式为sugon办公打开(sugonOffice端只支持office,pdf,text和图片，其他都用网盘客户端打开,文档压缩包等是用客户端打开并远程编辑)
 
-                if (!FileEditedLocally(ws) && MobileCloud.Util.IsOpenBySugonOffice(file.FileName))
+                if (!FileEditedLocally(ws) && MobileCloud.Util.IsOpenByNorsarelOffice(file.FileName))
                 {
                     string url = "";
                     string fileId = "";
@@ -152,7 +150,7 @@ namespace MobileCloud
                                 JToken da = jo["data"];
                                 if (da != null && da is JObject)
                                 {
-                                    SugonFileInfo sfiData = new SugonFileInfo();
+                                    NorsarelFileInfo sfiData = new NorsarelFileInfo();
                                     sfiData.Id = Util.objToString(da["id"]);
                                     sfiData.ParentId = Util.objToString(da["parentId"]);
                                     sfiData.OwnerType = Util.objToString(da["ownerType"]);
@@ -237,7 +235,7 @@ namespace MobileCloud
                     fs.Write(buf, 0, buf.Length);
                     fs.Close();
 
-                    OpenFileBySugonOffice(path, fileId, openType);
+                    OpenFileByNorsarelOffice(path, fileId, openType);
 
                     return;
                 }
@@ -254,7 +252,7 @@ namespace MobileCloud
                     {
                         fileId = file.FileID;
                     }
-                     OpenBySugonPlayer(fileId);
+                     OpenByNorsarelPlayer(fileId);
                     
                     return;
                 }
@@ -358,7 +356,7 @@ namespace MobileCloud
                                     JToken da = jo["data"];
                                     if (da != null && da is JObject)
                                     {
-                                        SugonFileInfo sfiData = new SugonFileInfo();
+                                        NorsarelFileInfo sfiData = new NorsarelFileInfo();
                                         sfiData.Id = Util.objToString(da["id"]);
                                         sfiData.ParentId = Util.objToString(da["parentId"]);
                                         sfiData.OwnerType = Util.objToString(da["ownerType"]);
@@ -463,7 +461,7 @@ namespace MobileCloud
                         }
                         // IsZip must match the ".zip" suffix chosen for filePath above.
                         dfTask.IsZip = file.IsFold();
-                        dfTask.SugonFileInfo = file;
+                        dfTask.NorsarelFileInfo = file;
                         dfTask.DownloadWorkSpace = Program.MainController.CurrentWorkspace;
 
                         // Folders pass a size of 0 because their archive size is not known

@@ -1,16 +1,10 @@
 using ControlExs.ControlExs.Menu;
 using ControlExs.ControlExs.Controls.MessageBox;
 using MobileCloud.FileTransfer;
-using MobileCloud.OperateFileference.AddToSafeBox;
-using MobileCloud.OperateFileference.Move_or_paste;
-using MobileCloud.OperateFileference.Shareout;
-using MobileCloud.Util;
 using MobileCloud.Dialog;
-using MobileCloud.Plugin;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GalroFen.Dialog;
-using GalroFen.Log;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -20,14 +14,10 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using ControlExs.ControlExs;
-using MobileCloud.Client.Common;
 using MobileCloud.Model;
-using MobileCloud.OperateFileference.DelSafeCollect;
 using System.Reflection;
-using MobileCloud.Views;
 using ControlExs.ControlExs.Web;
 using System.Resources;
-using MobileCloud.Object;
 namespace MobileCloud
 {
     public partial class FileViewModel:INetCallback,ISyncFileCallback,IActionCallback,IDialogCallback,IMsgboxCallback

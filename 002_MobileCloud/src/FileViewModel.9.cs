@@ -13,15 +13,14 @@ using System.Xml.Serialization;
 using GalroFen;
 using System.Collections;
 using System.Management;
-using MobileCloud.Biz;
 
 namespace MobileCloud
 {
     public partial class FileViewModel : INetCallback, ISyncFileCallback, IActionCallback, IDialogCallback, IMsgboxCallback
     {
-        private void OpenFileBySugonOffice(string url, string fileId, int openType)
+        private void OpenFileByNorsarelOffice(string url, string fileId, int openType)
         {
-            string clsid = Util.SearchSugonOffice("sugon\\shell\\open","");
+            string clsid = Util.SearchNorsarelOffice("norsarel\\shell\\open","");
             editFileId = fileId;
             if (!string.IsNullOrEmpty(clsid))
             {
@@ -44,7 +43,7 @@ namespace MobileCloud
                     // Assigning a new ProcessStartInfo replaces the FileName set above.
                     // EnableRaisingEvents and the Exited handler belong to the Process, not the
                     // start info, so this assignment keeps them.
-                    officePro.StartInfo = new ProcessStartInfo(clsid, "sugon://" + param.ToString());
+                    officePro.StartInfo = new ProcessStartInfo(clsid, "norsarel://" + param.ToString());
                     
                     officePro.Start();
                     // This call blocks the calling thread until the editor process exits, so
@@ -70,7 +69,7 @@ namespace MobileCloud
         /// cached dialog is still usable, that dialog loads the new URL. Otherwise a new dialog is
         /// created and replaces the cached reference.
         /// </summary>
-        private void OpenBySugonPlayer(string fileId)
+        private void OpenByNorsarelPlayer(string fileId)
         {
             string url = Program.UI.BasicUrl + "/video_player.html#url=" + Program.UI.BasicUrl + "/videoplay/openVideo"
               + Util.GetUserMustIds(userInfo) + "&fileId=" + fileId + "&versionType=0&appFlag=2";
@@ -107,7 +106,7 @@ namespace MobileCloud
         /// Workspaces not listed here leave url null, so no request is sent and the user gets no
         /// message. requestType is not read.
         /// </summary>
-        public void RenameFile(int requestType, string newName, SugonFileInfo fileInfo)
+        public void RenameFile(int requestType, string newName, NorsarelFileInfo fileInfo)
         {
             if (!ValidFileName(newName))
             {
@@ -311,7 +310,7 @@ namespace MobileCloud
                     string formids = string.Empty;
                     for (int i = 0; i < fileListView.SelectedItems.Count; i++)
                     {
-                        SugonFileInfo info = fileListView.SelectedItems[i].Tag as SugonFileInfo;
+                        NorsarelFileInfo info = fileListView.SelectedItems[i].Tag as NorsarelFileInfo;
                         formids += info.Id;
                         if (i != fileListView.SelectedItems.Count - 1)
                         {
@@ -430,12 +429,12 @@ namespace MobileCloud
         /// returns null, so callers must check for null. The raw "ObjData" field is copied as a
         /// JObject, and the record may hold null there.
         /// </summary>
-        public static SugonFileInfo parseFileObject(object jobj)
+        public static NorsarelFileInfo parseFileObject(object jobj)
         {
             try
             {
                 JObject obj = (JObject)jobj;
-                SugonFileInfo info = new SugonFileInfo();
+                NorsarelFileInfo info = new NorsarelFileInfo();
 
                 info.Id = Util.objToString(obj["id"]);
                 info.ParentId = Util.objToString(obj["parentId"]);
@@ -443,7 +442,7 @@ namespace MobileCloud
                 info.OwnerId = Util.objToString(obj["ownerId"]);
                 info.FileType = Util.ObjToInt32(obj["fileType"]);
                 info.FileName = Util.objToString(obj["fileName"]);
-                info.SugonFileName = Util.objToString(obj["sugonFileName"]);
+                info.NorsarelFileName = Util.objToString(obj["norsarelFileName"]);
                 info.FileSize = Util.ObjToInt64(obj["size"]);
                 info.Hash = Util.objToString(obj["hash"]);
                 info.Ctime = Util.objToString(obj["ctime"]);
@@ -723,7 +722,7 @@ namespace MobileCloud
                             {
                                 if (jtoken is JObject || ((JProperty)jtoken).Value is JObject)
                                 {
-                                    SugonFileInfo info = new SugonFileInfo();
+                                    NorsarelFileInfo info = new NorsarelFileInfo();
                                     JObject jj = (JObject)jtoken;
                                     info.ObjType = FileObjectType.FileLabel;
                                     info.ObjData = jj;
@@ -735,7 +734,7 @@ namespace MobileCloud
                                     // non-numeric fileType. An empty or missing size becomes 0.
                                     info.FileType = Convert.ToInt32(Util.objToString(jj["fileType"]));
                                     info.FileName = Util.objToString(jj["fileName"]);
-                                    info.SugonFileName = Util.objToString(jj["sugonFileName"]);
+                                    info.NorsarelFileName = Util.objToString(jj["norsarelFileName"]);
                                     info.FileSize = Convert.ToInt64(String.IsNullOrEmpty(Util.objToString(jj["size"])) ? "0" : Util.objToString(jj["size"]));
                                     info.Hash = Util.objToString(jj["hash"]);
                                     info.Ctime = Util.objToString(jj["ctime"]);
@@ -831,7 +830,7 @@ namespace MobileCloud
             }
             if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER)
             {
-                SugonFileInfo fileinfo = fileListView.SelectedItems[0].Tag as SugonFileInfo;
+                NorsarelFileInfo fileinfo = fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
                 string shareId = fileinfo.GetStringValueOfJson("shareId");
                 dialog.ShareId = shareId;
                 dialog.ShareFile = fileinfo;
@@ -843,7 +842,7 @@ namespace MobileCloud
                 String selectFileNodeIdIds = "";
                 for (int i = 0; i < fileListView.SelectedItems.Count; i++)
                 {
-                    SugonFileInfo fileSelected = fileListView.SelectedItems[i].Tag as SugonFileInfo;
+                    NorsarelFileInfo fileSelected = fileListView.SelectedItems[i].Tag as NorsarelFileInfo;
                     if (i == fileListView.SelectedItems.Count - 1)
                     {
                         selectFileNodeIdIds += fileSelected.GetStringValueOfJson("nodeId") ;

@@ -8,24 +8,12 @@ using System.Security.Cryptography;
 using System.IO;
 using System.Drawing;
 using MobileCloud;
-using Pdo;
-using MobileCloud.Sql;
-using Util;
 using ControlExs;
 using ControlExs.ControlExs.Controls.ListViewEx;
 using ControlExs.ControlExs.Controls.MessageBox;
 using MobileCloud.Dialog;
 using MobileCloud.Model;
-using MobileCloud.SyncUtil;
-using MobileCloud.SelectFileView;
-using MobileCloud.Search;
-using MobileCloud.Extensions;
-using MobileCloud.Version2;
-using MobileCloud.WebAPITest;
-using NorsarelTools.Json;
 using MobileCloud.EnterpriseLibrary;
-using NorsarelSkinForm;
-using MobileCloud.GroupDisk;
 
 #endregion
 
@@ -370,13 +358,13 @@ namespace MobileCloud
                             if (fileInfoEx.ReceiveType == FileReceiveType.NoFTT)
                             {
                                 // 如果收到的文件已经保存到本地
-                                if (fileInfoEx.FileType == (int)FileObjectType.Folder)
+                                if (fileInfoEx.IsFold())
                                 {
                                     // For a received NoFTT item, the item counts as saved only if
                                     // its local path still exists on disk.
                                     fileState = Directory.Exists(fileInfoEx.Path) ? 1 : 0;
                                 }
-                                else if (fileInfoEx.FileType == (int)FileObjectType.File)
+                                else if (fileInfoEx.IsFile())
                                 {
                                     fileState = File.Exists(fileInfoEx.Path) ? 1 : 0;
                                 }

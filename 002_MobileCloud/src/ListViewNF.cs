@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Drawing;
-using MobileCloud.MOB4STORE.ENT.SYNFT;
 
 namespace MobileCloud
 {
@@ -33,14 +32,14 @@ namespace MobileCloud
             SetStyle(ControlStyles.EnableNotifyMessage, true);
         }
 
-        protected override void OnNotifyMessage(Message m)
+        protected override void OnNotifyMessage(System.Windows.Forms.Message m)
         {
             // 0x14 is WM_ERASEBKGND. Only that message is kept from the base notification handler.
             if (m.Msg != 0x14)//0x14-ListView背景颜色
                 base.OnNotifyMessage(m);
         }
 
-        protected override void WndProc(ref Message m)//消除Details模式下水平滚动条
+        protected override void WndProc(ref System.Windows.Forms.Message m)//消除Details模式下水平滚动条
         {
             if (View == View.List || View == View.Details)
             {

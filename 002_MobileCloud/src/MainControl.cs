@@ -605,9 +605,9 @@ namespace MobileCloud
                         mainForm.MainToolbar.SetPath("公告");
                         mainForm.MainToolbar.SetBackNextBtnEnabled(false, false);
                     }
-                    // When param is not null, param[0] must be a bool. Goback passes false so that
-                    // returning does not reload the list.
-                    if (param != null && (bool)param[0]) {
+                    // A given param[0] must be a bool. Goback passes false so that returning does
+                    // not reload the list; without a parameter the list is loaded.
+                    if (param != null && (param.Length == 0 || (bool)param[0])) {
                         mainForm.NoticeListView.GetReceiveNotices(false);
                     }
                     break;
@@ -649,7 +649,7 @@ namespace MobileCloud
                     mainForm.MainMenubar.SetMenuByActionType(actionType, false);
                     mainForm.SetTitle(Properties.Resources.bankup, "我的备份");
                     mainForm.MainToolbar.SetPath("我的备份");
-                    fileViewModel.DoActionAboutBackup(BackupModel.ActionType.GET_BACKUPS, param);
+                    fileViewModel.DoActionAboutBackup((int)BackupModel.ActionType.GET_BACKUPS, param);
                     break;
                 case (int)ClientMessage.ActionType.GO_COOPERATION://点击协作撰文
                 case (int)ClientMessage.ActionType.GET_COOPERATION_LIST://切换协作分享撰文类型
@@ -876,9 +876,7 @@ namespace MobileCloud
                 case (int)ClientMessage.ActionType.BACKUP_SET_CHANGE://修改备份任务
                 case (int)ClientMessage.ActionType.BACKUP_CHANGE_START://备份任务修改启用状态
                 case (int)ClientMessage.ActionType.BACKUP_ERROR_LIST://查看备份失败记录
-                    // These action ids are cast straight to BackupModel.ActionType, so both enums
-                    // must keep the same numeric values.
-                    fileViewModel.DoActionAboutBackup((BackupModel.ActionType)actionType, param);
+                    fileViewModel.DoActionAboutBackup(actionType, param);
                     break;
                 case (int)ListViewSwitch.SWITCH_VIEW: //切换视图
                     fileViewModel.SwitchView();
@@ -1461,10 +1459,10 @@ namespace MobileCloud
         public static void CreatePasteFileWatchers()
         {
             try {
-                if (watchers == null) {
+                if (Pastewatchers == null) {
                     int index = 0;
                     Hashtable hashtable = new Hashtable();
-                    foreach (string drivestr in Directory.GetLogicalDrives()) {
+                    foreach (string drivestr in Util.GetDropRoots()) {
                         if (Directory.Exists(drivestr)) {
                             FileSystemWatcher _watcher = new FileSystemWatcher();
                             // Only files named with the marker followed by *.caj raise events.

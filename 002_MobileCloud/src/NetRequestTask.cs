@@ -11,7 +11,7 @@ namespace MobileCloud
     /// A task object is not meant for overlapping Execute calls, because url, data, worker and
     /// dialog are single fields that a second call overwrites.
     /// </summary>
-    class NetRequestTask
+    partial class NetRequestTask
     {
         BackgroundWorker backgroundWorker;
 

@@ -28,7 +28,7 @@ namespace MobileCloud
         /// </summary>
         private void InitializeComponent()
         {
-            this.flowLayoutPanel = new GalroFen.ComView.SugonFlowPanel();
+            this.flowLayoutPanel = new GalroFen.ComView.NorsarelFlowPanel();
             this.SuspendLayout();
             // 
             // flowLayoutPanel
@@ -56,6 +56,6 @@ namespace MobileCloud
 
         #endregion
 
-        private GalroFen.ComView.SugonFlowPanel flowLayoutPanel;
+        private GalroFen.ComView.NorsarelFlowPanel flowLayoutPanel;
     }
 }

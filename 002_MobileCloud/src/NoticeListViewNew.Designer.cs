@@ -29,12 +29,12 @@ namespace MobileCloud
         private void InitializeComponent()
         {
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
-            this.flowLayoutPanel = new GalroFen.ComView.SugonFlowPanel();
+            this.flowLayoutPanel = new GalroFen.ComView.NorsarelFlowPanel();
             this.flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
-            this.msgSetting = new GalroFen.ComView.SugonLabel();
-            this.clearAll = new GalroFen.ComView.SugonLabel();
-            this.readAll = new GalroFen.ComView.SugonLabel();
-            this.btnClose = new GalroFen.ComView.SugonLabel();
+            this.msgSetting = new GalroFen.ComView.NorsarelLabel();
+            this.clearAll = new GalroFen.ComView.NorsarelLabel();
+            this.readAll = new GalroFen.ComView.NorsarelLabel();
+            this.btnClose = new GalroFen.ComView.NorsarelLabel();
             this.panel1 = new System.Windows.Forms.Panel();
             this.checkBoxOther = new System.Windows.Forms.CheckBox();
             this.checkBoxTask = new System.Windows.Forms.CheckBox();
@@ -263,7 +263,7 @@ namespace MobileCloud
         #endregion
 
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-        private GalroFen.ComView.SugonFlowPanel flowLayoutPanel;
+        private GalroFen.ComView.NorsarelFlowPanel flowLayoutPanel;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.CheckBox checkBoxOther;
         private System.Windows.Forms.CheckBox checkBoxTask;
@@ -272,9 +272,9 @@ namespace MobileCloud
         private System.Windows.Forms.CheckBox checkBoxSync;
         private System.Windows.Forms.CheckBox checkBoxShare;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel2;
-        private GalroFen.ComView.SugonLabel msgSetting;
-        private GalroFen.ComView.SugonLabel clearAll;
-        private GalroFen.ComView.SugonLabel readAll;
-        private GalroFen.ComView.SugonLabel btnClose;
+        private GalroFen.ComView.NorsarelLabel msgSetting;
+        private GalroFen.ComView.NorsarelLabel clearAll;
+        private GalroFen.ComView.NorsarelLabel readAll;
+        private GalroFen.ComView.NorsarelLabel btnClose;
     }
 }

@@ -1,7 +1,4 @@
 using log4net;
-using MobileCloud.FormDialog;
-using MobileCloud.FormDialog.TransferForm;
-using MobileCloud.NorsarelFileChange;
 using MobileCloud.SyncFile;
 using GalroFen;
 using GalroFen.Utils;

@@ -1,4 +1,3 @@
-using MobileCloud.CloudFile.Entity;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

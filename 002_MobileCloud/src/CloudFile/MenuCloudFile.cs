@@ -1,10 +1,5 @@
 using ControlExs;
-using MobileCloud.Logic;
-using MobileCloud.Logic.NetFile;
-using MobileCloud.Logic.Util;
 using MobileCloud.Properties;
-using NorsarelFW.Base;
-using GalroFen.Xml;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

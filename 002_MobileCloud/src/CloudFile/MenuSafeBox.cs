@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using NorsarelBizLayer;
-using NorsarelUtility;
 using Newtonsoft.Json.Linq;
 
 

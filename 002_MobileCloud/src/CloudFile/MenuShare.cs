@@ -292,7 +292,7 @@ namespace MobileCloud.CloudFile
             {
                 // DialogType 1 is the value DialogCallback checks for, with this control as the
                 // receiver.
-                new Dialog.CreateSyncDialog(GetSelectItem().NorsarelFileInfo) { DlgCallback = this, DialogType = 1, TopMost = true }.ShowOnScreenCenter();
+                new CreateSyncDialog(GetSelectItem().NorsarelFileInfo) { DlgCallback = this, DialogType = 1, TopMost = true }.ShowOnScreenCenter();
             }
         }
 

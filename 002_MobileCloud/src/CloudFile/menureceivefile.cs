@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using MobileCloud.FileTransfer;
 using MobileCloud.CloudFile;
 
-using MobileCloud.Folder;
-using MobileCloud.Login;
-using MobileCloud.Common;
 
 namespace MobileCloud.CloudFile
 {

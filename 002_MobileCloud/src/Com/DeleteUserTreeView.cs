@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ControlExs;
 using ICSharpCode.SharpZipLib.Zip;
-using GalroFen.Controls;
 using MobileCloud.Com;
-using MobileCloud.Exceptions;
-using MobileCloud.UI.LoginModule;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using MobileCloud.Login;
 using CCWin.SkinControl;
 
 namespace MobileCloud.Com

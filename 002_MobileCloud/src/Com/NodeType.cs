@@ -1,4 +1,3 @@
-using GalroFen.Controls;
 
 namespace MobileCloud.com
 {

@@ -4,13 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using MobileCloud.CloudFile;
-using MobileCloud.FileInfo;
 using MobileCloud.FileTransfer;
 using MobileCloud.EnterpriseLibrary;
 using GalroFen;
-using MobileCloud.WebData;
-using MobileCloud.Utils;
-using MobileCloud.Com.Enum;
 
 namespace MobileCloud.Com
 {
@@ -560,9 +556,9 @@ namespace MobileCloud.Com
         /// </summary>
         public void UpdateView()
         {
-            // With FlowObjectType.None nothing is built, and the pager and scrollbar keep their
+            // With FlowObjectType.Unknow nothing is built, and the pager and scrollbar keep their
             // last state.
-            if(FlowObjectType== FlowObjectType.None)
+            if(FlowObjectType== FlowObjectType.Unknow)
             {
                 return;
             }
@@ -658,7 +654,7 @@ namespace MobileCloud.Com
                         Control vControl = control as ShareItem;
                         if ((vControl as ShareItem).ShareItemData.Id == itemData.Id)
                         {
-                            itemData.View = vControl;
+                            itemData.View = vControl as ShareItem;
                         }
                         else
                         {
@@ -673,7 +669,7 @@ namespace MobileCloud.Com
                         Control vControl = control as AuthorityItem;
                         if ((vControl as AuthorityItem).AuthorityItemData.Id == itemData.Id)
                         {
-                            itemData.View = vControl;
+                            itemData.View = vControl as AuthorityItem;
                         }
                         else
                         {

@@ -9,8 +9,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ControlExs;
 using ControlExs.ControlExs.Controls;
-using MobileCloud.User;
-using Search;
 
 namespace MobileCloud.Com
 {

@@ -26,7 +26,7 @@ namespace MobileCloud.Com
         public ReceiveInfoDB()
         {
             // The path must be set before Init runs, because Init opens this file.
-            this.dataBaseFilePath = DirectoryUtils.NUTSTORE_DB_FILE;
+            this.dataBaseFilePath = DirectoryUtils.RENLENIA_DB_FILE;
             this.Init("");
         }
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using log4net;
-using GalroFen.DAO.SQLOperator;
+using static GalroFen.DAO.SQLOperator;
 using System.Data.SQLite;
 namespace MobileCloud.Com
 {

@@ -1,8 +1,9 @@
-using GalroFen.DAO.SQLOperator;
+using GalroFen.DAO;
+using static GalroFen.DAO.SQLOperator;
 using GalroFen.Utils;
 namespace MobileCloud.Com
 {
-    public class SyncInfoDB : SqlOperator
+    public class SyncInfoDB : SQLOperator
     {
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(SyncInfoDB));
 

@@ -1,7 +1,6 @@
 using MobileCloud.SyncFile;
-using GalroFen.DAO.SQLOperator;
+using static GalroFen.DAO.SQLOperator;
 using GalroFen.Utils;
-using GalroFen.Utils.Configure;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

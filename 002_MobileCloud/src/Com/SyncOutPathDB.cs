@@ -16,7 +16,7 @@ namespace MobileCloud.Com
 
         public SyncOutPathDB()
         {
-            dataBaseFilePath = DirectoryUtils.NUTSTORE_DB_FILE;
+            dataBaseFilePath = DirectoryUtils.RENLENIA_DB_FILE;
             Init("");
 
         }

@@ -3,10 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using System.Timers;
-using MobileCloud.com.zenvavel;
 
-using Util = MobileCloud.com.zenvavel.Util;
-using MobileCloud.Forms;
 
 namespace MobileCloud.Com
 {

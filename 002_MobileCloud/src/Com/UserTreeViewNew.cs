@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using ControlExs;
 using MobileCloud.com;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using ControlExs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using GalroFen.AppFrame.Net;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -11,6 +10,7 @@ namespace MobileCloud.com
 {
     public class UserTreeview : UserControl, INetCallback
     {
+        public const int ADD_TO_SELECT = 275;
         private System.ComponentModel.IContainer components;
         private CCWin.SkinControl.SkinTabControl tabControl;
         private System.Windows.Forms.TabPage tabMenber;

@@ -1,5 +1,4 @@
 using ControlExs;
-using MobileCloud.Provider;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MobileCloud.Cloud;
-using MobileCloud.ConfigModel;
-using MobileCloud.WinformExs;
 using GalroFen;
 
 namespace MobileCloud.Cooperation

@@ -102,7 +102,7 @@ namespace MobileCloud.Dialog
 
             this.skinCheckBox1.AutoSize = true;
             this.skinCheckBox1.BackColor = Color.Transparent;
-            this.skinCheckBox1.ControlState = ControlState.Normal;
+            this.skinCheckBox1.ControlState = CCWin.SkinClass.ControlState.Normal;
             this.skinCheckBox1.DownBack = null;
             this.skinCheckBox1.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.skinCheckBox1.Location = new Point(10, 385);

@@ -1,6 +1,5 @@
 using ControlExs;
 using MobileCloud.Cooperation;
-using MobileCloud.Provider;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,7 +1,5 @@
 using ControlExs;
 using MobileCloud.CloudFile;
-using talvelio.MobileCloud.API;
-using My.MobileCloud.Controller;
 using Newtonsoft.Json.Linq;
 using System;
 using System.ComponentModel;
@@ -19,7 +17,7 @@ namespace MobileCloud.Dialog
         private string fileIds;
         //创建FFT 为 0，配置FFT为 1
         private int dialogType;
-        private SugonFileInfo currentFFT;
+        private NorsarelFileInfo currentFFT;
         private IContainer components;
         private Label label2;
         private TextBox text_FFT_name;
@@ -45,7 +43,7 @@ namespace MobileCloud.Dialog
         /// fft is read only in edit mode; with dialogType 1 it should be the link being edited,
         /// since AlterFFT reads currentFFT.ObjData without a null check.
         /// </summary>
-        public CreateFFTDialog(string fileIds, int dialogType, SugonFileInfo fft = null)
+        public CreateFFTDialog(string fileIds, int dialogType, NorsarelFileInfo fft = null)
         {
             InitializeComponent();
             this.fileIds = fileIds;

@@ -2,13 +2,11 @@ using ControlExs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using log4net;
-using GalroFen.Impls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MobileCloud.Controls;
 using MobileCloud.Dialog;
 
 namespace MobileCloud.Dialog

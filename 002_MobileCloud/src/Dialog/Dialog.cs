@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using GalroFen;
-using GalroFen.Controls;
 using GalroFen.Utils;
 
 namespace MobileCloud.Dialog

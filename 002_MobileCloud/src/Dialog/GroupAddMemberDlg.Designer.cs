@@ -65,7 +65,7 @@ namespace MobileCloud.Dialog
             // 
             this.createSkinCheckBox1.AutoSize = true;
             this.createSkinCheckBox1.BackColor = Color.Transparent;
-            this.createSkinCheckBox1.ControlState = ControlState.Normal;
+            this.createSkinCheckBox1.ControlState = CCWin.SkinClass.ControlState.Normal;
             this.createSkinCheckBox1.DownBack = null;
             this.createSkinCheckBox1.Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             this.createSkinCheckBox1.Location = new Point(15, 359);

@@ -1,6 +1,4 @@
 using ControlExs.ControlExs.Controls.MessageBox;
-using MobileCloud.App;
-using MobileCloud.Context;
 using MobileCloud.Model;
 using System;
 using System.Collections.Generic;

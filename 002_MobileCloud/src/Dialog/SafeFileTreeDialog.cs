@@ -5,7 +5,6 @@ using Newtonsoft.Json.Linq;
 using ControlExs;
 using MobileCloud.Model;
 using System.Collections.Generic;
-using MobileCloud.Manager;
 using MobileCloud;
 
 namespace MobileCloud.Dialog
@@ -385,7 +384,7 @@ namespace MobileCloud.Dialog
         /// </summary>
         private void btn_New_Click(object sender, EventArgs e)
         {
-            MobileCloud.UserInterface.Workspace curWorkspace = Program.MainController.CurrentWorkspace;
+            WorkSpaceEnum curWorkspace = Program.MainController.CurrentWorkspace;
             object[] obparams = new object[2];
             obparams[0] = new NorsarelFileInfo();
             obparams[1] = 0;

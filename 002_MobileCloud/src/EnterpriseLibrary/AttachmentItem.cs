@@ -106,7 +106,7 @@ namespace MobileCloud.EnterpriseLibrary
                 if (MyMessageBox.Show(null, "文档出库需要文库管理员审核批准,是否立即申请转出文档？", "转出提示", MyMessageBoxIcon.QUESTION, 
                     MyMessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
-                    MobileCloud.Dialog.RequestOutLibDialog dialog = new RequestOutLibDialog(fileInfo.Id, managerId);
+                    RequestOutLibDialog dialog = new RequestOutLibDialog(fileInfo.Id, managerId);
                     dialog.ShowOnScreenCenter(this);
                 }
             }
@@ -274,7 +274,7 @@ namespace MobileCloud.EnterpriseLibrary
             else
             {
                 MyMessageBox.Show(Program.UI.MainForm, "嘿，文档编辑器尚未安装，点击确定下载安装吧!", "安装提示", MyMessageBoxIcon.QUESTION, MyMessageBoxButtons.OKCancel,
-                    this, (int)DialogTypeEnum.DOWNLOAD_SUGONOFFICE);
+                    this, (int)DialogTypeEnum.DOWNLOAD_NORSARELOFFICE);
             }
         }
 
@@ -348,7 +348,7 @@ namespace MobileCloud.EnterpriseLibrary
                     NetRequestTask task = new NetRequestTask((int)RequestTypeEnum.DELETE_FILE_ATTACHMENT, this);
                     task.Execute(url, true);
                 }
-            }else if(dialogType == (int)DialogTypeEnum.DOWNLOAD_SUGONOFFICE && dialogResult==DialogResult.OK)
+            }else if(dialogType == (int)DialogTypeEnum.DOWNLOAD_NORSARELOFFICE && dialogResult==DialogResult.OK)
             {
                 Process.Start(Program.UI.BasicUrl+"/setup/NorsarelOffice.exe");
             }

@@ -16,7 +16,7 @@ namespace MobileCloud.EnterpriseLibrary
     /// <summary>
     /// Lists the attachments of one host file and reloads the list after adds or item changes.
     /// </summary>
-    public class AttachmentManageDialog : BasicDialog, INetCallback, MobileCloud.Model.IActionCallback, MobileCloud.Model.IDialogCallback
+    public class AttachmentManageDialog : BasicDialog, INetCallback, MobileCloud.IActionCallback, MobileCloud.Model.IDialogCallback
     {
         private const int RequestGetFileAttachmentList = 255;
         private const int RequestAddFileAttachment = 256;

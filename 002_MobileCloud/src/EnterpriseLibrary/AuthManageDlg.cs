@@ -1,7 +1,4 @@
 using ControlExs.ControlExs.Controls.MessageBox;
-using MobileCloud.Menus;
-using MobileCloud.Share;
-using MobileCloud.SkinForm;
 using Newtonsoft.Json.Linq;
 using System.ComponentModel;
 using System.Drawing;

@@ -39,7 +39,7 @@ namespace MobileCloud.EnterpriseLibrary
             this.checkRead = new System.Windows.Forms.Label();
             this.checkBoxAllUser = new System.Windows.Forms.CheckBox();
             this.labelUserInfo = new System.Windows.Forms.Label();
-            this.flowLayoutPermission = new MobileCloud.Com.SugonFlowObjectView();
+            this.flowLayoutPermission = new MobileCloud.Com.NorsarelFlowObjectView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.btnParent = new ControlExs.MyButton();
             this.btnCancel = new ControlExs.MyButton();
@@ -332,7 +332,7 @@ namespace MobileCloud.EnterpriseLibrary
         private System.Windows.Forms.Label checkRead;
         private System.Windows.Forms.CheckBox checkBoxAllUser;
         private System.Windows.Forms.Label labelUserInfo;
-        private MobileCloud.Com.SugonFlowObjectView flowLayoutPermission;
+        private MobileCloud.Com.NorsarelFlowObjectView flowLayoutPermission;
         private System.Windows.Forms.Label checkOutLib;
         private System.Windows.Forms.Label checkDelete;
         private System.Windows.Forms.Label checkUpload;

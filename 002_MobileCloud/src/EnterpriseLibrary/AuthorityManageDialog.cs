@@ -3,7 +3,6 @@ using MobileCloud.Com;
 using MobileCloud.com;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SugonSkinForm;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

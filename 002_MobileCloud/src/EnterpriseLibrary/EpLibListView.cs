@@ -1,9 +1,4 @@
 using ControlExs;
-using MobileCloud.CloudDisk;
-using MobileCloud.Login;
-using MobileCloud.TaskComm;
-using MobileCloud.TaskComm.Task;
-using MobileCloudLib.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GalroFen.ComView;

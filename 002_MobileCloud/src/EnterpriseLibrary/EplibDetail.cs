@@ -2,10 +2,6 @@ namespace MobileCloud.EnterpriseLibrary
 {
     using CCWin.SkinControl;
     using log4net;
-    using MobileCloud.BLL;
-    using MobileCloud.Common;
-    using MobileCloud.LogLibrary;
-    using MobileCloud.NetworkLibrary;
     using MobileCloud.Properties;
     using Newtonsoft.Json.Linq;
     using GalroFen.ComView;

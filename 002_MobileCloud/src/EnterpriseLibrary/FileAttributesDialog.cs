@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ControlExs;
-using MobileCloud.CreateMeetingProject.Net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GalroFen.ComView;

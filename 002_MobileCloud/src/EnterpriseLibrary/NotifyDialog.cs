@@ -44,7 +44,7 @@ namespace MobileCloud.EnterpriseLibrary
         }
         private void InitializeComponent()
         {
-            this.notityFlowPanel = new SugonFlowPanel();
+            this.notityFlowPanel = new NorsarelFlowPanel();
             this.label14 = new Label();
             this.label1 = new Label();
             this.label2 = new Label();
@@ -197,7 +197,7 @@ namespace MobileCloud.EnterpriseLibrary
 
         private IContainer components;
 
-        private SugonFlowPanel notityFlowPanel;
+        private NorsarelFlowPanel notityFlowPanel;
 
         private Label label14;
         private Label label1;

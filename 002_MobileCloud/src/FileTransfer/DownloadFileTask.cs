@@ -8,8 +8,6 @@ using System.Threading;
 using System.Diagnostics;
 using Newtonsoft.Json.Linq;
 using System.IO;
-using NorsarelSkinForm;
-using MobileCloud.ExtendForm;
 
 
 namespace MobileCloud.FileTransfer

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using GalroFen;
 using MobileCloud.Model;
-using MobileCloud.SQLiteDAO;
 using System.Threading;
 using ControlExs;
 using System.Timers;

@@ -1,6 +1,6 @@
 using log4net;
 using MobileCloud.Com;
-using GalroFen.DAO.SQLOperator;
+using static GalroFen.DAO.SQLOperator;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -17,19 +17,18 @@ namespace MobileCloud.FileTransfer
     {
         public static string TABLE_FILETRANSFER_INFO = "FileTransferInfo";
         public static string TABLE_FILETRANSFERHIS_INFO = "FileTransferHisInfo";
+        public static readonly string TABLE_VERSION_INFO = "T_Version";
         private static readonly ILog log = LogManager.GetLogger(
         typeof(FileTransferManageDAO));
 
         /// <summary>
-        /// Must run once per process, before any queue or history call, so that the static table
-        /// names carry the user suffix.
+        /// Must run before any queue or history call, so that the static table names carry the
+        /// user suffix.
         /// </summary>
         internal static void CreateTable(String userId)
         {
-            // The names are appended to, not assigned, so a second call yields e.g.
-            // "FileTransferInfouuuu" for user "uu"; every later query uses the suffixed name.
-            TABLE_FILETRANSFER_INFO += userId;
-            TABLE_FILETRANSFERHIS_INFO += userId;
+            TABLE_FILETRANSFER_INFO = "FileTransferInfo" + userId;
+            TABLE_FILETRANSFERHIS_INFO = "FileTransferHisInfo" + userId;
             SyncInfoDB.Instance.ExecuteSQLRequest(
                 FileTransferManageDAO.createTableOp(TABLE_FILETRANSFER_INFO), false);
             SyncInfoDB.Instance.ExecuteSQLRequest(

@@ -1,5 +1,4 @@
 using System;
-using GalroFen.Utils.Json;
 
 namespace MobileCloud.FileTransfer
 {

@@ -14,7 +14,8 @@ namespace MobileCloud.FileTransfer
         //已经取消
         Cancelled,
         //已完成
-        Completed
+        Completed,
+        Failed
     };
 
     public enum RusultTypeEnum

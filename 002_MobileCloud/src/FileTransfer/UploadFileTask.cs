@@ -8,7 +8,6 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using System.Diagnostics;
-using NorsarelSkinForm;
 using Newtonsoft.Json.Linq;
 namespace MobileCloud.FileTransfer
 {

@@ -1,7 +1,3 @@
-using Common;
-using MobileCloud.Controles;
-using MobileCloud.Sync;
-using MobileCloud.Utilitys;
 using GalroFen;
 using System;
 using System.Windows.Forms;

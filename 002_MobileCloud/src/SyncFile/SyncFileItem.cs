@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using MobileCloud.Messages;
 using System.Runtime.CompilerServices;
 using System.Reflection;
 using System.IO;

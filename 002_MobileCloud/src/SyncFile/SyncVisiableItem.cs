@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using GalroFen;
 using System;
 using Newtonsoft.Json.Linq;
-using MobileCloud.FormDialog;
 using System.Reflection;
 using GalroFen.Utils;
 

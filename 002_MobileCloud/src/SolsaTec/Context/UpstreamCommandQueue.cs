@@ -1,4 +1,4 @@
-namespace SolsaTec.Context
+namespace MobileCloud.SyncFile.Context
 {
 	using System;
 	using System.Collections.Generic;

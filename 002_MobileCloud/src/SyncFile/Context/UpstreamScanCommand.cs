@@ -1,5 +1,4 @@
 using System.IO;
-using MobileCloud.SyncFile.Exception;
 using MobileCloud.SyncFile.Disk;
 
 namespace MobileCloud.SyncFile.Context

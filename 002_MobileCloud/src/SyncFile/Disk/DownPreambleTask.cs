@@ -1,6 +1,5 @@
 using MobileCloud.SyncFile.Context;
 using MobileCloud.SyncFile.Exe.Upstream;
-using MobileCloud.Source.Common;
 using MobileCloud.SyncFile.Exe;
 using System.Windows.Forms;
 using GalroFen.Utils.Executor;

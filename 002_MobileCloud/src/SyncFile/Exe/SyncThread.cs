@@ -1,5 +1,5 @@
-using SolsaTec.Context;
-using SolsaTec.Exe.Downstream;
+using MobileCloud.SyncFile.Context;
+using MobileCloud.SyncFile.Exe.Downstream;
 using System;
 using System.IO;
 using System.Threading;

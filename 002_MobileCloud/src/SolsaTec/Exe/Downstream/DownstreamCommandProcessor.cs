@@ -4,7 +4,7 @@ using MobileCloud.SyncFile.Context;
 using MobileCloud.SyncFile.Disk;
 using System;
 
-namespace SolsaTec.Exe.Downstream
+namespace MobileCloud.SyncFile.Exe.Downstream
 {
 	internal class DownstreamCommandProcessor
 	{
@@ -43,9 +43,9 @@ namespace SolsaTec.Exe.Downstream
 				// Otherwise the command is dropped without being queued again.
 				if ((this.parent.IsBackup ? true : !Program.SYNC_LIMITED_TIME_BOOLEAN))
 				{
-					// Unknown and Created both fall to the last branch and are handled as a
+					// Changed and Created both fall to the last branch and are handled as a
 					// download.
-					if ((command.DownEventType == DownEventType.Unknown ? false : command.DownEventType != DownEventType.Created))
+					if ((command.DownEventType == DownEventType.Changed ? false : command.DownEventType != DownEventType.Created))
 					{
 						if (command.DownEventType != DownEventType.Deleted)
 						{
@@ -102,11 +102,11 @@ namespace SolsaTec.Exe.Downstream
 												downstreamCommand2.DownEventType = DownEventType.SyncAnAbsPath;
 												// For example, "C:\Sync\Docs" and "a.txt" give
 												// "C:\Sync\Docs\a.txt".
-												downstreamCommand2.SugonSyncFilePath = string.Concat(fileObject1.LocalPath, "\\", command.OldName);
+												downstreamCommand2.NorsarelSyncFilePath = string.Concat(fileObject1.LocalPath, "\\", command.OldName);
 												this.parent.SyncThread.DownstreamQ.EnqueueFailedCommand(downstreamCommand2);
 												DownstreamCommand downstreamCommand3 = command.Clone();
 												downstreamCommand3.DownEventType = DownEventType.SyncAnAbsPath;
-												downstreamCommand3.SugonSyncFilePath = string.Concat(fileObject1.LocalPath, "\\", fileObject.FileName);
+												downstreamCommand3.NorsarelSyncFilePath = string.Concat(fileObject1.LocalPath, "\\", fileObject.FileName);
 												this.parent.SyncThread.DownstreamQ.EnqueueFailedCommand(downstreamCommand3);
 											}
 										}
@@ -114,13 +114,13 @@ namespace SolsaTec.Exe.Downstream
 								}
 								else if (command.DownEventType == DownEventType.SyncAnAbsPath)
 								{
-									string sugonSyncFilePath = command.SugonSyncFilePath;
-									FileObject fileObject2 = this.parent.SearchFileObject(sugonSyncFilePath);
+									string norsarelSyncFilePath = command.NorsarelSyncFilePath;
+									FileObject fileObject2 = this.parent.SearchFileObject(norsarelSyncFilePath);
 									// The file test comes first. A path that is neither a file nor
 									// a folder on disk or in the known objects is skipped.
-									if ((System.IO.File.Exists(sugonSyncFilePath) ? true : (fileObject2 == null ? false : fileObject2.IsFile())))
+									if ((System.IO.File.Exists(norsarelSyncFilePath) ? true : (fileObject2 == null ? false : fileObject2.IsFile())))
 									{
-										SyncResult syncResult2 = this.parent.SyncFile_Up(sugonSyncFilePath);
+										SyncResult syncResult2 = this.parent.SyncFile_Up(norsarelSyncFilePath);
 										if (syncResult2 == SyncResult.FileOccupied)
 										{
 											this.parent.SyncThread.DownstreamQ.EnqueuePendingCommand(command.Clone());
@@ -132,9 +132,9 @@ namespace SolsaTec.Exe.Downstream
 											this.parent.SyncThread.DownstreamQ.EnqueueFailedCommand(downstreamCommand4);
 										}
 									}
-									else if ((System.IO.Directory.Exists(sugonSyncFilePath) ? true : (fileObject2 == null ? false : fileObject2.IsFold())))
+									else if ((System.IO.Directory.Exists(norsarelSyncFilePath) ? true : (fileObject2 == null ? false : fileObject2.IsFold())))
 									{
-										SyncResult syncResult3 = this.parent.SyncScanFold(sugonSyncFilePath);
+										SyncResult syncResult3 = this.parent.SyncScanFold(norsarelSyncFilePath);
 										if (syncResult3 == SyncResult.FileOccupied)
 										{
 											this.parent.SyncThread.DownstreamQ.EnqueuePendingCommand(command.Clone());
@@ -166,11 +166,11 @@ namespace SolsaTec.Exe.Downstream
 									{
 										DownstreamCommand downstreamCommand6 = command.Clone();
 										downstreamCommand6.DownEventType = DownEventType.SyncAnAbsPath;
-										downstreamCommand6.SugonSyncFilePath = fileObject3.LocalPath;
+										downstreamCommand6.NorsarelSyncFilePath = fileObject3.LocalPath;
 										this.parent.SyncThread.DownstreamQ.EnqueueFailedCommand(downstreamCommand6);
 										DownstreamCommand downstreamCommand7 = command.Clone();
 										downstreamCommand7.DownEventType = DownEventType.SyncAnAbsPath;
-										downstreamCommand7.SugonSyncFilePath = fileObject4.LocalPath;
+										downstreamCommand7.NorsarelSyncFilePath = fileObject4.LocalPath;
 										this.parent.SyncThread.DownstreamQ.EnqueueFailedCommand(downstreamCommand7);
 									}
 								}

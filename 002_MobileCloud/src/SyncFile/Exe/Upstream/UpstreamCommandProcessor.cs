@@ -1,7 +1,6 @@
 using MobileCloud.SyncFile.Context;
 using System;
 using System.IO;
-using MobileCloud.Source.Common;
 
 namespace MobileCloud.SyncFile.Exe.Upstream
 {
