@@ -504,11 +504,6 @@ namespace MobileCloud
             SetEplibDetailPanel();
 
             #region 新版工具栏处理
-            if (Program.VERSION_OA)
-            {
-                sgToolBar.Items.RemoveAt(2);
-                sgToolBar.Size = new System.Drawing.Size(400, 79);
-            }
             if (Program.ISSIMVERSION)
             {
                 sgToolBar.Items.RemoveAt(0);
@@ -553,6 +548,11 @@ namespace MobileCloud
                 toolbox.Image = Properties.Resources.toolbox_white;
                 toolbox.Text = "工具箱";
                 sgToolBar.Items.Insert(4, toolbox);
+            }
+            if (Program.VERSION_OA)
+            {
+                sgToolBar.Items.RemoveAt(2);
+                sgToolBar.Size = new System.Drawing.Size(400, 79);
             }
 
 
@@ -978,7 +978,7 @@ namespace MobileCloud
                 string localAddress = "";
                 if (Program.DOMAIN_FLAG)
                 {
-                    localAddress = "http://" + username + ".cloud.example/cloudservice/login.html#" + loginInfo;
+                    localAddress = Program.Pre_adress + username + Program.DOMAIN_FRE + "/login.html#" + loginInfo;
                 }
                 else
                 {

@@ -134,7 +134,7 @@ namespace MobileCloud
             {
                 if (parent != null)
                 {
-                    return parent.LocalPath + "\\" + fileName;
+                    return parent.LocalPath + System.IO.Path.DirectorySeparatorChar + fileName;
                 }
                 else
                 {

@@ -488,7 +488,9 @@ namespace MobileCloud
                     string newFolderName = (string)results[0];
                     object[] parameters = ((object[])results[1]);
                     // parameters[0] is parsed as an int and throws if it is not numeric.
-                    NewFolder(newFolderName, int.Parse(parameters[0].ToString()), "", "");
+                    string[] request = NewFolder(newFolderName, int.Parse(parameters[0].ToString()), "", "");
+                    if (request != null)
+                        new NetRequestTask(12, this).Execute(request[0], request[1], true);
                 }
             }
             else if (dialogType == (int)UITag.DIALOGTYPE_SAVELABELDIALOG)

@@ -390,7 +390,7 @@ namespace MobileCloud
                         }
                         else if (ws == WorkSpaceEnum.MYRECEIVE_FILE_LIST)
                         {
-                            url = Program.UI.BasicUrl + "/FFTShare/download?fileId=" + file.FileID + "&fftRelationId=" + file.Id + "&versionType=" + Util.GetUserMustIds(Program.MainController.UserInfo) + "&sourcePath=" + GetShowPath();
+                            url = Program.UI.BasicUrl + "/FFTShare/download?fileId=" + file.FileID + "&fftRelationId=" + file.Id + "&versionType=0" + Util.GetUserMustIds(Program.MainController.UserInfo) + "&sourcePath=" + GetShowPath();
                         }
                         else if (ws == WorkSpaceEnum.TRANSFER_FFT)
                         {

@@ -72,7 +72,7 @@ namespace MobileCloud
         private void OpenByNorsarelPlayer(string fileId)
         {
             string url = Program.UI.BasicUrl + "/video_player.html#url=" + Program.UI.BasicUrl + "/videoplay/openVideo"
-              + Util.GetUserMustIds(userInfo) + "&fileId=" + fileId + "&versionType=0&appFlag=2";
+              + Util.GetOnlyUserMustIds(userInfo) + "&fileId=" + fileId + "&versionType=0&appFlag=2";
 
             IntPtr playerHandle =CCWin.Win32.NativeMethods.FindWindow(null,"曙光播放器");
             if (playerHandle!=IntPtr.Zero && playerDialog != null && !playerDialog.IsDisposed)

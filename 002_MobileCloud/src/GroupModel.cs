@@ -221,7 +221,7 @@ namespace MobileCloud
         public void Goback(object[] param)
         {
             //进入群组，出栈
-            if (param != null)
+            if (param != null && param.Length > 0)
             {
                 int level = (int)param[0];
                 for (int i = 0; i < level; i++)

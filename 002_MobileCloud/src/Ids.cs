@@ -11,23 +11,23 @@ namespace MobileCloud
         public const int ACTION_FFT_TRANSFER_DELETE = 184;
         public const int ACTION_FFT_TRANSFER_NEW = 180;
         public const int ACTION_FFT_TRANSFER_SETTING = 181;
-        public const int ACTION_GO_ENTERPRISE_CENTER = 1046;
+        public const int ACTION_GO_ENTERPRISE_CENTER = 1038;
         public const int ACTION_GO_LABEL = 48;
         public const int ACTION_GO_RECYCLE = 156;
         public const int ACTION_GO_SHARE = 100;
         public const int ACTION_GO_TRANSFER_RECEIVE = 102;
         public const int ACTION_GO_TRANSFER_SEND = 101;
-        public const int ACTION_KEY_DELETE = 1047;
+        public const int ACTION_KEY_DELETE = 1039;
         public const int ACTION_LABLE_ADD_LABEL_LIST = 47;
         public const int ACTION_LABLE_CANCLE = 52;
         public const int ACTION_LABLE_CREATE = 49;
         public const int ACTION_LABLE_MANAGE = 53;
         public const int ACTION_LINK_CLOSE = 188;
         public const int ACTION_LINK_COPY = 190;
-        public const int ACTION_LINK_COPY_FLAG = 1048;
-        public const int ACTION_LINK_MY = 192;
+        public const int ACTION_LINK_COPY_FLAG = 1040;
+        public const int ACTION_LINK_MY = 0;
         public const int ACTION_LINK_SEE_SRC_FILE = 189;
-        public const int ACTION_LINK_TRUN_FLAG = 1049;
+        public const int ACTION_LINK_TRUN_FLAG = 1041;
         public const int ACTION_LIST_LABEL = 54;
         public const int ACTION_MY_LIST_FFT = 141;
         public const int ACTION_MY_RECEIVE_FFT = 144;
@@ -39,10 +39,10 @@ namespace MobileCloud
         public const int ACTION_RECYCLE_CLEAR = 159;
         public const int ACTION_RECYCLE_DELETE = 158;
         public const int ACTION_RECYCLE_RECOVERY = 157;
-        public const int ACTION_REFRESH_RECYCLE = 1037;
-        public const int ALL_FILE_SHARE = 1050;
+        public const int ACTION_REFRESH_RECYCLE = 1030;
+        public const int ALL_FILE_SHARE = 1042;
         public const int CREATE_GROUP = 9;
-        public const int ENTERPRISE_LIB_ACTION_EXIT = 1051;
+        public const int ENTERPRISE_LIB_ACTION_EXIT = 1043;
         public const int ENTER_GROUP = 153;
         public const int GROUP_ADD = 146;
         public const int GROUP_ADD_MEMBER = 149;
@@ -50,83 +50,83 @@ namespace MobileCloud
         public const int GROUP_DETAILS_DEL = 151;
         public const int GROUP_REFRESH = 152;
         public const int GROUP_RENAME = 150;
-        public const int MEMU_EXIT_FILE_GROUP = 1052;
-        public const int MEMU_FFT_FILE_EXIT = 1053;
-        public const int MEMU_SHARE_EXIT = 1054;
-        public const int PCENTER_CLOUD_DOC = 1055;
-        public const int PCENTER_SHARE_FILE = 1056;
+        public const int MEMU_EXIT_FILE_GROUP = 1044;
+        public const int MEMU_FFT_FILE_EXIT = 1045;
+        public const int MEMU_SHARE_EXIT = 1046;
+        public const int PCENTER_CLOUD_DOC = 1047;
+        public const int PCENTER_SHARE_FILE = 1048;
         public const int SHOWGROUP = 87;
-        public const int SHOW_PATH = 1019;
-        public const int UPDATE_FILELIST_SHOW = 1019;
+        public const int SHOW_PATH = 1016;
+        public const int UPDATE_FILELIST_SHOW = 1016;
     }
     public static class MsgType
     {
-        public const int CLIPBOARD_COPY = 1057;
+        public const int CLIPBOARD_COPY = 1049;
         public const int CLIPBOARD_CTRLV = 26;
-        public const int COPY_IMAGE_TO_APP_DIR = 1058;
-        public const int COPY_TO_APP_DIR = 1059;
-        public const int CREATE_NEW_SHARE_FOLDER = 1060;
-        public const int DOWNLOAD_FILES = 1061;
-        public const int FILE_ADD_USER = 1062;
-        public const int FILE_ADD_USERS = 1063;
-        public const int FILE_COMMON_OPEN = 1064;
+        public const int COPY_IMAGE_TO_APP_DIR = 1050;
+        public const int COPY_TO_APP_DIR = 1051;
+        public const int CREATE_NEW_SHARE_FOLDER = 1052;
+        public const int DOWNLOAD_FILES = 1053;
+        public const int FILE_ADD_USER = 1054;
+        public const int FILE_ADD_USERS = 1055;
+        public const int FILE_COMMON_OPEN = 5;
         public const int FILE_COPY = 8;
-        public const int FILE_COPY_TO = 1065;
+        public const int FILE_COPY_TO = 1056;
         public const int FILE_DELETE = 10;
         public const int FILE_DELETE_NOTIP = 11;
         public const int FILE_DOWNLOAD = 3;
-        public const int FILE_DOWNLOAD_MULTI = 1066;
-        public const int FILE_EDIT_LOCAL = 1067;
-        public const int FILE_FWD = 1068;
-        public const int FILE_GO_CENTER = 1069;
-        public const int FILE_MOVE = 1070;
-        public const int FILE_MOVE_TO = 1071;
-        public const int FILE_NEW_FOLDER = 1072;
+        public const int FILE_DOWNLOAD_MULTI = 1057;
+        public const int FILE_EDIT_LOCAL = 6;
+        public const int FILE_FWD = 1058;
+        public const int FILE_GO_CENTER = 1059;
+        public const int FILE_MOVE = 1060;
+        public const int FILE_MOVE_TO = 1061;
+        public const int FILE_NEW_FOLDER = 1062;
         public const int FILE_NEW_OFFICE = 12;
         public const int FILE_OPEN = 4;
-        public const int FILE_OPEN_DIRECT = 1073;
+        public const int FILE_OPEN_DIRECT = 36;
         public const int FILE_OPEN_FOLDER = 21;
         public const int FILE_REFRESH_ALL = 79;
         public const int FILE_REFRESH_ALL_LABEL = 80;
-        public const int FILE_REFRESH_ROOT = 1020;
+        public const int FILE_REFRESH_ROOT = 1017;
         public const int FILE_RENAME = 9;
-        public const int FILE_SAVEAS = 1074;
-        public const int FILE_SEND_INFO = 1075;
-        public const int FILE_SHARE_BY_CLOUD = 1076;
-        public const int FILE_SHARE_BY_LAN = 1077;
-        public const int FILE_SHARE_CLOSE = 1078;
-        public const int FILE_SHARE_OPEN = 1079;
-        public const int FILE_SHARE_ROOT = 1016;
+        public const int FILE_SAVEAS = 1063;
+        public const int FILE_SEND_INFO = 1064;
+        public const int FILE_SHARE_BY_CLOUD = 1065;
+        public const int FILE_SHARE_BY_LAN = 1066;
+        public const int FILE_SHARE_CLOSE = 1067;
+        public const int FILE_SHARE_OPEN = 1068;
+        public const int FILE_SHARE_ROOT = 1015;
         public const int FILE_SHARE_USER = 15;
         public const int FILE_TO_SAFE = 18;
-        public const int OPEN_FOLDER_BY_ID = 1080;
-        public const int OPEN_HISTORY_VERSION_DIALOG = 1081;
-        public const int OPEN_PICTURE_PREVIEW = 1082;
-        public const int OPEN_VIDEO_PLAYER = 1083;
-        public const int QRCODE_NEW_WINDOW = 1084;
-        public const int REFRESH = 1085;
-        public const int SELECT_UPLOAD_FILE = 1086;
+        public const int OPEN_FOLDER_BY_ID = 1069;
+        public const int OPEN_HISTORY_VERSION_DIALOG = 16;
+        public const int OPEN_PICTURE_PREVIEW = 1070;
+        public const int OPEN_VIDEO_PLAYER = 1071;
+        public const int QRCODE_NEW_WINDOW = 1072;
+        public const int REFRESH = 28;
+        public const int SELECT_UPLOAD_FILE = 1;
         public const int SELECT_UPLOAD_FILES_FROM_PLUGIN = 24;
-        public const int SELECT_UPLOAD_FILES_NO_INCLUDE_FOLDERS = 1087;
-        public const int SELECT_UPLOAD_FOLDER = 1088;
-        public const int SHARE_CENTER = 1089;
-        public const int SHARE_FILE_DELETE = 1090;
-        public const int SHARE_LINK = 1091;
-        public const int UI_DO_REFRESH = 1092;
-        public const int UI_REFRESH = 28;
-        public const int UI_SET_LABEL_ROOT_VIEW = 1021;
-        public const int UI_SET_ROOT_VIEW = 1093;
-        public const int UI_UPDATE_VIEW = 1094;
-        public const int UPLOAD_FILE = 1095;
-        public const int UPLOAD_FILES = 1096;
+        public const int SELECT_UPLOAD_FILES_NO_INCLUDE_FOLDERS = 22;
+        public const int SELECT_UPLOAD_FOLDER = 2;
+        public const int SHARE_CENTER = 1073;
+        public const int SHARE_FILE_DELETE = 1074;
+        public const int SHARE_LINK = 1075;
+        public const int UI_DO_REFRESH = 29;
+        public const int UI_REFRESH = 0;
+        public const int UI_SET_LABEL_ROOT_VIEW = 1018;
+        public const int UI_SET_ROOT_VIEW = 1076;
+        public const int UI_UPDATE_VIEW = 1077;
+        public const int UPLOAD_FILE = 1078;
+        public const int UPLOAD_FILES = 25;
     }
     public static class LocalCode
     {
-        public const int CLOUD_FILE_TYPE = 1039;
-        public const int COMPANY_BROWSER_COLLECTED = 1040;
+        public const int CLOUD_FILE_TYPE = 1031;
+        public const int COMPANY_BROWSER_COLLECTED = 1032;
         public const int COMPANY_FAVORITE = 263;
         public const int COMPANY_LIB_CHANGE = 265;
-        public const int COMPAY_BANNER_ADD = 1041;
+        public const int COMPAY_BANNER_ADD = 1033;
         public const int COM_GETNEWPARENTFILE = 248;
         public const int COM_MENU_COMMENT = 270;
         public const int COM_MENU_FILE_ATTACHMENT_MANAGER = 255;
@@ -138,49 +138,49 @@ namespace MobileCloud
         public const int COOPERATION_MENU_NEW_COOPERATION = 240;
         public const int COOPERATION_MENU_SUBMIT_COOPERATION = 241;
         public const int COOPERATION_REFRESH = 239;
-        public const int COOPERTION_GETENTERCOOP = 1042;
+        public const int COOPERTION_GETENTERCOOP = 1034;
         public const int CP_MANAGE_VIEW_PERMISSIONS = 243;
         public const int CP_RE_ENTER = 244;
-        public const int FILELISTVIEW_SYNCHR_UPDATE = 1043;
-        public const int SYNCFILE_BACKUP_REFRESH = 1044;
-        public const int SYNCFILE_FILESIZE_FORBIDDEN = 1045;
+        public const int FILELISTVIEW_SYNCHR_UPDATE = 1035;
+        public const int SYNCFILE_BACKUP_REFRESH = 1036;
+        public const int SYNCFILE_FILESIZE_FORBIDDEN = 1037;
     }
     public static class WorkspaceAction
     {
-        public const int GETANONYMOUSFILETRASHSHARE = 1101;
+        public const int GETANONYMOUSFILETRASHSHARE = 1083;
         public const int GETFFTLIST_DELETE = 184;
-        public const int GETMYFFTLIST = 1102;
+        public const int GETMYFFTLIST = 1084;
         public const int GETPERSONALCENTERRSS_CLEARRECYLCEFILE = 159;
         public const int GETPERSONALCENTERRSS_PERMANENTLYDELETERECYCLECONFIRM = 158;
-        public const int GET_FILE_LINK_INFO4 = 1103;
-        public const int QUERYFILETRASHSHARE = 1104;
-        public const int QUERYMYSUBFILESHARESTATE = 1105;
-        public const int RENAMEFILE = 1106;
-        public const int norsarel_FTP_URL = 1107;
+        public const int GET_FILE_LINK_INFO4 = 1085;
+        public const int QUERYFILETRASHSHARE = 1086;
+        public const int QUERYMYSUBFILESHARESTATE = 1087;
+        public const int RENAMEFILE = 1088;
+        public const int norsarel_FTP_URL = 1089;
     }
     internal partial class NetRequestTask
     {
         public const int COMPANY_LIB_AUDIT_FILE = 263;
         public const int COMPANY_LIB_EDIT_FILE = 265;
         public const int COMPANY_LIB_FILE_LIST_QUERY = 248;
-        public const int COOPERATION_FILE_VIEW_LIST = 1042;
-        public const int ECM_FILELIB_DOWNLOAD = 1097;
+        public const int COOPERATION_FILE_VIEW_LIST = 1034;
+        public const int ECM_FILELIB_DOWNLOAD = 1079;
         public const int ECM_LABEL_QUERY_FILE_LABEL_LIST = 55;
         public const int ECM_LABEL_QUERY_LIST = 48;
         public const int ECM_MAIN_CHAT_SHOWFILE = 144;
         public const int ECM_MAIN_CREATE_FAV_LABEL = 49;
-        public const int ECM_MAIN_FFT_PASSFILES = 141;
+        public const int ECM_MAIN_FFT_PASSFILES = 185;
         public const int ECM_MAIN_FILESHARE_COOPERATION = 107;
         public const int ECM_MAIN_FILESHARE_MYSHARE = 119;
         public const int ECM_MAIN_FILESHARE_SHAREME_FILE = 120;
         public const int ECM_MAIN_FILESHARE_SHAREUPDATE = 268;
         public const int ECM_MAIN_GETFILEBYFOLDER = 39;
         public const int ECM_PERSONALCENTER_FAV_DELETE = 11;
-        public const int ECM_PERSONALCENTER_FAV_SHAREFILE = 1098;
-        public const int ECM_PERSONALCENTER_FILELINK_LIST = 192;
+        public const int ECM_PERSONALCENTER_FAV_SHAREFILE = 1080;
+        public const int ECM_PERSONALCENTER_FILELINK_LIST = 141;
         public const int ECM_PERSONALCENTER_MIDDLE_RECOVERY = 157;
         public const int ECM_PERSONALCENTER_MYFILES_DELETE = 10;
-        public const int ECM_PERSONALCENTER_MYFILES_LIST = 1099;
+        public const int ECM_PERSONALCENTER_MYFILES_LIST = 1081;
         public const int ECM_PERSONALCENTER_MYFILES_NEWFOLDER = 12;
         public const int ECM_PERSONALCENTER_MYFILES_RENAME = 9;
         public const int ECM_PERSONALCENTER_MYTRASH = 156;
@@ -198,71 +198,71 @@ namespace MobileCloud
         public const int TRANSFER_INNER_FILE_LIST = 106;
         public const int USER_DISKSPACE = 209;
         public const int WORKSPACE = 241;
-        public const int WORKSPACE_CONVERT_SAVE = 1100;
+        public const int WORKSPACE_CONVERT_SAVE = 1082;
     }
     public static class UITag
     {
-        public const int DELETERECEIVEDSHARE_MSGBX = 1108;
+        public const int DELETERECEIVEDSHARE_MSGBX = 1090;
         public const int DIALOGTYPE_BACKUPNEWFILE = 31;
-        public const int DIALOGTYPE_CHOOICESHAREDIALOG_SHAREFILE = 1109;
-        public const int DIALOGTYPE_CREATENEWFILEDIALOG = 1110;
-        public const int DIALOGTYPE_CREATENEWFOLDERDIALOG = 1111;
-        public const int DIALOGTYPE_DIALOGFORM_CLOSE_LINK = 1112;
-        public const int DIALOGTYPE_DIALOGFORM_FRESH_MYSHARE = 1113;
+        public const int DIALOGTYPE_CHOOICESHAREDIALOG_SHAREFILE = 1091;
+        public const int DIALOGTYPE_CREATENEWFILEDIALOG = 1092;
+        public const int DIALOGTYPE_CREATENEWFOLDERDIALOG = 1093;
+        public const int DIALOGTYPE_DIALOGFORM_CLOSE_LINK = 1094;
+        public const int DIALOGTYPE_DIALOGFORM_FRESH_MYSHARE = 1095;
         public const int DIALOGTYPE_DIALOGFROM_BACKUPNEWFILE = 30;
-        public const int DIALOGTYPE_FILEEXPIREDIALOG = 1114;
-        public const int DIALOGTYPE_FILESYNCCENTERDIALOG = 1115;
-        public const int DIALOGTYPE_MESSAGEBOX_CANCELBACKUPFILE = 1116;
-        public const int DIALOGTYPE_MESSAGEBOX_CLEARRECYCLEALL = 1117;
-        public const int DIALOGTYPE_MESSAGEBOX_DELETEBACKUPFILE = 1118;
+        public const int DIALOGTYPE_FILEEXPIREDIALOG = 1096;
+        public const int DIALOGTYPE_FILESYNCCENTERDIALOG = 1097;
+        public const int DIALOGTYPE_MESSAGEBOX_CANCELBACKUPFILE = 1098;
+        public const int DIALOGTYPE_MESSAGEBOX_CLEARRECYCLEALL = 1099;
+        public const int DIALOGTYPE_MESSAGEBOX_DELETEBACKUPFILE = 1100;
         public const int DIALOGTYPE_MESSAGEBOX_DOWNLOADOFFICE = 44;
-        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE = 1119;
-        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE_SUCCESSALL = 1120;
-        public const int DIALOGTYPE_MESSAGEBOX_SENDSHARELINK = 1121;
-        public const int DIALOGTYPE_PERSONALCOLLECTIONDIALOG = 1122;
-        public const int DIALOGTYPE_RENAMEDIALOG = 1123;
-        public const int DIALOGTYPE_RENAMEFILEDIALOG = 1124;
-        public const int DIALOGTYPE_SAVELABELDIALOG = 1125;
-        public const int DIALOGTYPE_SENDFILEDIRECTLY = 1126;
-        public const int DIALOGTYPE_SHARELINKDIALOG = 1127;
-        public const int DIALOGTYPE_SHOWMYAPPLY = 1128;
-        public const int DLG_FFT_FILE_DOWN = 1129;
-        public const int DLG_FFT_FILE_FORWARD = 1130;
-        public const int DLG_FFT_FILE_SAVE = 1131;
-        public const int DLG_FTP_SET_RESULT = 1132;
-        public const int DLG_FTP_SHOW_LIST = 1133;
-        public const int DLG_FTP_SHOW_LIST_RESULT = 1134;
-        public const int DLG_INFO_MSG_NOTICE = 1135;
-        public const int DLG_INFO_MSG_NOTICE_ENCRY = 1136;
-        public const int DLG_INFO_MSG_NOTICE_SHARELINK = 1137;
-        public const int DLG_OPERATOR_MSG_NOTICE = 1138;
-        public const int DLG_SEND_FFT_FILE = 1139;
-        public const int DLG_SEND_FFT_FILE_RESULT = 1140;
-        public const int DLG_SEND_NET_FILE = 1141;
-        public const int DLG_SEND_NET_FILE_RESULT = 1142;
-        public const int IMFormCallback_SW_RESTORE = 1143;
-        public const int UPDATE_FILE_ATTRIBUTE = 1144;
+        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE = 1101;
+        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE_SUCCESSALL = 1102;
+        public const int DIALOGTYPE_MESSAGEBOX_SENDSHARELINK = 1103;
+        public const int DIALOGTYPE_PERSONALCOLLECTIONDIALOG = 1104;
+        public const int DIALOGTYPE_RENAMEDIALOG = 1105;
+        public const int DIALOGTYPE_RENAMEFILEDIALOG = 1106;
+        public const int DIALOGTYPE_SAVELABELDIALOG = 1107;
+        public const int DIALOGTYPE_SENDFILEDIRECTLY = 1108;
+        public const int DIALOGTYPE_SHARELINKDIALOG = 1109;
+        public const int DIALOGTYPE_SHOWMYAPPLY = 1110;
+        public const int DLG_FFT_FILE_DOWN = 1111;
+        public const int DLG_FFT_FILE_FORWARD = 1112;
+        public const int DLG_FFT_FILE_SAVE = 1113;
+        public const int DLG_FTP_SET_RESULT = 1114;
+        public const int DLG_FTP_SHOW_LIST = 1115;
+        public const int DLG_FTP_SHOW_LIST_RESULT = 1116;
+        public const int DLG_INFO_MSG_NOTICE = 1117;
+        public const int DLG_INFO_MSG_NOTICE_ENCRY = 1118;
+        public const int DLG_INFO_MSG_NOTICE_SHARELINK = 1119;
+        public const int DLG_OPERATOR_MSG_NOTICE = 1120;
+        public const int DLG_SEND_FFT_FILE = 1121;
+        public const int DLG_SEND_FFT_FILE_RESULT = 1122;
+        public const int DLG_SEND_NET_FILE = 1123;
+        public const int DLG_SEND_NET_FILE_RESULT = 1124;
+        public const int IMFormCallback_SW_RESTORE = 1125;
+        public const int UPDATE_FILE_ATTRIBUTE = 1126;
     }
     public static class DialogType
     {
-        public const int ADVANCE_CREATE_GROUP = 1145;
-        public const int CREATE_DLG = 1146;
-        public const int CREATE_DLG1 = 1147;
-        public const int CopyImageToAppDir = 1148;
-        public const int CopyToAppDir = 1149;
+        public const int ADVANCE_CREATE_GROUP = 1127;
+        public const int CREATE_DLG = 1128;
+        public const int CREATE_DLG1 = 1129;
+        public const int CopyImageToAppDir = 1130;
+        public const int CopyToAppDir = 1131;
         public const int CreateFile = UITag.DIALOGTYPE_CREATENEWFILEDIALOG;
         public const int CreateFolder = UITag.DIALOGTYPE_CREATENEWFOLDERDIALOG;
-        public const int FILE_SEARCH_DIALOG_DOWNLOAD = 1150;
-        public const int GROUP_DETAIL_ADD_MEMBER = 1151;
+        public const int FILE_SEARCH_DIALOG_DOWNLOAD = 1132;
+        public const int GROUP_DETAIL_ADD_MEMBER = 1133;
         public const int LanShare = UITag.DLG_SEND_NET_FILE;
-        public const int OpenPicturePreview = 1152;
-        public const int OpenVideoPlayer = 1153;
-        public const int RENAME_GROUP = 1154;
+        public const int OpenPicturePreview = 1134;
+        public const int OpenVideoPlayer = 1135;
+        public const int RENAME_GROUP = 1136;
         public const int RenameFile = UITag.DIALOGTYPE_RENAMEDIALOG;
         public const int Save = UITag.DLG_FFT_FILE_SAVE;
-        public const int SaveAs = 1155;
+        public const int SaveAs = 1137;
         public const int SendFFT = UITag.DLG_SEND_FFT_FILE;
-        public const int ShareAddUser = 1156;
+        public const int ShareAddUser = 1138;
         public const int ShareLink = UITag.DIALOGTYPE_SHARELINKDIALOG;
         public const int ShareUser = UITag.DIALOGTYPE_CHOOICESHAREDIALOG_SHAREFILE;
         public const int UploadSharePass = UITag.DLG_FTP_SHOW_LIST;
@@ -270,27 +270,27 @@ namespace MobileCloud
     public static class DlgType
     {
         public const int CLOSE_DIALOG_LINK_CALLBACK = UITag.DIALOGTYPE_DIALOGFORM_CLOSE_LINK;
-        public const int CREATE_FFT_DLG = 1157;
+        public const int CREATE_FFT_DLG = 1139;
         public const int CREATE_LABEL_DLG = UITag.DIALOGTYPE_SAVELABELDIALOG;
-        public const int DEL_GROUP = 1158;
-        public const int Download = 1159;
-        public const int EDIT_SHARE_LINK_DLG = 1160;
+        public const int DEL_GROUP = 1140;
+        public const int Download = 1141;
+        public const int EDIT_SHARE_LINK_DLG = 1142;
         public const int EDIT_SHARE_LINK_DLG_CALLBACK = UITag.DIALOGTYPE_DIALOGFORM_FRESH_MYSHARE;
-        public const int REMOVE_GROUP_DETAIL = 1161;
+        public const int REMOVE_GROUP_DETAIL = 1143;
     }
     public static class ACTIONS
     {
-        public const int ACTION_SEARCHLABEL_LIST = 1162;
-        public const int ACTION_SHARECENTER_SHAREME = 1163;
+        public const int ACTION_SEARCHLABEL_LIST = 1144;
+        public const int ACTION_SHARECENTER_SHAREME = 1145;
     }
     public static class RequestType
     {
-        public const int CREATE_GROUP_MANAGE = 1164;
-        public const int DEL_GROUP = 1165;
-        public const int DEL_GROUP_DETAIL = 1166;
-        public const int ENTER_GROUPLIST = 1167;
-        public const int GET_GROUPLIST = 1168;
-        public const int RENAME_GROUP = 1169;
+        public const int CREATE_GROUP_MANAGE = 1146;
+        public const int DEL_GROUP = 1147;
+        public const int DEL_GROUP_DETAIL = 1148;
+        public const int ENTER_GROUPLIST = 1149;
+        public const int GET_GROUPLIST = 1150;
+        public const int RENAME_GROUP = 1151;
         public const int REQUEST_DOWNLOAD_CREATEFILEATTACH = 256;
         public const int REQUEST_DOWNLOAD_EXCHANGEFILEATTACH = 257;
         public const int REQUEST_UPLOADFILE_SUCC = 268;
@@ -301,23 +301,23 @@ namespace MobileCloud
     {
         public const int ACTION_CANCEL_LABEL = 52;
         public const int ACTION_CP_FILE = 8;
-        public const int ACTION_CUT_FILE = 1170;
+        public const int ACTION_CUT_FILE = 1152;
         public const int ACTION_FILES_DOWNLOAD = 3;
-        public const int ACTION_FILES_OPERATIONS = 1171;
+        public const int ACTION_FILES_OPERATIONS = 1153;
         public const int ACTION_FILES_UPLOAD = 24;
         public const int ACTION_FILE_DEL = 10;
         public const int ACTION_FILE_OPEN = 4;
         public const int ACTION_FILE_RENAME = 9;
-        public const int ACTION_FOLD_UPLOAD = 1172;
+        public const int ACTION_FOLD_UPLOAD = 1154;
         public const int ACTION_HISTORY_VERSION = 16;
         public const int ACTION_LABEL_MANAGE = 53;
-        public const int ACTION_LOCK_SAFEBOX = 1173;
+        public const int ACTION_LOCK_SAFEBOX = 1155;
         public const int ACTION_NEW_FILEORFOLD = 12;
         public const int ACTION_NEW_LABEL = 49;
-        public const int ACTION_READONLY = 1174;
+        public const int ACTION_READONLY = 1156;
         public const int ACTION_STICK_LABEL = 55;
-        public const int ACTION_TRANSFER_PUBLIC = 1175;
-        public const int ACTION_WRITE = 1176;
+        public const int ACTION_TRANSFER_PUBLIC = 1157;
+        public const int ACTION_WRITE = 1158;
     }
     public static class ActionMenu
     {
@@ -347,7 +347,7 @@ namespace MobileCloud
     }
     public static class MyCloudCommand
     {
-        public const int SEARCHSETTING_HIDE = 1177;
+        public const int SEARCHSETTING_HIDE = 1159;
     }
     public static class eAction
     {
@@ -374,23 +374,23 @@ namespace MobileCloud
     }
     public static class TaskManage
     {
-        public const int REQUEST_TYPE_DOWNLOADNOTICE = 1178;
-        public const int REQUEST_TYPE_FINDRECEIVENOTICE = 1179;
-        public const int REQUEST_TYPE_READRECEIVENOTICE = 1180;
+        public const int REQUEST_TYPE_DOWNLOADNOTICE = 1160;
+        public const int REQUEST_TYPE_FINDRECEIVENOTICE = 1161;
+        public const int REQUEST_TYPE_READRECEIVENOTICE = 1162;
     }
     public static class GroupType
     {
-        public const int GROUPNAME = 1181;
+        public const int GROUPNAME = 1163;
     }
     public static class SyncRequestType
     {
-        public const int CANCLE_CREATE = 1182;
-        public const int CREATE_DEPT_SHARE = 1183;
-        public const int CREATE_SYNC_SHARE = 1184;
+        public const int CANCLE_CREATE = 1164;
+        public const int CREATE_DEPT_SHARE = 1165;
+        public const int CREATE_SYNC_SHARE = 1166;
     }
     public static class IMsgboxCallbackType
     {
-        public const int FOLDER_MERGE = 1185;
+        public const int FOLDER_MERGE = 1167;
     }
     public static class MenuActionEnum
     {
@@ -401,51 +401,51 @@ namespace MobileCloud
     }
     public static class PageActionEnum
     {
-        public const int NAV_CURRENT_OBJECTS = 1186;
+        public const int NAV_CURRENT_OBJECTS = 1168;
     }
     public static class OwnerType
     {
-        public const int OWNER_GROUP = 1187;
-        public const int OWNER_PERSONAL = 1188;
-        public const int OWNER_SAFEBOX = 1189;
+        public const int OWNER_GROUP = 1169;
+        public const int OWNER_PERSONAL = 1170;
+        public const int OWNER_SAFEBOX = 1171;
     }
     public static class SearchType
     {
-        public const int CONTENT = 1190;
+        public const int CONTENT = 1172;
     }
     public static class WebServiceID
     {
-        public const int WID_CREATE = 1191;
-        public const int WID_CREATE_OUTER_LINK = 1192;
-        public const int WID_UPDATE_OUTER_LINK = 1193;
+        public const int WID_CREATE = 1173;
+        public const int WID_CREATE_OUTER_LINK = 1174;
+        public const int WID_UPDATE_OUTER_LINK = 1175;
     }
     public static class ACTION_ID
     {
         public const int ACTION_GO_BACK = 74;
         public const int ACTION_GO_FORWARD = 75;
         public const int ACTION_LIST_REFRESH = 76;
-        public const int ACTION_SEARCH_HISTORY_TEXT = 1194;
+        public const int ACTION_SEARCH_HISTORY_TEXT = 1176;
         public const int ACTION_SEARCH_TEXT = 77;
         public const int ACTION_SEARH_SETTING = 210;
-        public const int RECYCLEBIN_ADD = 1195;
-        public const int SECRETCABFILE_LOCK = 1196;
-        public const int SHIFT_RECYCLE_ADD = 1197;
+        public const int RECYCLEBIN_ADD = 1177;
+        public const int SECRETCABFILE_LOCK = 1178;
+        public const int SHIFT_RECYCLE_ADD = 1179;
     }
     public static class ChangeType
     {
-        public const int BACKUP = 1198;
-        public const int CHECKINFILE_SHOW = 1199;
-        public const int CLOUDFILE_SHOW = 1200;
-        public const int COMPOST_VIEW = 1201;
-        public const int FILELINK_SHOW = 1202;
-        public const int GROUPMANAGE_SHOW = 1203;
-        public const int NOTICE_SHOW = 1204;
-        public const int TEMPLATEFILE_SHOW = 1205;
-        public const int TRANFSER_SHOW = 1206;
+        public const int BACKUP = 1180;
+        public const int CHECKINFILE_SHOW = 1181;
+        public const int CLOUDFILE_SHOW = 1182;
+        public const int COMPOST_VIEW = 1183;
+        public const int FILELINK_SHOW = 1184;
+        public const int GROUPMANAGE_SHOW = 1185;
+        public const int NOTICE_SHOW = 1186;
+        public const int TEMPLATEFILE_SHOW = 1187;
+        public const int TRANFSER_SHOW = 1188;
     }
     public static class TaskActionType
     {
-        public const int FILE_UPLOAD_COMMON = 1207;
+        public const int FILE_UPLOAD_COMMON = 1189;
     }
     public static class NodeTypeEnum
     {
@@ -453,40 +453,40 @@ namespace MobileCloud
     }
     public static class EnumNetRequestType
     {
-        public const int CREATE_NUMBER_GROUP = 1208;
-        public const int EDIT_NUMBER_GROUP = 1209;
+        public const int CREATE_NUMBER_GROUP = 1190;
+        public const int EDIT_NUMBER_GROUP = 1191;
     }
     public static class GroupChatActionType
     {
-        public const int CREATE_FFT_LINK_SHARE = 1210;
+        public const int CREATE_FFT_LINK_SHARE = 1192;
     }
     public static class ACTION_ID_NEW
     {
         public const int MY_BACKUP_NAVIGATE = 95;
         public const int NAVIGATION_TO_SECRETCAB = 82;
-        public const int OPEN_TRANSFER = 1211;
+        public const int OPEN_TRANSFER = 1193;
     }
     public static class eNetRequest
     {
-        public const int GET_DIRECTORY_SYNC_LIST = 1212;
+        public const int GET_DIRECTORY_SYNC_LIST = 1194;
     }
     public static class SEARCH_REQUEST_TYPE
     {
-        public const int GET_HISTORY = 1213;
+        public const int GET_HISTORY = 1195;
     }
     public static class MsgboxTypes
     {
-        public const int MSG_DELETE_LABEL = 1214;
+        public const int MSG_DELETE_LABEL = 1196;
     }
     public static class CommandID
     {
-        public const int N_GET_DEPARTMENT_TREE = 1215;
+        public const int N_GET_DEPARTMENT_TREE = 1197;
     }
     public static class RequestTypes
     {
-        public const int LOAD_FINISH_FILELABEL_LIST = 1216;
+        public const int LOAD_FINISH_FILELABEL_LIST = 1198;
     }
-    public enum ActType { ACTION_ATTACHMENT = 255, ACTION_COPY = 8, ACTION_CUT = 1217, ACTION_DATA_AUTHORITY_MANAGE = 250, ACTION_DELETE = 10, ACTION_DOWNLOAD = 3, ACTION_EDIT = 1218, ACTION_FILE_ATTRIBUTE = 266, ACTION_HISTORYVERSION = 16, ACTION_LIB_SETTING = 251, ACTION_LOG = 270, ACTION_NEW_FILE = 12, ACTION_OPEN = 4, ACTION_READONLY = 1219, ACTION_RENAME = 9, ACTION_SET_STAR_FLAG = 263, ACTION_TURN_TO_NODE = 265, ACTION_UPLOAD_FILE = 24, ACTION_UPLOAD_FOLDER = 2 }
+    public enum ActType { ACTION_ATTACHMENT = 255, ACTION_COPY = 8, ACTION_CUT = 1199, ACTION_DATA_AUTHORITY_MANAGE = 250, ACTION_DELETE = 10, ACTION_DOWNLOAD = 3, ACTION_EDIT = 1200, ACTION_FILE_ATTRIBUTE = 266, ACTION_HISTORYVERSION = 16, ACTION_LIB_SETTING = 251, ACTION_LOG = 270, ACTION_NEW_FILE = 12, ACTION_OPEN = 4, ACTION_READONLY = 1201, ACTION_RENAME = 9, ACTION_SET_STAR_FLAG = 263, ACTION_TURN_TO_NODE = 265, ACTION_UPLOAD_FILE = 24, ACTION_UPLOAD_FOLDER = 2 }
 }
 namespace MobileCloud.Main
 {

@@ -380,7 +380,7 @@ namespace MobileCloud
                 {
                     // An invalid form is replaced by a new CloudMainForm and the controller is
                     // rebound to it before it is shown.
-                    UI.MainForm.Dispose();
+                    UI.MainForm?.Dispose();
                     UI.MainForm = new CloudMainForm();
                     MainController.ResetMainForm(UI.MainForm, actionType);
                     UI.MainForm.Show();
@@ -643,7 +643,7 @@ namespace MobileCloud
                 if (!Program.IsValidMainForm())
                 {
 
-                    UI.MainForm.Dispose();
+                    UI.MainForm?.Dispose();
                     UI.MainForm = new CloudMainForm();
                     MainController.ResetMainForm(UI.MainForm, ActionType);
                     UI.MainForm.Show();

@@ -62,7 +62,7 @@ namespace MobileCloud
            
             if (fileInfo != null)
             {
-                Program.MainController.FileViewModel.DownloadSingleFile(fileInfo, true, 
+                Program.MainController.FileViewModel.DownlaodFile(fileInfo, true, 
                     Program.MainController.PreWorkspace, 1);
             }
         }

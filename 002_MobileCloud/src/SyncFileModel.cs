@@ -158,7 +158,6 @@ namespace MobileCloud
                         new CreateSyncDialog(path, actionType == ActionConstant.ACTION_CREATE_SINGLE_SYNC_BY_SERVICE ? 0 : actionType == ActionConstant.ACTION_CREATE_GROUP_SYNC_BY_SERVICE ? 2 : 3).ShowOnScreenCenter(Program.UI.MainForm);
                     break;
             }
-            Program.MainController.UpdateSyncUI();
         }
     }
 }

@@ -9,7 +9,7 @@ namespace MobileCloud
     public static class SendFFTType { public const int FORWARD_LIST_FILE = 0; public const int FORWARD_LOCAL_FILE = 1; }
     public static class CommonFileStat { public const int File_Saved = 1; }
     public static class CommonData { public const int GENERATE_SHARE_URL_INFO = ActionConstant.ACTION_FILE_LinkShare; }
-    public static class ToolTypeUtil { public const int ETOOLTYPE_WORD = 1; public const int ETOOLTYPE_EXCEL = 2; public const int ETOOLTYPE_PPT = 3; public const int ETOOLTYPE_TXT = 4; public const int ETOOLTYPE_WPSTEMPLATE = 5; }
+    public static class ToolTypeUtil { public const int ETOOLTYPE_WORD = 0, ETOOLTYPE_PPT = 1, ETOOLTYPE_EXCEL = 2, ETOOLTYPE_TXT = 3, ETOOLTYPE_WPSTEMPLATE = 4; }
     public static class Constant
     {
         public const int EVENT_NONE = 0, EVENT_CHANGE = 1, EVENT_DELETE = 2, EVENT_MODIFY = 3, EVENT_UPDATE = 4, EVENT_UPLOAD = 5;

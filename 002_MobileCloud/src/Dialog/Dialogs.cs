@@ -246,7 +246,7 @@ namespace MobileCloud.Dialog
         }
     }
 
-    /// <summary>Picks the local folder that cloud files are saved into: replies (folder, files).</summary>
+    /// <summary>Downloads the chosen cloud files into a local folder (folders go to the transfer queue); replies OK, or Cancel with the error.</summary>
     public class FileSaveDialog : SimpleDialog
     {
         private readonly List<NorsarelFileInfo> files;
@@ -264,11 +264,27 @@ namespace MobileCloud.Dialog
         protected override bool OnOk()
         {
             if (!Util.CreateDirectory(path.Text)) { Util.ShowMessageBox("保存位置无效！", MyMessageBoxIcon.Warning, this); return false; }
-            Reply(path.Text, files);
+            string error = null;
+            foreach (NorsarelFileInfo f in files)
+            {
+                string target = Path.Combine(path.Text, f.FileName);
+                if (f.IsFold())
+                {
+                    FileTransfer.TransferFoldTask task = new FileTransfer.TransferFoldTask(3, 0, f.ParentId, target, Program.MainController.FileViewModel) { FileId = f.Id, WorkSpace = Program.MainController.CurrentWorkspace };
+                    Program.MainController.FileTransferManage.AddTransferFoldTask(task, true, true);
+                    continue;
+                }
+                try
+                {
+                    using (System.Net.WebClient c = new System.Net.WebClient())
+                        c.DownloadFile(Program.UI.BasicUrl + "/personalcontrol/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=0&fileId=" + f.Id + Ids(), target);
+                }
+                catch (Exception e) { error = "\"" + f.FileName + "\"下载失败：" + e.Message; }
+            }
+            if (DlgCallback != null) DlgCallback.DialogCallback(DialogType, error == null ? DialogResult.OK : DialogResult.Cancel, error ?? path.Text, files);
             return true;
         }
     }
-
 
     /// <summary>Yes/no question with a check box; replies (checked).</summary>
     public class ShareMsgbox : SimpleDialog
