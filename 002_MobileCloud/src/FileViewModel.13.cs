@@ -24,7 +24,7 @@ namespace MobileCloud
         /// Per-user backup folder under the application's user data path, always ending in a
         /// separator so file names can be appended directly.
         /// </summary>
-        private static string backupRoot = Application.UserAppDataPath + @"\backup\";
+        private static string backupRoot = System.IO.Path.Combine(Application.UserAppDataPath, "backup") + System.IO.Path.DirectorySeparatorChar;
         
         /// <summary>
         /// Returns the shareId of the folder at the top of the path stack, or an empty string when

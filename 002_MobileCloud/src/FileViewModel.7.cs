@@ -263,7 +263,7 @@ namespace MobileCloud
                     {
                         // Each file gets its own cache subfolder, so files with the same name from
                         // different places do not collide.
-                        targetPath = targetPath + "\\" + CacheFoldId(file);
+                        targetPath = Path.Combine(targetPath, CacheFoldId(file));
                         bool createDir = Util.CreateDirectory(targetPath);
 
                         if(!createDir){
@@ -273,7 +273,7 @@ namespace MobileCloud
 
                         // Folders are downloaded as one archive, so ".zip" is appended to the
                         // folder name.
-                        string filePath = file.IsFile() ? targetPath + "\\" + file.FileName : targetPath + "\\" + file.FileName + ".zip";
+                        string filePath = Path.Combine(targetPath, file.IsFile() ? file.FileName : file.FileName + ".zip");
 
                         // The file name comes from the server. A name containing ".." or a rooted
                         // path could resolve outside the cache folder, so such names are refused

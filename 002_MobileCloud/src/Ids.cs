@@ -25,12 +25,12 @@ namespace MobileCloud
         public const int ACTION_LINK_CLOSE = 188;
         public const int ACTION_LINK_COPY = 190;
         public const int ACTION_LINK_COPY_FLAG = 1040;
-        public const int ACTION_LINK_MY = 0;
+        public const int ACTION_LINK_MY = 126;
         public const int ACTION_LINK_SEE_SRC_FILE = 189;
         public const int ACTION_LINK_TRUN_FLAG = 1041;
         public const int ACTION_LIST_LABEL = 54;
-        public const int ACTION_MY_LIST_FFT = 141;
-        public const int ACTION_MY_RECEIVE_FFT = 144;
+        public const int ACTION_MY_LIST_FFT = 43;
+        public const int ACTION_MY_RECEIVE_FFT = 44;
         public const int ACTION_MY_TRANSFER = 103;
         public const int ACTION_OPEN_CLOUD_FFT = 106;
         public const int ACTION_OPEN_RECEIVE_FFT = 105;
@@ -167,11 +167,11 @@ namespace MobileCloud
         public const int ECM_FILELIB_DOWNLOAD = 1079;
         public const int ECM_LABEL_QUERY_FILE_LABEL_LIST = 55;
         public const int ECM_LABEL_QUERY_LIST = 48;
-        public const int ECM_MAIN_CHAT_SHOWFILE = 144;
+        public const int ECM_MAIN_CHAT_SHOWFILE = 105;
         public const int ECM_MAIN_CREATE_FAV_LABEL = 49;
         public const int ECM_MAIN_FFT_PASSFILES = 185;
-        public const int ECM_MAIN_FILESHARE_COOPERATION = 107;
-        public const int ECM_MAIN_FILESHARE_MYSHARE = 119;
+        public const int ECM_MAIN_FILESHARE_COOPERATION = 119;
+        public const int ECM_MAIN_FILESHARE_MYSHARE = 107;
         public const int ECM_MAIN_FILESHARE_SHAREME_FILE = 120;
         public const int ECM_MAIN_FILESHARE_SHAREUPDATE = 268;
         public const int ECM_MAIN_GETFILEBYFOLDER = 39;
@@ -180,12 +180,12 @@ namespace MobileCloud
         public const int ECM_PERSONALCENTER_FILELINK_LIST = 141;
         public const int ECM_PERSONALCENTER_MIDDLE_RECOVERY = 157;
         public const int ECM_PERSONALCENTER_MYFILES_DELETE = 10;
-        public const int ECM_PERSONALCENTER_MYFILES_LIST = 1081;
+        public const int ECM_PERSONALCENTER_MYFILES_LIST = 106;
         public const int ECM_PERSONALCENTER_MYFILES_NEWFOLDER = 12;
         public const int ECM_PERSONALCENTER_MYFILES_RENAME = 9;
         public const int ECM_PERSONALCENTER_MYTRASH = 156;
         public const int ECM_PERSONALCENTER_OUTER_CREATE = 182;
-        public const int ECM_PERSONALCENTER_RECEVIE_SHARE_FILE = 105;
+        public const int ECM_PERSONALCENTER_RECEVIE_SHARE_FILE = ActionType.ACTION_LINK_MY;
         public const int ECM_PERSONALCENTER_TRASH_CLEAR_ALL = 159;
         public const int ECM_PERSONALCENTER_TRASH_DEL = 158;
         public const int FILE_SHARE_DATALIMIT = 45;
@@ -195,7 +195,7 @@ namespace MobileCloud
         public const int SEARCH_BY_TAG = 214;
         public const int SEARCH_BY_TEXT = 213;
         public const int TRANSFER_INNER_CONFIRM = 188;
-        public const int TRANSFER_INNER_FILE_LIST = 106;
+        public const int TRANSFER_INNER_FILE_LIST = 144;
         public const int USER_DISKSPACE = 209;
         public const int WORKSPACE = 241;
         public const int WORKSPACE_CONVERT_SAVE = 1082;
@@ -380,7 +380,7 @@ namespace MobileCloud
     }
     public static class GroupType
     {
-        public const int GROUPNAME = 1163;
+        public const int GROUPNAME = 1;
     }
     public static class SyncRequestType
     {

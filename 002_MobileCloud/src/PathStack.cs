@@ -1,13 +1,13 @@
 namespace MobileCloud
 {
     /// <summary>Navigation stack of the list views; Top() walks down through Next to the bottom.</summary>
-    public class Node
+    internal class Node
     {
         public object Value { get; set; }
         public Node Next { get; set; }
     }
 
-    public class PathStack
+    internal class PathStack
     {
         private Node top;
 

@@ -77,7 +77,7 @@ namespace MobileCloud
         /// <summary>
         /// 缓存地址
         /// </summary>
-        public static string CACHE_LOCATION = Util.GetUserDocumentPath() + "\\Norsarel";
+        public static string CACHE_LOCATION = System.IO.Path.Combine(Util.GetUserDocumentPath(), "Norsarel");
         /// <summary>
         /// 定时同步本地标记 true--可以同步 false --不能同步
         /// </summary>
@@ -190,7 +190,7 @@ namespace MobileCloud
             UI.UserInfo.PwdMd5 = password;
             UI.UserInfo.FileId = fileId;
             UI.UserInfo.UserSiteId = userSiteId;
-            UI.UserInfo.UserDefaultFilePath = CACHE_LOCATION + "\\" + UI.UserInfo.UserId;
+            UI.UserInfo.UserDefaultFilePath = CACHE_LOCATION + System.IO.Path.DirectorySeparatorChar + UI.UserInfo.UserId;
 
             SYNC_LIMITED_FORMAT = GalroFen.Utils.IniFile.getInstance().IniReadValue("option", "syncLimitedFormat" + userId);
             SYNC_BACKUP_CHECK = Util.ObjToInt32(GalroFen.Utils.IniFile.getInstance().IniReadValue("option", "syncBackupType" + userId));
@@ -623,12 +623,12 @@ namespace MobileCloud
 
             if (string.IsNullOrEmpty(CACHE_LOCATION))
             {
-                CACHE_LOCATION = Util.GetUserDocumentPath() + "\\Norsarel";
+                CACHE_LOCATION = System.IO.Path.Combine(Util.GetUserDocumentPath(), "Norsarel");
             }
 
             // Built from the user id held at this moment; SetUserInfo rebuilds it once a user is
             // set.
-            UI.UserInfo.UserDefaultFilePath = CACHE_LOCATION + "\\" + UI.UserInfo.UserId;
+            UI.UserInfo.UserDefaultFilePath = CACHE_LOCATION + System.IO.Path.DirectorySeparatorChar + UI.UserInfo.UserId;
         }
 
         /// <summary>

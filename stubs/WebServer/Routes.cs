@@ -80,7 +80,9 @@ namespace WebServer
             { "/personalcontrol/copy", Copy },
             { "/personalcontrol/checkHashCode", CheckHashCode },
             { "/personalcontrol/getFileBreakPos", c => { var p = PartPath(c); return Ok(File.Exists(p) ? new FileInfo(p).Length : 0); } },
-            { "/personalcontrol/uploadByBreakPos", Upload },
+            // Into the space of the named parent (another user's only through a share he may upload to), else the caller's.
+            { "/personalcontrol/uploadByBreakPos", c => Db.FileById(c["parentId"]) is FileNode p ? p.ownerId == c.User.userId ? Upload(WithOwner(c, p, "fileId")) : InShare(c, 3, (s, f) => Upload(c))
+                : c["ownerId"] != "" && c["ownerId"] != c.User.userId ? Fail("没有操作权限") : Upload(c) },
             { "/personalcontrol/download", Download },
             { "/personalcontrol/brokenPointDownload", Download },
             { "/personalcontrol/fileLock", FileLock },

@@ -208,6 +208,70 @@ namespace MobileCloud.Tests
             }
         }
 
+        /// Each list reply reaches the branch that reads its shape: shares (119), links (ACTION_LINK_MY), received FFTs (144, from the filter bar's 44) and a chat's FFT (105).
+        [Fact]
+        public void ShareLinkAndTransferListsReachTheirViews()
+        {
+            OpenAsImClient();
+            string ids = "&userId=" + user["userId"] + "&sessionId=" + user["sessionId"], tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            Web.Call("/fileShare/createSyncFileShare?fileName=共享" + tag + "&fileShares=[]&sourcePath=共享中心" + ids);
+            string fileId = (string)Web.Call("/personalcontrol/create?" + ids + "&fileName=传送" + tag + ".txt", "&ownerId=" + user["userId"] + "&ownerType=0&type=1&parentId=&path=")["data"]["id"];
+            Web.Call("/share/saveLink?fileIds=" + fileId + ids);
+            JObject fft = (JObject)Web.Call("/FFTShare/createFFTForFileIds?ownerId=" + user["userId"] + "&fileIds=" + fileId + "&readDate=&uploadPassWd=&readCount=&uploadDate=" + ids
+                + "&userIds=" + user["userId"] + "@localhost&linkType=1&jsonStr=")["data"];
+            JObject relation = (JObject)fft["fftRelationInfos"][0];
+            ListView list = Program.UI.MainForm.FileListView;
+            Func<string, NorsarelFileInfo> shown = name => Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == name), 5000)
+                ? (NorsarelFileInfo)list.Items.Cast<ListViewItem>().First(i => i.Text == name).Tag : null;
+
+            Program.Instance.DoAction(ActionConstant.BTN_SHARE_CENTER);
+            Assert.NotNull(shown("共享" + tag));
+            Program.Instance.DoAction(ActionConstant.BTN_FILE_LINK);
+            Assert.Equal(FileObjectType.FileLink, shown("传送" + tag + ".txt").ObjType);
+            Program.MainController.DoAction(ActionConstant.ACTION_MYRECEIVE_SEARCH, "", -1, -1, tag);
+            Assert.Equal((string)relation["fileId"], shown("传送" + tag + ".txt").FileID);
+            Program.MainController.DoAction(ActionConstant.BTN_HOME);
+            Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE_SPECIFY, new[] { "", (string)relation["id"], "1" });
+            Assert.Equal((string)relation["fileId"], shown("传送" + tag + ".txt").FileID);
+            Assert.Equal(WorkSpaceEnum.MYRECEIVE_FILE, Program.MainController.CurrentWorkspace);
+        }
+
+        /// Member groups (type 1) can be entered and list their members; users (type 0) cannot.
+        [Fact]
+        public void MemberGroupOpensToItsMembers()
+        {
+            OpenAsImClient();
+            string name = "组" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Web.Call("/groupManage/createNumberGroup?groupName=" + name + "&userId=" + user["userId"] + "&sessionId=" + user["sessionId"], "&hasNumberGroup=false&userSiteIds=&groupIds=&userIds=1002");
+            Program.Instance.DoAction(ActionConstant.BTN_GROUP_MANAGE);
+            ListView list = Program.UI.MainForm.FileListView;
+            Assert.True(Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == name)));
+            ListViewItem group = list.Items.Cast<ListViewItem>().First(i => i.Text == name);
+            Assert.Equal(0, group.ImageIndex);
+            group.Selected = true;
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_MEMBER_LIST);
+            Assert.True(Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == "李四")), "the member is listed");
+        }
+
+        /// Opening a file (action 6) downloads it into the cache folder of the user.
+        [Fact]
+        public void OpenedFileIsDownloadedIntoTheUsersCache()
+        {
+            OpenAsImClient();
+            Program.Instance.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
+            string name = "打开" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt", file = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(file, "缓存");
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_FLODER_DARGUPLOAD, new[] { file });
+            ListView list = Program.UI.MainForm.FileListView;
+            Assert.True(Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == name)));
+            ListViewItem item = list.Items.Cast<ListViewItem>().First(i => i.Text == name);
+            list.SelectedItems.Clear();
+            item.Selected = true;
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, item.Tag);
+            string cache = Program.MainController.UserInfo.UserDefaultFilePath;
+            Assert.True(Web.Pump(() => Directory.Exists(cache) && Directory.GetFiles(cache, name, SearchOption.AllDirectories).Any(f => File.ReadAllText(f) == "缓存")));
+        }
+
         /// The notice menu's buttons send 93 (with a parameter) and 94; 93 without one (the tab strip) must load too.
         [Fact]
         public void NoticeMenuButtonsSwitchBetweenNoticesAndReminders()

@@ -76,10 +76,10 @@ namespace WebServer.Tests
         }
 
         /// One multipart Filedata post of UploadFileTask.HttpPostData to uploadByBreakPos.
-        JObject Upload(string auth, string name, byte[] content, long from, long to)
+        JObject Upload(string auth, string name, byte[] content, long from, long to, string parentId = "", string ownerId = "")
         {
             string hash = string.Concat(MD5.Create().ComputeHash(content).Select(b => b.ToString("x2")));
-            string url = server.Base + "/personalcontrol/uploadByBreakPos?ownerId=&ownerType=0&parentId=&path=system:root:normal&fileName=" + Uri.EscapeDataString(name)
+            string url = server.Base + "/personalcontrol/uploadByBreakPos?ownerId=" + ownerId + "&ownerType=0&parentId=" + parentId + "&path=system:root:normal&fileName=" + Uri.EscapeDataString(name)
                 + "&size=" + content.Length + "&breakpos=" + from + "&hash=" + hash + "&needReplace=true&needCreateVersion=true" + auth + "&parentPath=&token=m1" + hash;
             string boundary = "---------------" + DateTime.Now.Ticks.ToString("x");
             var body = new MemoryStream();
@@ -208,6 +208,21 @@ namespace WebServer.Tests
             server.Get("/fileShare/closeFileShare?shareId=" + share["shareId"] + owner);
             Assert.False(sees(other));
             Assert.True(sees(owner));
+        }
+
+        /// 006 saves with the file's ownerId and parentId: a share target allowed to upload updates the owner's file, others are refused.
+        [Fact]
+        public void SaveIntoAnotherUsersSharedFolderUpdatesTheOriginal()
+        {
+            string owner = Auth(Login("zhangsan", "123456")), writer = Auth(Login("lisi", "123456")), other = Auth(Login("wangfang", "123456"));
+            JObject share = (JObject)server.Get("/fileShare/createSyncFileShare?fileName=" + Uri.EscapeDataString("共同编辑") + "&fileShares=" + Uri.EscapeDataString("[{\"targetId\":\"1002\",\"type\":0,\"permission\":\"11110\"}]") + owner)["data"];
+            string folder = (string)share["fileId"];
+            string id = (string)Upload(owner, "方案.ppt", new byte[] { 1 }, 0, 1, folder, "1001")["data"]["id"];
+            JObject saved = Upload(writer, "方案.ppt", new byte[] { 2, 3 }, 0, 2, folder, "1001");
+            Assert.Equal(id, (string)saved["data"]["id"]);
+            Assert.Equal(2, (long)saved["data"]["size"]);
+            Assert.False((bool)Upload(other, "方案.ppt", new byte[] { 4 }, 0, 1, folder, "1001")["success"]);
+            Assert.False((bool)Upload(other, "方案.ppt", new byte[] { 4 }, 0, 1, "", "1001")["success"]);
         }
 
         [Fact]

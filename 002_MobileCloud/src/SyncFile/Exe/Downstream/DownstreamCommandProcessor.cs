@@ -102,11 +102,11 @@ namespace MobileCloud.SyncFile.Exe.Downstream
 												downstreamCommand2.DownEventType = DownEventType.SyncAnAbsPath;
 												// For example, "C:\Sync\Docs" and "a.txt" give
 												// "C:\Sync\Docs\a.txt".
-												downstreamCommand2.NorsarelSyncFilePath = string.Concat(fileObject1.LocalPath, "\\", command.OldName);
+												downstreamCommand2.NorsarelSyncFilePath = System.IO.Path.Combine(fileObject1.LocalPath, command.OldName);
 												this.parent.SyncThread.DownstreamQ.EnqueueFailedCommand(downstreamCommand2);
 												DownstreamCommand downstreamCommand3 = command.Clone();
 												downstreamCommand3.DownEventType = DownEventType.SyncAnAbsPath;
-												downstreamCommand3.NorsarelSyncFilePath = string.Concat(fileObject1.LocalPath, "\\", fileObject.FileName);
+												downstreamCommand3.NorsarelSyncFilePath = System.IO.Path.Combine(fileObject1.LocalPath, fileObject.FileName);
 												this.parent.SyncThread.DownstreamQ.EnqueueFailedCommand(downstreamCommand3);
 											}
 										}
