@@ -9,7 +9,6 @@ using CCWin;
 using Newtonsoft.Json;
 using ControlExs;
 using ControlExs.ControlExs.Controls.MsgBox;
-using ImClient.module.entity.cache;
 using ImClient.util;
 using ImClient.Chat;
 using System.IO;
@@ -20,12 +19,13 @@ using MobileCloud.Dialog;
 using ImClient.dialog;
 using agsXMPP.protocol.extensions.filetransfer;
 using CCWin.Win32;
-using ImClient.module.db;
 using GalroFen;
-using ImClient.util.webBroBridge;
 using System.Security.Policy;
 using SimpleUpdater;
 
+using MobileCloud;
+using INetCallback = ImClient.net.INetCallback;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient
 {
     public partial class FrmChat : CCWin.CCSkinMain, INetCallback,ChatHandle
@@ -122,7 +122,7 @@ namespace ImClient
                         + "&readCount=" + fcf.visitCount + "&uploadDate="
                         + fcf.uploadMinDt + "&userId="
                         + userParam.userId + "&sessionId=" + userParam.sessionId
-                        + "&userIds=" + m_Jid.ToString().Substring(0, 32)
+                        + "&userIds=" + m_Jid.User
                         + "&linkType=" + fcf.isUpload
                         + "&jsonStr="+mf.id;
                 // Request code 26 is also the code given to UploadFileTask, so the callback gets
@@ -219,7 +219,7 @@ namespace ImClient
                                    "&fileName=" + fileName + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId+ "&token=" + token;
                 // mf.id is passed so that progress reported by the task can be matched to the
                 // entry in mfList.
-                uft.Execute(fcf, m_Jid.ToString().Substring(0, 32), mf.id, "", userParam, url);
+                uft.Execute(fcf, m_Jid.User, mf.id, "", userParam, url);
                 uft.Start();
 
             }

@@ -8,8 +8,6 @@ using System.Text;
 using System.Web;
 using System.Windows.Forms;
 using ImClient.Chat;
-using ImClient.control;
-using ImClient.filePath;
 using ImClient.net;
 using ImClient.util;
 using ControlExs;
@@ -24,8 +22,6 @@ using CCWin.SkinClass;
 using CCWin.SkinControl;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Sugon;
-using Sugon.enums;
 using ControlExs.ControlEx;
 using ControlExs.ControlExs.Controls.MessageBox;
 using Timer = System.Threading.Timer;
@@ -411,7 +407,7 @@ namespace ImClient
                             data = json["data"];
                             if (data != null && data is JObject)
                             {
-                                SugonPage<MessageHistory> page = JsonConvert.DeserializeObject<SugonPage<MessageHistory>>(data.ToString());
+                                NorsarelPage<MessageHistory> page = JsonConvert.DeserializeObject<NorsarelPage<MessageHistory>>(data.ToString());
                                 // Paging state comes from the server reply and overwrites the
                                 // value the page buttons already changed.
                                 currentPage = page.currentPage;
@@ -659,7 +655,7 @@ namespace ImClient
                             if (data != null)
                             {
                                 string _str = data.ToString();
-                                SugonFileInfo _sugonFileInfo = JsonConvert.DeserializeObject<SugonFileInfo>(_str);
+                                NorsarelFileInfo _sugonFileInfo = JsonConvert.DeserializeObject<NorsarelFileInfo>(_str);
 
                                 MessageFile _mf = new MessageFile();
                                 _mf.enterFFTId = _sugonFileInfo.Id;
@@ -924,7 +920,7 @@ namespace ImClient
             {
                 sweet.Visible = false;
 
-                mshtml.IHTMLDocument2 htmldocument = webBrowser1.Document.DomDocument as mshtml.IHTMLDocument2;
+                mshtml.IHTMLDocument2 htmldocument = webBrowser2.Document.DomDocument as mshtml.IHTMLDocument2;
                 mshtml.IHTMLSelectionObject currentSelection = htmldocument.selection;
 
                 if (currentSelection != null)

@@ -23,8 +23,9 @@ using System.IO;
 using ImClient.dialog;
 using ControlExs.Controls;
 using CCWin.Win32;
-using ImClient.Controls;
 
+using INetCallback = ImClient.net.INetCallback;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient
 {
     public partial class FrmGroupChat : CCSkinMain, INetCallback, CreateDialogCallback, ChatHandle
@@ -748,7 +749,7 @@ namespace ImClient
             }
             else
             {
-                SelectFileDialog sfd = new SelectFileDialog(userParam, this);
+                SelectFileDialog sfd = new SelectFileDialog(userParam, this, null);
                 sfd.Show();
                 sfd.Text = windowsName;
             }

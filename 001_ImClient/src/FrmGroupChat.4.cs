@@ -8,12 +8,10 @@ using ImClient.net;
 using ImClient.util;
 using MobileCloud;
 using MobileCloud.Dialog;
-using MobileCloud.Upload;
 using Newtonsoft.Json.Linq;
 using ControlExs;
 using ControlExs.Controls;
 using ImClient.Chat;
-using ImClient.Chat.msgType;
 using System.Text;
 
 using Util = GalroFen.Util;
@@ -24,6 +22,9 @@ using System.Web;
 using File = System.IO.File;
 using static ImClient.util.WebToolkit;
 
+using INetCallback = ImClient.net.INetCallback;
+using CreateDialogCallback = ImClient.dialog.CreateDialogCallback;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient
 {
     public partial class FrmGroupChat : CCWin.CCSkinMain, INetCallback, CreateDialogCallback, ChatHandle

@@ -2,15 +2,12 @@ using ImClient.dialog;
 using ImClient.net;
 using ImClient.util;
 using ImClient.Chat;
-using ImClient.protocol;
 using agsXMPP;
 using CCWin;
 using CCWin.SkinControl;
 using log4net;
 using MobileCloud;
 using Newtonsoft.Json;
-using SugonSkinForm.Class;
-using SugonSkinForm.FileForm;
 using System;
 using System.ComponentModel;
 using System.Media;
@@ -20,6 +17,7 @@ using System.Runtime.InteropServices;
 using System.Web;
 using System.Windows.Forms;
 
+using INetCallback = ImClient.net.INetCallback;
 namespace ImClient
 {
 	public partial class FrmGroupChat : CCSkinMain, INetCallback, CreateDialogCallback, ChatHandle
@@ -370,11 +368,7 @@ namespace ImClient
 
 		private ChatModel hisModel;
 
-		private MobileCloud.Program sugonFileProgram;
-
-		private FrmCapture m_frmCapture;
-
-        public FrmCountenance _faceForm = null;
+		private MobileCloud.Program norsarelFileProgram;
 
 		/// <summary>
 		/// components holds only designer-created non-control components. It stays null when the

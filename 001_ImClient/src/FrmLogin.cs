@@ -23,6 +23,9 @@ using System.Web;
 using ControlExs;
 using log4net;  
 
+using INetCallback = ImClient.net.INetCallback;
+using ControlState = CCWin.SkinClass.ControlState;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient
 {
     public partial class FrmLogin : CCSkinMain, INetCallback
@@ -95,7 +98,7 @@ namespace ImClient
          * */
         private void initForNewUserLogin()
         {
-            if (!File.Exists(DirectoryUtils.NUTSTORE_DB_FILE))
+            if (!File.Exists(DirectoryUtils.RENLENIA_DB_FILE))
             {
                 /*如果是第一次登录系统 ,就覆盖一次数据库文件*/
                 UserInfoDB.Instance.OverwriteDatabase();
@@ -464,7 +467,7 @@ namespace ImClient
                                         userParam.first = first;
                                         userParam.pwd = pwd;
                                         userParam.userSiteId = userSiteId;
-                                        bNeedMar = first;
+                                        bNeedMar = false;
                                         try
                                         {
                                             UserInfoDAO.InsertUserInfo(new UserLoginInfo()

@@ -15,25 +15,22 @@ using Newtonsoft.Json;
 using System.Reflection;
 using ImClient.NamedPipeServer.Impl;
 using ImClient.util;
-using ImClient.Entities;
 using ImClient.constants;
 using ImClient;
 using ControlExs;
 using System.Diagnostics.CodeAnalysis;
 using CCWin.SkinControl;
-using NorsarelSkinForm.Tabs;
 using System.Data.SQLite;
 using ImClient.Context;
-using ImClient.Tools;
 using ControlExs.Notification;
-using ImClient.util.JSON;
 using ImClient.net;
-using ImClient.access;
 using MobileCloud;
 using System.Runtime.InteropServices.ComTypes;
 using ControlExs.Controls.MessageBox;
 using CCWin;
 
+using INetCallback = ImClient.net.INetCallback;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient
 {
     public partial class FrmMain : CCWin.CCSkinMain, ImClient.net.INetCallback, ImClient.dialog.CreateDialogCallback, IActionCallback, FrmInformationCallback
@@ -59,7 +56,7 @@ namespace ImClient
 
         private List<string> _fileList = new List<string>();
 
-        private ImClient.util.HashSet<string> chatId = new ImClient.util.HashSet<string>();
+        private HashSet<string> chatId = new HashSet<string>();
 
         private Hashtable messageMap = new Hashtable();
 
@@ -179,7 +176,7 @@ namespace ImClient
             norsarelFileProgram.SetUserInfo(userParam.userId, userParam.userName, userParam.sessionId, userParam.name, userParam.bandWidth, userParam.password, userParam.field, userParam.userSiteId);
             norsarelFileProgram.GetMainController().SyncFileModel.SyncListView = syncFileListView;
             norsarelFileProgram.SetIMFormCallback(this);
-            norsarelFileProgram.SetMainTitle(this.MAIN_TITLE);
+            norsarelFileProgram.SetMainTitle(MAIN_TITLE);
             norsarelFileProgram.SetOAVersionFlag(VERSION_OA);
             norsarelFileProgram.SetSimplifiedVersion(ISSIMVERSION);
         }
@@ -189,7 +186,7 @@ namespace ImClient
         {
             this.userParam = up;
             string URLString = "";
-            if (this.DOMAIN_FLAG == true)
+            if (DOMAIN_FLAG == true)
             {
                 URLString = Pre_adress + up.field + DOMAIN_FRE + ImClient.util.WebToolkit.LOGIN_URL + "?" + "userName=" + up.userName + "&password=" + up.password + "&client=pc&_token_=YOUR_API_TOKEN";
             }
@@ -197,7 +194,7 @@ namespace ImClient
             {
                 URLString = WebToolkit.BASE_URL + ImClient.util.WebToolkit.LOGIN_URL + "?" + "userName=" + up.userName + "&password=" + up.password + "&client=pc&_token_=YOUR_API_TOKEN";
             }
-            if (this.VERSION_FLAG == 3 || this.VERSION_FLAG == 0)
+            if (VERSION_FLAG == 3 || VERSION_FLAG == 0)
             {
                 string orgDomain = up.field;
                 URLString = URLString + "&orgDomain=" + orgDomain;
@@ -285,7 +282,7 @@ namespace ImClient
             norsarelFileProgram.SetUserInfo(userParam.userId, userParam.userName, userParam.sessionId, userParam.name, userParam.bandWidth, userParam.password, userParam.field, userParam.userSiteId);
             norsarelFileProgram.GetMainController().SyncFileModel.SyncListView = syncFileListView;
             norsarelFileProgram.SetIMFormCallback(this);
-            norsarelFileProgram.SetMainTitle(this.MAIN_TITLE);
+            norsarelFileProgram.SetMainTitle(MAIN_TITLE);
             norsarelFileProgram.SetOAVersionFlag(VERSION_OA);
         }
         #endregion
@@ -365,7 +362,7 @@ namespace ImClient
                 }
                 if (VERSION_FLAG == 3 || VERSION_FLAG == 4)
                 {
-                    this.titleText.Text = this.MAIN_TITLE;
+                    this.titleText.Text = MAIN_TITLE;
                     skinTabControl.TabPages.RemoveAt(2);
                     skinTabControl.ItemSize = new Size(skinTabControl.Width / 2 - 5, 30);
                 }
@@ -380,7 +377,7 @@ namespace ImClient
                     skinTabControl.ItemSize = new Size(skinTabControl.Width / 2 - 5, 30);
                 }
                 toolTransfer.Visible = true;
-                titleText.Text = this.MAIN_TITLE;
+                titleText.Text = MAIN_TITLE;
                 if (VERSION_FLAG == 0 || VERSION_FLAG == 2)
                 {
                     toolCooperation.Visible = true;
@@ -409,8 +406,8 @@ namespace ImClient
 
             //修改窗体属性
             ImClient.Context.RuntimeContext.GetContext().IsOnline = true;
-            this.Text = this.MAIN_TITLE;
-            tuopan.Text = this.MAIN_TITLE;
+            this.Text = MAIN_TITLE;
+            tuopan.Text = MAIN_TITLE;
             this.toolFileLink.Visible = false;
             //启动连接线程
             mythread = new System.Threading.Thread(this.connect);
@@ -450,7 +447,7 @@ namespace ImClient
             System.Threading.Thread dataLoad = new System.Threading.Thread(new ThreadStart(this.LoadData));
             dataLoad.Start();
             //加载云空间数据
-            if (this.ISVERSION2)
+            if (ISVERSION2)
             {
 
                 norsarelFileProgram.GetMainController().UpdateSyncControl(0);
@@ -559,7 +556,7 @@ namespace ImClient
                     return;
                 }
             }
-            if (this.ISVERSION2)
+            if (ISVERSION2)
             {
 
                 this.ActivateCloudForm();

@@ -1,6 +1,6 @@
 using CCWin;
 using CCWin.SkinControl;
-using CCWin.SkinControl.ChatListItem;
+using static CCWin.SkinControl.ChatListItem;
 using ControlExs.ControlExs.Controls.MessageBox;
 using ControlExs;
 using agsXMPP;
@@ -31,7 +31,6 @@ using ImClient.util;
 using agsXMPP.protocol.x.muc.iq.owner;
 using log4net;
 using CCWin.Win32;
-using ImClient.database;
 using ImClient.Chat;
 using agsXMPP.protocol.extensions.filetransfer;
 using Newtonsoft.Json;
@@ -39,6 +38,9 @@ using FSLib.App.SimpleUpdater;
 using agsXMPP.protocol.Base;
 using agsXMPP.protocol.extensions.si;
 
+using INetCallback = ImClient.net.INetCallback;
+using Node = agsXMPP.Xml.Dom.Node;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient
 {
     public partial class FrmMain : CCWin.CCSkinMain, INetCallback, CreateDialogCallback, IActionCallback, FrmInformationCallback
@@ -206,8 +208,8 @@ namespace ImClient
                     //0 
                     Field fild1 = new Field(FieldType.Hidden);
                     //设置房间默认配置项
-                    fild1.Var = "http://jabber.org/protocol/muc#roomconfig";
-                    fild1.Value = "FORM_TYPE";
+                    fild1.Var = "FORM_TYPE";
+                    fild1.Value = "http://jabber.org/protocol/muc#roomconfig";
                     //1
                     Field fild2 = new Field(FieldType.Boolean);
                     fild2.Var = "muc#roomconfig_persistentroom";

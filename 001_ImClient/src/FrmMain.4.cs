@@ -5,24 +5,17 @@ using System.Threading;
 using System.Windows.Forms;
 using CCWin;
 using ImClient;
-using ImClient.Common;
-using ImClient.Console;
 using ImClient.constants;
 using ImClient.Context;
-using ImClient.Dialog;
 using ImClient.dialog;
-using ImClient.job;
 using ImClient.net;
 using ImClient.util;
-using ImClient.XmppDemo;
 using log4net;
 using MobileCloud;
-using MobileCloud.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SimpleUpdater;
 using GalroFen.Utils;
-using NorsarelSkinForm.Util;
 
 using agsXMPP;
 using agsXMPP.protocol.client;
@@ -31,10 +24,10 @@ using agsXMPP.protocol.iq.disco;
 using agsXMPP.protocol.x.muc;
 using agsXMPP.protocol.x.muc.iq.admin;
 using agsXMPP.Xml.Dom;
-using ImClient.bean;
-using Attentionxml = ImClient.util.Attentionxml;
-using WeekInfo = ImClient.util.WeekInfo;
 
+using INetCallback = ImClient.net.INetCallback;
+using MobileCloud.com;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient
 {
     public partial class FrmMain : CCSkinMain, INetCallback, CreateDialogCallback, IActionCallback, FrmInformationCallback
@@ -424,6 +417,7 @@ namespace ImClient
                                     {
                                         _list = list;
                                         generateDepartTree(list);
+                                        OnlineStautsNotify(0);
 
                                         //require next site node tree
                                         foreach (DepartmetnTreeNode node in list)

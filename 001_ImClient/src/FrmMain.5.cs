@@ -1,5 +1,8 @@
 namespace ImClient
 {
+    using INetCallback = ImClient.net.INetCallback;
+    using MobileCloud.com;
+    using WebToolkit = ImClient.util.WebToolkit;
     using agsXMPP;
     using agsXMPP.Net;
     using agsXMPP.Net.Certificate;
@@ -20,20 +23,12 @@ namespace ImClient
     using ControlExs;
     using ControlExs.ControlExs.Controls.MessageBox;
     using FSLib.App.SimpleUpdater;
-    using ImClient.coop;
     using ImClient.dialog;
     using ImClient.net;
     using ImClient.Properties;
     using ImClient.util;
     using MobileCloud;
-    using MobileCloud.Common;
-    using MobileCloud.Program;
-    using MobileCloud.Program.UI.MainForm;
-    using MobileCloud.UI.Common;
-    using MobileCloud.UI.Message;
-    using MobileCloud.UI.Transfer;
     using Newtonsoft.Json;
-    using GalroFen.CloudLink.Controllers;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -690,22 +685,22 @@ namespace ImClient
         private void toolCloudFile_Click(object sender, EventArgs e)
         {
             this.norsarelFileProgram.DoAction(79, new object[0]);
-            MainMenubar.SetsortType("action_sort_filename");
-            MainMenubar.SetsortOrder(1);
+            MobileCloud.Program.UI.MainForm.MainMenubar.SetsortType("action_sort_filename");
+            MobileCloud.Program.UI.MainForm.MainMenubar.SetsortOrder(1);
         }
 
         private void toolShareCenter_Click(object sender, EventArgs e)
         {
             this.norsarelFileProgram.DoAction(81, new object[0]);
-            MainMenubar.SetsortType("action_sort_filename");
-            MainMenubar.SetsortOrder(1);
+            MobileCloud.Program.UI.MainForm.MainMenubar.SetsortType("action_sort_filename");
+            MobileCloud.Program.UI.MainForm.MainMenubar.SetsortOrder(1);
         }
 
         private void toolSafeFile_Click(object sender, EventArgs e)
         {
             this.norsarelFileProgram.DoAction(82, new object[0]);
-            MainMenubar.SetsortType("action_sort_filename");
-            MainMenubar.SetsortOrder(1);
+            MobileCloud.Program.UI.MainForm.MainMenubar.SetsortType("action_sort_filename");
+            MobileCloud.Program.UI.MainForm.MainMenubar.SetsortOrder(1);
         }
 
         private void toolTransfer_Click(object sender, EventArgs e)

@@ -12,7 +12,6 @@ using CCWin.SkinControl;
 using ControlExs;
 using ControlExs.ControlExs.Controls.MessageBox;
 using ImClient.dialog;
-using ImClient.ext;
 using ImClient.net;
 using ImClient.util;
 using ImClient.Chat;
@@ -20,10 +19,13 @@ using ImClient.Properties;
 using MobileCloud;
 using MobileCloud.Dialog;
 using Newtonsoft.Json;
-using ImClient.GroupMessage;
 using BrightIdeasSoftware;
 
 
+using INetCallback = ImClient.net.INetCallback;
+using CreateDialogCallback = ImClient.dialog.CreateDialogCallback;
+using WebToolkit = ImClient.util.WebToolkit;
+using MobileCloud.com;
 namespace ImClient
 {
    public partial class FrmMain : CCSkinMain,INetCallback,CreateDialogCallback,IActionCallback,FrmInformationCallback

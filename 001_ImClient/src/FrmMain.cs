@@ -25,10 +25,10 @@ using GalroFen.ComView;
 using System.Security.Policy;
 using ImClient.util;
 using Newtonsoft.Json;
-using MobileCloud.NoticeModel;
 using GalroFen;
-using ImClient.chat;
 
+using INetCallback = ImClient.net.INetCallback;
+using MobileCloud.com;
 namespace ImClient
 {
     public partial class FrmMain : CCSkinMain ,INetCallback, CreateDialogCallback,IActionCallback, FrmInformationCallback

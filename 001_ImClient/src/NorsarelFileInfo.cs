@@ -1,6 +1,7 @@
 namespace ImClient
 {
     using ImClient.util;
+    using MobileCloud;
     using Newtonsoft.Json.Linq;
     using System;
 

@@ -1,20 +1,14 @@
 using FSLib.App.SimpleUpdater;
 using ImClient.constants;
-using ImClient.chat;
 using ImClient.net;
 using System;
 using System.Diagnostics;
 using System.Text;
 using System.Windows.Forms;
 using System.Web;
-using ImClient.chat.callback;
-using ImClient.json;
-using ImClient.Resource;
 using ImClient.util;
 using log4net;
 using Newtonsoft.Json;
-using ImClient.helper;
-using ImClient.domain;
 using ImClient.NamedPipeClient;
 using GalroFen.Utils;
 
@@ -129,6 +123,9 @@ namespace ImClient
                 {
                     System.Environment.Exit(1);
                 }
+                // 主窗口构造时会再取同名互斥体，这里先释放，否则链接启动会在那里退出
+                mutex.ReleaseMutex();
+                mutex.Close();
                 // 应用程序启动，并设置初始化参数
                 String temp = args[0];
                 User_Param user_Param = GetUserInfo(temp);

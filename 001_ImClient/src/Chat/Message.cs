@@ -1,5 +1,6 @@
 using ImClient.util;
 using System;
+using Newtonsoft.Json;
 using System.Collections.Generic;
 
 namespace ImClient.Chat
@@ -55,7 +56,9 @@ namespace ImClient.Chat
         public List<UserFFTKeyValue> ufkvList;
         public string outerLinkId;
         public string enterFFTId;
+        [JsonIgnore]
         public UploadFileTask uft;
+        [JsonIgnore]
         public DownloadFileTask dft;
         public string oldId;
         public string path;

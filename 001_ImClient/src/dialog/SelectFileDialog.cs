@@ -15,6 +15,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using MobileCloud;
+using INetCallback = ImClient.net.INetCallback;
+using WebToolkit = ImClient.util.WebToolkit;
 namespace ImClient.dialog
 {
 	/// <summary>

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using ControlState = CCWin.SkinClass.ControlState;
 namespace ImClient.dialog
 {
     /// <summary>

@@ -259,12 +259,12 @@ namespace ImClient.util
         public static void playSound()
         {
             // Does nothing while sound is turned off in Program.IS_SOUND.
-            if (Program.IS_SOUND == false)
+            if (MobileCloud.Program.IS_SOUND == false)
             {
                 return;
             }
             SoundPlayer player = new SoundPlayer();
-            player.SoundLocation = Path.Combine(Application.StartupPath, "Sound\\\\msg.wav");
+            player.SoundLocation = Path.Combine(Application.StartupPath, "Sound", "msg.wav");
             // Load reads the file synchronously and throws if it is missing; Play then returns
             // without waiting for playback.
             player.Load();
