@@ -16,6 +16,7 @@ namespace MobileCloud.com
         public string loginName { get; set; }
         public string path { get; set; }
         public string siteUrl { get; set; }
+        public string isCurSite { get; set; }
         public string siteManager { get; set; }
         public string sitePassword { get; set; }
         public bool searched { get; set; }
