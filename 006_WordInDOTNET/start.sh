@@ -7,7 +7,7 @@
 #   start.sh                   log in as a seeded user, put FILE (default: a new demo.pptx) on the web
 #                              stand-in (or take the file FILE_ID already there), write a link file for it
 #                              as 002 does, then open it
-# Env: WEB_URL (http://127.0.0.1:18080/cloud), LOGIN (zhangsan), PASSWORD (123456), FILE, FILE_ID,
+# Env: WEB_URL (http://127.0.0.1:18080/cloudservice), LOGIN (zhangsan), PASSWORD (123456), FILE, FILE_ID,
 #      NEED_LOCK (true), READ_ONLY (false), EXE (default: newest bin*/Debug/net48/WordInDOTNET.exe).
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
@@ -20,7 +20,7 @@ printf '<values>\n<value name="Path"\ntype="string">%s</value>\n</values>\n' "$(
 
 link="$1"
 if [ -z "$link" ]; then
-  url="${WEB_URL:-http://127.0.0.1:18080/cloud}"
+  url="${WEB_URL:-http://127.0.0.1:18080/cloudservice}"
   file="${FILE:-}"
   if [ -z "$file" ]; then
     file="$(mktemp -d)/demo.pptx"

@@ -49,7 +49,7 @@ namespace WebServer
         {
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             string port = Setting("WEB_PORT", "port", "18080");
-            context = Setting(null, "webcontext", "cloud");
+            context = Setting(null, "webcontext", "cloudservice");
             string data = Path.GetFullPath(Setting("WEB_DATA", "data", ".run/web"));
             string seed = Setting("WEB_SEED", "seed", Path.Combine(exeDir, "seed.json"));
             store = new Store(seed, data);

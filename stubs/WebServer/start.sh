@@ -18,8 +18,8 @@ fi
 nohup mono "$exe" >"$WEB_DATA/server.log" 2>&1 &
 echo $! >"$pidfile"
 for _ in $(seq 1 60); do
-  if python3 -c "import urllib.request,sys; urllib.request.urlopen(sys.argv[1], timeout=2)" "http://127.0.0.1:$WEB_PORT/cloud/sysManage/getSystemName" 2>/dev/null; then
-    echo "web stand-in on http://127.0.0.1:$WEB_PORT/cloud (data $WEB_DATA, pid $(cat "$pidfile"))"; exit 0
+  if python3 -c "import urllib.request,sys; urllib.request.urlopen(sys.argv[1], timeout=2)" "http://127.0.0.1:$WEB_PORT/cloudservice/sysManage/getSystemName" 2>/dev/null; then
+    echo "web stand-in on http://127.0.0.1:$WEB_PORT/cloudservice (data $WEB_DATA, pid $(cat "$pidfile"))"; exit 0
   fi
   sleep 0.5
 done

@@ -14,14 +14,14 @@ namespace MobileCloud.Tests
     /// The web stand-in (stubs/WebServer) must run on 127.0.0.1:$WEB_PORT (default 18080), and DISPLAY must name an X server.
     public static class Web
     {
-        public static readonly string Base = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("WEB_PORT") ?? "18080") + "/cloud";
+        public static readonly string Base = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("WEB_PORT") ?? "18080") + "/cloudservice";
 
         static Web()
         {
             string root = Path.Combine(Path.GetTempPath(), "mobilecloud-tests-" + Process.GetCurrentProcess().Id);
             string settings = Path.Combine(root, "config", "norsarel", "settings");
             Directory.CreateDirectory(settings);
-            File.WriteAllText(Path.Combine(settings, "setting.ini"), "[web]\nhost=127.0.0.1\nport=" + new Uri(Base).Port + "\nwebcontext=cloud\n");
+            File.WriteAllText(Path.Combine(settings, "setting.ini"), "[web]\nhost=127.0.0.1\nport=" + new Uri(Base).Port + "\nwebcontext=cloudservice\n");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
         }
 

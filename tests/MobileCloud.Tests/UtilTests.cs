@@ -61,7 +61,7 @@ namespace MobileCloud.Tests
         [Fact]
         public void UnreachableServiceGivesTheNetworkErrorEnvelope()
         {
-            string reply = WebToolkit.GetWebRequest("http://127.0.0.1:1/cloud/personalcontrol/userfilelist", "&parentId=");
+            string reply = WebToolkit.GetWebRequest("http://127.0.0.1:1/cloudservice/personalcontrol/userfilelist", "&parentId=");
             Assert.Equal("网络连接异常", (string)Newtonsoft.Json.Linq.JObject.Parse(reply)["msg"]);
         }
     }

@@ -21,7 +21,7 @@ namespace WebServer.Tests
         public ServerFixture()
         {
             int port = 18400 + new Random().Next(500);
-            Base = "http://127.0.0.1:" + port + "/cloud";
+            Base = "http://127.0.0.1:" + port + "/cloudservice";
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebServer.exe");
             var psi = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false };
             psi.EnvironmentVariables["WEB_PORT"] = port.ToString();

@@ -23,7 +23,7 @@ namespace WordInDOTNET.Tests
         public ServerFixture()
         {
             int port = 18900 + new Random().Next(90);
-            Host = "http://127.0.0.1:" + port + "/cloud";
+            Host = "http://127.0.0.1:" + port + "/cloudservice";
             var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebServer.exe") + "\"") { UseShellExecute = false };
             psi.EnvironmentVariables["WEB_PORT"] = port.ToString();
             psi.EnvironmentVariables["WEB_DATA"] = data;
