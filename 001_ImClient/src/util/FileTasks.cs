@@ -12,20 +12,46 @@ using Newtonsoft.Json.Linq;
 namespace ImClient.util
 {
     /// <summary>
-    /// 聊天中发送本地文件：按断点续传上传到服务器，再创建文件快传，应答交给回调(与 NetRequestTask 相同的应答文本)
+    /// 聊天文件任务：在后台线程运行，结果不为空时按请求码交给回调
     /// </summary>
-    public class UploadFileTask
+    public abstract class FileTask
     {
         private readonly int code;
         private readonly INetCallback callback;
-        private readonly string filePath;
-        private string createUrl, breakPosUrl;
-        private volatile bool pause;
+        protected volatile bool pause;
 
-        public UploadFileTask(int code, INetCallback callback, string filePath)
+        protected FileTask(int code, INetCallback callback)
         {
             this.code = code;
             this.callback = callback;
+        }
+
+        public void Start()
+        {
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += (s, e) => e.Result = Run();
+            worker.RunWorkerCompleted += (s, e) => { if (e.Result != null) callback.NetCallback(code, new object[] { e.Result }); };
+            worker.RunWorkerAsync();
+        }
+
+        public void SetPause(bool pause)
+        {
+            this.pause = pause;
+        }
+
+        protected abstract object Run();
+    }
+
+    /// <summary>
+    /// 聊天中发送本地文件：按断点续传上传到服务器，再创建文件快传，应答交给回调(与 NetRequestTask 相同的应答文本)
+    /// </summary>
+    public class UploadFileTask : FileTask
+    {
+        private readonly string filePath;
+        private string createUrl, breakPosUrl;
+
+        public UploadFileTask(int code, INetCallback callback, string filePath) : base(code, callback)
+        {
             this.filePath = filePath;
         }
 
@@ -53,20 +79,7 @@ namespace ImClient.util
             breakPosUrl = data as string;
         }
 
-        public void Start()
-        {
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += (s, e) => e.Result = Run();
-            worker.RunWorkerCompleted += (s, e) => { if (e.Result != null) callback.NetCallback(code, new object[] { e.Result }); };
-            worker.RunWorkerAsync();
-        }
-
-        public void SetPause(bool pause)
-        {
-            this.pause = pause;
-        }
-
-        private object Run()
+        protected override object Run()
         {
             try
             {
@@ -135,18 +148,13 @@ namespace ImClient.util
     /// <summary>
     /// 聊天中接收文件：把地址返回的内容存到本地，回调得到 data 为更新了 path 的消息文件
     /// </summary>
-    public class DownloadFileTask
+    public class DownloadFileTask : FileTask
     {
-        private readonly int code;
-        private readonly INetCallback callback;
         private string url, savePath;
         private MessageFile mf;
-        private volatile bool pause;
 
-        public DownloadFileTask(int code, INetCallback callback)
+        public DownloadFileTask(int code, INetCallback callback) : base(code, callback)
         {
-            this.code = code;
-            this.callback = callback;
         }
 
         public void Execute(string url, string savePath, long size, MessageFile mf)
@@ -156,20 +164,7 @@ namespace ImClient.util
             this.mf = mf;
         }
 
-        public void Start()
-        {
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += (s, e) => e.Result = Run();
-            worker.RunWorkerCompleted += (s, e) => { if (e.Result != null) callback.NetCallback(code, new object[] { e.Result }); };
-            worker.RunWorkerAsync();
-        }
-
-        public void SetPause(bool pause)
-        {
-            this.pause = pause;
-        }
-
-        private object Run()
+        protected override object Run()
         {
             try
             {
