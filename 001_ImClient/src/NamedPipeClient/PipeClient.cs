@@ -108,7 +108,7 @@ namespace ImClient.NamedPipeClient
         /// </summary>
         /// <param name="request">请求信息</param>
         /// <param name="fs">管道文件流</param>
-        private void WriteRequest(NamedPipeFrame request, FileStream fs)
+        internal static void WriteRequest(NamedPipeFrame request, Stream fs)
         {
             // write magic number, command code and content lenght
             fs.WriteByte(request.MagicNumber);

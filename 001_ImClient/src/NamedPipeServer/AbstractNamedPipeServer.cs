@@ -71,7 +71,7 @@ namespace ImClient.NamedPipeServer
                         log.Error("pipe request failed: " + pipeName, e);
                         response = NamedPipeFrame.NewEmptyResponse(0);
                     }
-                    WriteFrame(pipe, response);
+                    NamedPipeClient.PipeClient.WriteRequest(response, pipe);
                 }
                 catch (Exception e)
                 {
@@ -100,18 +100,6 @@ namespace ImClient.NamedPipeServer
             ushort length = reader.ReadUInt16();
             byte[] body = length > 0 ? reader.ReadBytes(length) : null;
             return new NamedPipeFrame(magic, code, length, body);
-        }
-
-        private static void WriteFrame(Stream s, NamedPipeFrame frame)
-        {
-            s.WriteByte(frame.MagicNumber);
-            s.WriteByte(frame.Code);
-            s.Write(BitConverter.GetBytes(frame.ContentLength), 0, 2);
-            if (frame.ContentLength > 0)
-            {
-                s.Write(frame.Body, 0, frame.ContentLength);
-            }
-            s.Flush();
         }
 
         protected abstract NamedPipeFrame ProcessRequest(NamedPipeFrame request);
