@@ -11,23 +11,23 @@ namespace MobileCloud
         public const int ACTION_FFT_TRANSFER_DELETE = 184;
         public const int ACTION_FFT_TRANSFER_NEW = 180;
         public const int ACTION_FFT_TRANSFER_SETTING = 181;
-        public const int ACTION_GO_ENTERPRISE_CENTER = 1038;
+        public const int ACTION_GO_ENTERPRISE_CENTER = 81;
         public const int ACTION_GO_LABEL = 48;
-        public const int ACTION_GO_RECYCLE = 156;
+        public const int ACTION_GO_RECYCLE = 90;
         public const int ACTION_GO_SHARE = 100;
         public const int ACTION_GO_TRANSFER_RECEIVE = 102;
         public const int ACTION_GO_TRANSFER_SEND = 101;
         public const int ACTION_KEY_DELETE = 1039;
-        public const int ACTION_LABLE_ADD_LABEL_LIST = 47;
+        public const int ACTION_LABLE_ADD_LABEL_LIST = 55;
         public const int ACTION_LABLE_CANCLE = 52;
         public const int ACTION_LABLE_CREATE = 49;
         public const int ACTION_LABLE_MANAGE = 53;
         public const int ACTION_LINK_CLOSE = 188;
-        public const int ACTION_LINK_COPY = 190;
-        public const int ACTION_LINK_COPY_FLAG = 1040;
+        public const int ACTION_LINK_COPY = 187;
+        public const int ACTION_LINK_COPY_FLAG = 190;
         public const int ACTION_LINK_MY = 126;
         public const int ACTION_LINK_SEE_SRC_FILE = 189;
-        public const int ACTION_LINK_TRUN_FLAG = 1041;
+        public const int ACTION_LINK_TRUN_FLAG = 191;
         public const int ACTION_LIST_LABEL = 54;
         public const int ACTION_MY_LIST_FFT = 43;
         public const int ACTION_MY_RECEIVE_FFT = 44;
@@ -39,10 +39,10 @@ namespace MobileCloud
         public const int ACTION_RECYCLE_CLEAR = 159;
         public const int ACTION_RECYCLE_DELETE = 158;
         public const int ACTION_RECYCLE_RECOVERY = 157;
-        public const int ACTION_REFRESH_RECYCLE = 1030;
+        public const int ACTION_REFRESH_RECYCLE = 92;
         public const int ALL_FILE_SHARE = 1042;
         public const int CREATE_GROUP = 9;
-        public const int ENTERPRISE_LIB_ACTION_EXIT = 1043;
+        public const int ENTERPRISE_LIB_ACTION_EXIT = 99;
         public const int ENTER_GROUP = 153;
         public const int GROUP_ADD = 146;
         public const int GROUP_ADD_MEMBER = 149;
@@ -61,14 +61,14 @@ namespace MobileCloud
     }
     public static class MsgType
     {
-        public const int CLIPBOARD_COPY = 1049;
-        public const int CLIPBOARD_CTRLV = 26;
+        public const int CLIPBOARD_COPY = 26;
+        public const int CLIPBOARD_CTRLV = 27;
         public const int COPY_IMAGE_TO_APP_DIR = 1050;
         public const int COPY_TO_APP_DIR = 1051;
-        public const int CREATE_NEW_SHARE_FOLDER = 1052;
+        public const int CREATE_NEW_SHARE_FOLDER = 131;
         public const int DOWNLOAD_FILES = 1053;
         public const int FILE_ADD_USER = 1054;
-        public const int FILE_ADD_USERS = 1055;
+        public const int FILE_ADD_USERS = 127;
         public const int FILE_COMMON_OPEN = 5;
         public const int FILE_COPY = 8;
         public const int FILE_COPY_TO = 1056;
@@ -79,8 +79,8 @@ namespace MobileCloud
         public const int FILE_EDIT_LOCAL = 6;
         public const int FILE_FWD = 1058;
         public const int FILE_GO_CENTER = 1059;
-        public const int FILE_MOVE = 1060;
-        public const int FILE_MOVE_TO = 1061;
+        public const int FILE_MOVE = 7;
+        public const int FILE_MOVE_TO = 115;
         public const int FILE_NEW_FOLDER = 1062;
         public const int FILE_NEW_OFFICE = 12;
         public const int FILE_OPEN = 4;
@@ -92,37 +92,37 @@ namespace MobileCloud
         public const int FILE_RENAME = 9;
         public const int FILE_SAVEAS = 1063;
         public const int FILE_SEND_INFO = 1064;
-        public const int FILE_SHARE_BY_CLOUD = 1065;
-        public const int FILE_SHARE_BY_LAN = 1066;
-        public const int FILE_SHARE_CLOSE = 1067;
-        public const int FILE_SHARE_OPEN = 1068;
+        public const int FILE_SHARE_BY_CLOUD = 14;
+        public const int FILE_SHARE_BY_LAN = 34;
+        public const int FILE_SHARE_CLOSE = 121;
+        public const int FILE_SHARE_OPEN = 122;
         public const int FILE_SHARE_ROOT = 1015;
         public const int FILE_SHARE_USER = 15;
-        public const int FILE_TO_SAFE = 18;
-        public const int OPEN_FOLDER_BY_ID = 1069;
+        public const int FILE_TO_SAFE = 114;
+        public const int OPEN_FOLDER_BY_ID = 189;
         public const int OPEN_HISTORY_VERSION_DIALOG = 16;
         public const int OPEN_PICTURE_PREVIEW = 1070;
         public const int OPEN_VIDEO_PLAYER = 1071;
-        public const int QRCODE_NEW_WINDOW = 1072;
+        public const int QRCODE_NEW_WINDOW = 46;
         public const int REFRESH = 28;
         public const int SELECT_UPLOAD_FILE = 1;
         public const int SELECT_UPLOAD_FILES_FROM_PLUGIN = 24;
         public const int SELECT_UPLOAD_FILES_NO_INCLUDE_FOLDERS = 22;
         public const int SELECT_UPLOAD_FOLDER = 2;
         public const int SHARE_CENTER = 1073;
-        public const int SHARE_FILE_DELETE = 1074;
-        public const int SHARE_LINK = 1075;
+        public const int SHARE_FILE_DELETE = 123;
+        public const int SHARE_LINK = 128;
         public const int UI_DO_REFRESH = 29;
         public const int UI_REFRESH = 0;
         public const int UI_SET_LABEL_ROOT_VIEW = 1018;
         public const int UI_SET_ROOT_VIEW = 1076;
         public const int UI_UPDATE_VIEW = 1077;
-        public const int UPLOAD_FILE = 1078;
+        public const int UPLOAD_FILE = 40;
         public const int UPLOAD_FILES = 25;
     }
     public static class LocalCode
     {
-        public const int CLOUD_FILE_TYPE = 1031;
+        public const int CLOUD_FILE_TYPE = 1;
         public const int COMPANY_BROWSER_COLLECTED = 1032;
         public const int COMPANY_FAVORITE = 263;
         public const int COMPANY_LIB_CHANGE = 265;
@@ -152,9 +152,9 @@ namespace MobileCloud
         public const int GETMYFFTLIST = 1084;
         public const int GETPERSONALCENTERRSS_CLEARRECYLCEFILE = 159;
         public const int GETPERSONALCENTERRSS_PERMANENTLYDELETERECYCLECONFIRM = 158;
-        public const int GET_FILE_LINK_INFO4 = 1085;
+        public const int GET_FILE_LINK_INFO4 = 30;
         public const int QUERYFILETRASHSHARE = 1086;
-        public const int QUERYMYSUBFILESHARESTATE = 1087;
+        public const int QUERYMYSUBFILESHARESTATE = 1059;
         public const int RENAMEFILE = 1088;
         public const int norsarel_FTP_URL = 1089;
     }
@@ -164,7 +164,7 @@ namespace MobileCloud
         public const int COMPANY_LIB_EDIT_FILE = 265;
         public const int COMPANY_LIB_FILE_LIST_QUERY = 248;
         public const int COOPERATION_FILE_VIEW_LIST = 1034;
-        public const int ECM_FILELIB_DOWNLOAD = 1079;
+        public const int ECM_FILELIB_DOWNLOAD = 4;
         public const int ECM_LABEL_QUERY_FILE_LABEL_LIST = 55;
         public const int ECM_LABEL_QUERY_LIST = 48;
         public const int ECM_MAIN_CHAT_SHOWFILE = 105;
@@ -212,11 +212,11 @@ namespace MobileCloud
         public const int DIALOGTYPE_DIALOGFROM_BACKUPNEWFILE = 30;
         public const int DIALOGTYPE_FILEEXPIREDIALOG = 1096;
         public const int DIALOGTYPE_FILESYNCCENTERDIALOG = 1097;
-        public const int DIALOGTYPE_MESSAGEBOX_CANCELBACKUPFILE = 1098;
+        public const int DIALOGTYPE_MESSAGEBOX_CANCELBACKUPFILE = 54;
         public const int DIALOGTYPE_MESSAGEBOX_CLEARRECYCLEALL = 1099;
-        public const int DIALOGTYPE_MESSAGEBOX_DELETEBACKUPFILE = 1100;
+        public const int DIALOGTYPE_MESSAGEBOX_DELETEBACKUPFILE = 52;
         public const int DIALOGTYPE_MESSAGEBOX_DOWNLOADOFFICE = 44;
-        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE = 1101;
+        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE = 53;
         public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE_SUCCESSALL = 1102;
         public const int DIALOGTYPE_MESSAGEBOX_SENDSHARELINK = 1103;
         public const int DIALOGTYPE_PERSONALCOLLECTIONDIALOG = 1104;
@@ -254,7 +254,7 @@ namespace MobileCloud
         public const int CreateFolder = UITag.DIALOGTYPE_CREATENEWFOLDERDIALOG;
         public const int FILE_SEARCH_DIALOG_DOWNLOAD = 1132;
         public const int GROUP_DETAIL_ADD_MEMBER = 1133;
-        public const int LanShare = UITag.DLG_SEND_NET_FILE;
+        public const int LanShare = UITag.DLG_FTP_SET_RESULT;
         public const int OpenPicturePreview = 1134;
         public const int OpenVideoPlayer = 1135;
         public const int RENAME_GROUP = 1136;
@@ -270,18 +270,18 @@ namespace MobileCloud
     public static class DlgType
     {
         public const int CLOSE_DIALOG_LINK_CALLBACK = UITag.DIALOGTYPE_DIALOGFORM_CLOSE_LINK;
-        public const int CREATE_FFT_DLG = 1139;
+        public const int CREATE_FFT_DLG = 0;
         public const int CREATE_LABEL_DLG = UITag.DIALOGTYPE_SAVELABELDIALOG;
         public const int DEL_GROUP = 1140;
         public const int Download = 1141;
-        public const int EDIT_SHARE_LINK_DLG = 1142;
+        public const int EDIT_SHARE_LINK_DLG = 187;
         public const int EDIT_SHARE_LINK_DLG_CALLBACK = UITag.DIALOGTYPE_DIALOGFORM_FRESH_MYSHARE;
         public const int REMOVE_GROUP_DETAIL = 1143;
     }
     public static class ACTIONS
     {
-        public const int ACTION_SEARCHLABEL_LIST = 1144;
-        public const int ACTION_SHARECENTER_SHAREME = 1145;
+        public const int ACTION_SEARCHLABEL_LIST = 215;
+        public const int ACTION_SHARECENTER_SHAREME = 81;
     }
     public static class RequestType
     {
@@ -301,23 +301,23 @@ namespace MobileCloud
     {
         public const int ACTION_CANCEL_LABEL = 52;
         public const int ACTION_CP_FILE = 8;
-        public const int ACTION_CUT_FILE = 1152;
+        public const int ACTION_CUT_FILE = 7;
         public const int ACTION_FILES_DOWNLOAD = 3;
-        public const int ACTION_FILES_OPERATIONS = 1153;
-        public const int ACTION_FILES_UPLOAD = 24;
+        public const int ACTION_FILES_OPERATIONS = 29;
+        public const int ACTION_FILES_UPLOAD = 1;
         public const int ACTION_FILE_DEL = 10;
         public const int ACTION_FILE_OPEN = 4;
         public const int ACTION_FILE_RENAME = 9;
-        public const int ACTION_FOLD_UPLOAD = 1154;
+        public const int ACTION_FOLD_UPLOAD = 2;
         public const int ACTION_HISTORY_VERSION = 16;
         public const int ACTION_LABEL_MANAGE = 53;
-        public const int ACTION_LOCK_SAFEBOX = 1155;
+        public const int ACTION_LOCK_SAFEBOX = 82;
         public const int ACTION_NEW_FILEORFOLD = 12;
         public const int ACTION_NEW_LABEL = 49;
-        public const int ACTION_READONLY = 1156;
+        public const int ACTION_READONLY = 5;
         public const int ACTION_STICK_LABEL = 55;
-        public const int ACTION_TRANSFER_PUBLIC = 1157;
-        public const int ACTION_WRITE = 1158;
+        public const int ACTION_TRANSFER_PUBLIC = 115;
+        public const int ACTION_WRITE = 6;
     }
     public static class ActionMenu
     {
@@ -343,11 +343,11 @@ namespace MobileCloud
     public static class EventCmdEnum
     {
         public const int DownloadFile = 3;
-        public const int UploadFile = 24;
+        public const int UploadFile = 40;
     }
     public static class MyCloudCommand
     {
-        public const int SEARCHSETTING_HIDE = 1159;
+        public const int SEARCHSETTING_HIDE = 210;
     }
     public static class eAction
     {
@@ -370,7 +370,7 @@ namespace MobileCloud
     public static class MainAction
     {
         public const int ACTION_REFRESH_NOTICE = 76;
-        public const int ACTION_SHOW_NOTICE_VIEW = 88;
+        public const int ACTION_SHOW_NOTICE_VIEW = 193;
     }
     public static class TaskManage
     {
@@ -401,7 +401,7 @@ namespace MobileCloud
     }
     public static class PageActionEnum
     {
-        public const int NAV_CURRENT_OBJECTS = 1168;
+        public const int NAV_CURRENT_OBJECTS = 189;
     }
     public static class OwnerType
     {
@@ -411,13 +411,13 @@ namespace MobileCloud
     }
     public static class SearchType
     {
-        public const int CONTENT = 1172;
+        public const int CONTENT = 2;
     }
     public static class WebServiceID
     {
         public const int WID_CREATE = 1173;
-        public const int WID_CREATE_OUTER_LINK = 1174;
-        public const int WID_UPDATE_OUTER_LINK = 1175;
+        public const int WID_CREATE_OUTER_LINK = 30;
+        public const int WID_UPDATE_OUTER_LINK = 187;
     }
     public static class ACTION_ID
     {
@@ -427,8 +427,8 @@ namespace MobileCloud
         public const int ACTION_SEARCH_HISTORY_TEXT = 1176;
         public const int ACTION_SEARCH_TEXT = 77;
         public const int ACTION_SEARH_SETTING = 210;
-        public const int RECYCLEBIN_ADD = 1177;
-        public const int SECRETCABFILE_LOCK = 1178;
+        public const int RECYCLEBIN_ADD = 11;
+        public const int SECRETCABFILE_LOCK = 82;
         public const int SHIFT_RECYCLE_ADD = 1179;
     }
     public static class ChangeType
@@ -464,7 +464,7 @@ namespace MobileCloud
     {
         public const int MY_BACKUP_NAVIGATE = 95;
         public const int NAVIGATION_TO_SECRETCAB = 82;
-        public const int OPEN_TRANSFER = 1193;
+        public const int OPEN_TRANSFER = 85;
     }
     public static class eNetRequest
     {
@@ -486,7 +486,7 @@ namespace MobileCloud
     {
         public const int LOAD_FINISH_FILELABEL_LIST = 1198;
     }
-    public enum ActType { ACTION_ATTACHMENT = 255, ACTION_COPY = 8, ACTION_CUT = 1199, ACTION_DATA_AUTHORITY_MANAGE = 250, ACTION_DELETE = 10, ACTION_DOWNLOAD = 3, ACTION_EDIT = 1200, ACTION_FILE_ATTRIBUTE = 266, ACTION_HISTORYVERSION = 16, ACTION_LIB_SETTING = 251, ACTION_LOG = 270, ACTION_NEW_FILE = 12, ACTION_OPEN = 4, ACTION_READONLY = 1201, ACTION_RENAME = 9, ACTION_SET_STAR_FLAG = 263, ACTION_TURN_TO_NODE = 265, ACTION_UPLOAD_FILE = 24, ACTION_UPLOAD_FOLDER = 2 }
+    public enum ActType { ACTION_ATTACHMENT = 255, ACTION_COPY = 8, ACTION_CUT = 7, ACTION_DATA_AUTHORITY_MANAGE = 250, ACTION_DELETE = 10, ACTION_DOWNLOAD = 254, ACTION_EDIT = 6, ACTION_FILE_ATTRIBUTE = 266, ACTION_HISTORYVERSION = 16, ACTION_LIB_SETTING = 251, ACTION_LOG = 270, ACTION_NEW_FILE = 12, ACTION_OPEN = 4, ACTION_READONLY = 5, ACTION_RENAME = 9, ACTION_SET_STAR_FLAG = 263, ACTION_TURN_TO_NODE = 265, ACTION_UPLOAD_FILE = 1, ACTION_UPLOAD_FOLDER = 2 }
 }
 namespace MobileCloud.Main
 {

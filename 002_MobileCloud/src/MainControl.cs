@@ -742,6 +742,14 @@ namespace MobileCloud
                 case (int)ClientMessage.ActionType.DELETE_LABEL_FILE:
                 case (int)ClientMessage.ActionType.COPY_TO_START:
                 case (int)ClientMessage.ActionType.FD_OPEN:
+                case (int)ClientMessage.ActionType.PAST_EAR_BANKUP:
+                case MsgType.FILE_MOVE:
+                case MsgType.FILE_MOVE_TO:
+                case MsgType.FILE_TO_SAFE:
+                case MsgType.FILE_SHARE_BY_CLOUD:
+                case MsgType.FILE_SHARE_BY_LAN:
+                case MsgType.QRCODE_NEW_WINDOW:
+                case MsgType.UPLOAD_FILE:
                     fileViewModel.DoActionAboutFile(actionType, param);
                     break;
                 // Sort actions are routed by the current workspace in DoActionAboutSort.
@@ -792,6 +800,10 @@ namespace MobileCloud
                     mainForm.SetTitle(Properties.Resources.sharere, "共享云库");
                     fileViewModel.DoActionAboutShare(actionType, param);
                     break;
+                case MsgType.SHARE_LINK:
+                case MsgType.CREATE_NEW_SHARE_FOLDER:
+                    fileViewModel.DoActionAboutShare(actionType, param);
+                    break;
                 case (int)ClientMessage.ActionType.GROUP_GET_LIST: //接收群组列表
                 case (int)ClientMessage.ActionType.GROUP_ADD: //创建群组
                 case (int)ClientMessage.ActionType.GROUP_EDIT: //编辑群组
@@ -799,12 +811,14 @@ namespace MobileCloud
                 case (int)ClientMessage.ActionType.GROUP_EXIT://退出群组
                 case (int)ClientMessage.ActionType.GROUP_EXIT_ALL://回到群组列表或个人信息界面
                 case (int)ClientMessage.ActionType.GROUP_DEL: //删除群组
+                case ActionType.GROUP_ADD_MEMBER:
                         this.groupModel.DoActionAboutGroup(actionType, param);
                     break;
                 case (int)ClientMessage.ActionType.GET_RECYCLE_FILE_LIST:
                 case (int)ClientMessage.ActionType.COMPLETELY_DEL_RECYCLE:
                 case (int)ClientMessage.ActionType.RESTORE_FILE_FROM_RECYCLE:
                 case (int)ClientMessage.ActionType.SORT_RECYCLE_BACKUP_TIME:
+                case ActionType.ACTION_RECYCLE_CLEAR:
                     fileViewModel.DoActionAboutRecycle(actionType, param);
                     break;
                 case (int)ClientMessage.ActionType.DELETE_TASK:
@@ -837,6 +851,11 @@ namespace MobileCloud
                 case (int)ClientMessage.ActionType.GETFFTMYFILECOUNT_RETURN:
                 case (int)ClientMessage.ActionType.GETRECEIVEFFTFILES_RETURN:
                 case (int)ClientMessage.ActionType.GETSEND_LASTDATE_FILE_RETURN:
+                case ActionType.ACTION_FFT_TRANSFER_NEW:
+                case ActionType.ACTION_FFT_TRANSFER_SETTING:
+                case ActionType.ACTION_FFT_TRANSFER_CLOSE:
+                case ActionType.ACTION_FFT_TRANSFER_COPY:
+                case ActionType.ACTION_FFT_TRANSFER_DELETE:
                     fileViewModel.DoActionAboutFFT(actionType, param);
                     break;
                 case (int)ClientMessage.ActionType.LINKS_LIST:

@@ -18,7 +18,7 @@ namespace MobileCloud
             public const int ADD_SYNC = (int)Message.ClientMessage.ActionType.ADD_SYNC;
             public const int OPEN_SYNC_SETTING = ActionConstant.ACTION_SETTING_DIALOG;
             public const int SEND_SYNCINFO_BACKUP = ActionConstant.ACTION_RUN_AUTO_BACKUP;
-            public const int OPEN_FILEINFO = 2001, OPEN_FILESIZE = 2002, LOAD_MY_CLOUD = 2003, LOAD_BORROW_CLOUD = 2004, SWITCH_SYNC_PARTICULARS = 2005, ViewTaskProcessView_Synced = 100, ViewTaskProcessView_Transfering = 101;
+            public const int OPEN_FILEINFO = 2001, OPEN_FILESIZE = 2002, LOAD_MY_CLOUD = 2003, LOAD_BORROW_CLOUD = 2004, SWITCH_SYNC_PARTICULARS = 2005, ViewTaskProcessView_Synced = 100, ViewTaskProcessView_Transfering = 85;
         }
         public const int RECYCLE_SELECT_DELETER = 3001;
         public static class TreeType { public const int branch = 0, dutter = 1, group = 2; }

@@ -107,8 +107,9 @@ namespace MobileCloud.CloudFile
             for (int i = 0; i < names.Length; i++)
             {
                 int a = actions[i];
+                object[] p = a == MsgType.FILE_NEW_FOLDER ? new object[] { 2 } : new object[0];
                 ToolStripMenuItem m = new ToolStripMenuItem(names[i]);
-                m.Click += (s, e) => Program.MainController.FileViewModel.DoActionAboutFile(a);
+                m.Click += (s, e) => Program.MainController.FileViewModel.DoActionAboutFile(a, p);
                 FilePopmenu.Items.Add(m);
             }
         }

@@ -157,7 +157,7 @@ namespace WebServer
         /// FFT with the call's settings and adds the receivers (userIds, groupIds).
         static object NewFft(Call c, List<FileNode> files, bool copy = true)
         {
-            if (files.Count == 0 || files.Any(f => !MaySend(c, f))) return Fail("文件不存在，可能已被删除。");
+            if (files.Count == 0 ? c["ftpName"] == "" : files.Any(f => !MaySend(c, f))) return Fail("文件不存在，可能已被删除。");
             string refuse = copy ? OverQuota(c, files.Sum(f => f.size + Db.Descendants(f).Sum(x => x.size)), null) : null;
             if (refuse != null) return Fail(refuse);
             string me = c.User.userId;
@@ -171,7 +171,8 @@ namespace WebServer
                 Db.State.files.Add(node);
                 files.ForEach(f => CopyTree(f, node.id, me, "6"));
             }
-            var fft = new JObject { { "id", Store.NewId() }, { "ownerId", me }, { "fileId", node.id }, { "fileType", node.fileType }, { "floadName", node.fileName },
+            string id = Store.NewId(), url = c.Http.Request.Url.GetLeftPart(UriPartial.Authority) + c.Http.Request.Url.AbsolutePath.Split('/').Take(2).Aggregate((a, b) => a + "/" + b) + "/fft/" + id;
+            var fft = new JObject { { "id", id }, { "url", url }, { "ownerId", me }, { "fileId", node.id }, { "fileType", node.fileType }, { "floadName", node.fileName },
                 { "ftpStatus", "0" }, { "outerLinkDate", Store.Now() }, { "linkType", c["linkType"] == "" ? "1" : c["linkType"] }, { "readNumber", c["readCount"] },
                 { "readPassword", c["readPassWd"] }, { "readValidDate", c["readDate"] }, { "uploadPassword", c["uploadPassWd"] != "" ? c["uploadPassWd"] : c["updatePassWd"] },
                 { "uploadValidDate", c["uploadDate"] != "" ? c["uploadDate"] : c["updateDate"] }, { "downPassword", "" }, { "readTimes", 0 }, { "multi", copy && files.Count > 1 } };
@@ -346,7 +347,7 @@ namespace WebServer
             if (files.Count == 0 || files.Any(f => !MaySend(c, f))) return null;
             var link = Db.Rows("links").FirstOrDefault(l => (string)l["ownerId"] == c.User.userId && string.Join(",", l["fileIds"]) == string.Join(",", files.Select(f => f.id)));
             if (link != null) return link;
-            string id = Store.NewId(), url = c.Http.Request.Url.GetLeftPart(UriPartial.Authority) + c.Http.Request.Url.AbsolutePath.Split('/').Take(2).Aggregate((a, b) => a + "/" + b) + "/link.html#" + id;
+            string id = Store.NewId(), url = c.Http.Request.Url.GetLeftPart(UriPartial.Authority) + c.Http.Request.Url.AbsolutePath.Split('/').Take(2).Aggregate((a, b) => a + "/" + b) + "/link/" + id;
             link = new JObject { { "id", id }, { "ownerId", c.User.userId }, { "fileIds", new JArray(files.Select(f => f.id)) }, { "fileId", files[0].id }, { "fileType", files.Count == 1 ? files[0].fileType : 0 },
                 { "fileName", files.Count == 1 ? files[0].fileName : files[0].fileName + "等" + files.Count + "个文件" }, { "parentId", files[0].parentId },
                 { "fileSize", files.Sum(f => f.fileType == 1 ? f.size : Db.Descendants(f).Sum(x => x.size)) }, { "shareTime", Store.Now() }, { "ownerType", files[0].ownerType == "9" ? 8 : int.Parse(files[0].ownerType) },

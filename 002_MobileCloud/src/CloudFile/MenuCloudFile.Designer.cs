@@ -499,6 +499,7 @@ namespace MobileCloud.CloudFile {
             this.toolShare.Size = new System.Drawing.Size(152, 22);
             this.toolShare.Text = "共享";
             this.toolShare.Visible = false;
+            this.toolShare.Click += new System.EventHandler(this.btn_share_Click);
             // 
             // toolHisversion
             // 

@@ -62,6 +62,7 @@ namespace MobileCloud.Dialog
             if (dialogType == 0)
             {
                 this.Text = "创建新FFT";
+                label1.Visible = text_FFT_name.Visible = check_allow_upload.Visible = true;
             }
             check_upload_pwd.Visible = false;
             text_upload_pwd.Visible = false;
