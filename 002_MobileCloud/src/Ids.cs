@@ -77,7 +77,7 @@ namespace MobileCloud
         public const int FILE_DOWNLOAD = 3;
         public const int FILE_DOWNLOAD_MULTI = 1057;
         public const int FILE_EDIT_LOCAL = 6;
-        public const int FILE_FWD = 1058;
+        public const int FILE_FWD = 37;
         public const int FILE_GO_CENTER = 1059;
         public const int FILE_MOVE = 7;
         public const int FILE_MOVE_TO = 115;
@@ -141,7 +141,7 @@ namespace MobileCloud
         public const int COOPERTION_GETENTERCOOP = 1034;
         public const int CP_MANAGE_VIEW_PERMISSIONS = 243;
         public const int CP_RE_ENTER = 244;
-        public const int FILELISTVIEW_SYNCHR_UPDATE = 1035;
+        public const int FILELISTVIEW_SYNCHR_UPDATE = 268;
         public const int SYNCFILE_BACKUP_REFRESH = 1036;
         public const int SYNCFILE_FILESIZE_FORBIDDEN = 1037;
     }
@@ -213,17 +213,17 @@ namespace MobileCloud
         public const int DIALOGTYPE_FILEEXPIREDIALOG = 1096;
         public const int DIALOGTYPE_FILESYNCCENTERDIALOG = 1097;
         public const int DIALOGTYPE_MESSAGEBOX_CANCELBACKUPFILE = 54;
-        public const int DIALOGTYPE_MESSAGEBOX_CLEARRECYCLEALL = 1099;
+        public const int DIALOGTYPE_MESSAGEBOX_CLEARRECYCLEALL = 51;
         public const int DIALOGTYPE_MESSAGEBOX_DELETEBACKUPFILE = 52;
         public const int DIALOGTYPE_MESSAGEBOX_DOWNLOADOFFICE = 44;
         public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE = 53;
-        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE_SUCCESSALL = 1102;
+        public const int DIALOGTYPE_MESSAGEBOX_RECOVERFILE_SUCCESSALL = 50;
         public const int DIALOGTYPE_MESSAGEBOX_SENDSHARELINK = 1103;
         public const int DIALOGTYPE_PERSONALCOLLECTIONDIALOG = 1104;
         public const int DIALOGTYPE_RENAMEDIALOG = 1105;
         public const int DIALOGTYPE_RENAMEFILEDIALOG = 1106;
         public const int DIALOGTYPE_SAVELABELDIALOG = 1107;
-        public const int DIALOGTYPE_SENDFILEDIRECTLY = 1108;
+        public const int DIALOGTYPE_SENDFILEDIRECTLY = 25;
         public const int DIALOGTYPE_SHARELINKDIALOG = 1109;
         public const int DIALOGTYPE_SHOWMYAPPLY = 1110;
         public const int DLG_FFT_FILE_DOWN = 1111;
@@ -261,7 +261,7 @@ namespace MobileCloud
         public const int RenameFile = UITag.DIALOGTYPE_RENAMEDIALOG;
         public const int Save = UITag.DLG_FFT_FILE_SAVE;
         public const int SaveAs = 1137;
-        public const int SendFFT = UITag.DLG_SEND_FFT_FILE;
+        public const int SendFFT = UITag.DLG_SEND_FFT_FILE_RESULT;
         public const int ShareAddUser = 1138;
         public const int ShareLink = UITag.DIALOGTYPE_SHARELINKDIALOG;
         public const int ShareUser = UITag.DIALOGTYPE_CHOOICESHAREDIALOG_SHAREFILE;
@@ -405,9 +405,9 @@ namespace MobileCloud
     }
     public static class OwnerType
     {
-        public const int OWNER_GROUP = 1169;
-        public const int OWNER_PERSONAL = 1170;
-        public const int OWNER_SAFEBOX = 1171;
+        public const int OWNER_GROUP = 6;
+        public const int OWNER_PERSONAL = 0;
+        public const int OWNER_SAFEBOX = 3;
     }
     public static class SearchType
     {

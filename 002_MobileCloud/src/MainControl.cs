@@ -750,6 +750,7 @@ namespace MobileCloud
                 case MsgType.FILE_SHARE_BY_LAN:
                 case MsgType.QRCODE_NEW_WINDOW:
                 case MsgType.UPLOAD_FILE:
+                case MsgType.FILE_FWD:
                     fileViewModel.DoActionAboutFile(actionType, param);
                     break;
                 // Sort actions are routed by the current workspace in DoActionAboutSort.
@@ -1522,7 +1523,7 @@ namespace MobileCloud
         private static void OnFileDropPathFound(string dropedFilePath)
         {
             try {
-                dropPath = dropedFilePath.Substring(0, dropedFilePath.LastIndexOf('\\'));
+                dropPath = dropedFilePath.Substring(0, dropedFilePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
                 if (dropPath.IndexOf("AppData\\Local\\Temp") < 0) {
                     // The watchers are rebuilt before the marker is deleted.
                     ClearFileWatchers(dropedFilePath);

@@ -39,6 +39,8 @@ namespace MobileCloud
             }
             text += "</body></html>";
             this.webBrowser.DocumentText = text;
+            // Mono's WebBrowser has no engine and so no Document; the item keeps its designer height.
+            if (this.webBrowser.Document == null) return;
             Int32 maxHeight = 0;
             Int32 bottom;
             HtmlElementCollection htmlElementCollection = this.webBrowser.Document.All;

@@ -6,7 +6,7 @@ namespace MobileCloud
     public static class IMFormCallbackType { public const int MODIFY_SYNC_FOLDER = 1; }
     public static class OpenType { public const int TypeOnlyOpen = 0; public const int TypeOnlyOpenDown = 1; public const int TypeEditLocalFile = 2; }
     public static class FileReceiveType { public const string NoFTT = "0"; public const string FTT = "1"; }
-    public static class SendFFTType { public const int FORWARD_LIST_FILE = 0; public const int FORWARD_LOCAL_FILE = 1; }
+    public static class SendFFTType { public const int FORWARD_LIST_FILE = ActionConstant.ACTION_FILE_FOWARD; public const int FORWARD_LOCAL_FILE = ActionConstant.ACTION_FILE_FOWARD_LOCAL; }
     public static class CommonFileStat { public const int File_Saved = 1; }
     public static class CommonData { public const int GENERATE_SHARE_URL_INFO = ActionConstant.ACTION_FILE_LinkShare; }
     public static class ToolTypeUtil { public const int ETOOLTYPE_WORD = 0, ETOOLTYPE_PPT = 1, ETOOLTYPE_EXCEL = 2, ETOOLTYPE_TXT = 3, ETOOLTYPE_WPSTEMPLATE = 4; }
@@ -21,7 +21,7 @@ namespace MobileCloud
             public const int OPEN_FILEINFO = 2001, OPEN_FILESIZE = 2002, LOAD_MY_CLOUD = 2003, LOAD_BORROW_CLOUD = 2004, SWITCH_SYNC_PARTICULARS = 2005, ViewTaskProcessView_Synced = 100, ViewTaskProcessView_Transfering = 85;
         }
         public const int RECYCLE_SELECT_DELETER = 3001;
-        public static class TreeType { public const int branch = 0, dutter = 1, group = 2; }
+        public static class TreeType { public const int branch = 2, dutter = 0, group = 1; }
         public static class CallConstant { public const int SELECT_CHANGE_ACTION = 3002; }
         public static class DataGridViewCompanyPermission { public const int READ_INDEX = 1, UPLOAD_INDEX = 3, DELETE_INDEX = 5, DOWNLOAD_INDEX = 6; }
         public static class NetConstant { public const int GET_ALL_USERS = 3003, GET_GROUP_LIST = 3004, DEL_GROUP_INFO = 3005; }

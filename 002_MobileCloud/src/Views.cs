@@ -68,11 +68,13 @@ namespace MobileCloud.CloudFile
             bar.Items.Add(Button("设置", ActionType.ACTION_FFT_TRANSFER_SETTING));
             bar.Items.Add(btnClose = Button("关闭", ActionType.ACTION_FFT_TRANSFER_CLOSE));
             bar.Items.Add(Button("删除", ActionType.ACTION_FFT_TRANSFER_DELETE));
+            bar.Items.Add(Button("转发", MsgType.FILE_FWD));
             Controls.Add(bar);
             FftPopmenu.Items.Add(Item("复制地址", ActionType.ACTION_FFT_TRANSFER_COPY));
             FftPopmenu.Items.Add(Item("设置", ActionType.ACTION_FFT_TRANSFER_SETTING));
             FftPopmenu.Items.Add(toolCloseFFT = Item("关闭FFT", ActionType.ACTION_FFT_TRANSFER_CLOSE));
             FftPopmenu.Items.Add(Item("删除", ActionType.ACTION_FFT_TRANSFER_DELETE));
+            FftPopmenu.Items.Add(Item("转发", MsgType.FILE_FWD));
         }
 
         private static ToolStripButton Button(string text, int action)
