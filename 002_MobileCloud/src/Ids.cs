@@ -123,7 +123,7 @@ namespace MobileCloud
     public static class LocalCode
     {
         public const int CLOUD_FILE_TYPE = 1;
-        public const int COMPANY_BROWSER_COLLECTED = 1032;
+        public const int COMPANY_BROWSER_COLLECTED = 264;
         public const int COMPANY_FAVORITE = 263;
         public const int COMPANY_LIB_CHANGE = 265;
         public const int COMPAY_BANNER_ADD = 1033;
@@ -131,9 +131,9 @@ namespace MobileCloud
         public const int COM_MENU_COMMENT = 270;
         public const int COM_MENU_FILE_ATTACHMENT_MANAGER = 255;
         public const int COM_MENU_LIB_ATTR = 266;
-        public const int COM_MENU_LIB_BANNER = 251;
+        public const int COM_MENU_LIB_BANNER = 1032;
         public const int COM_MENU_OUT_LIB = 254;
-        public const int COM_OPEN_BROWSER_BANNER = 264;
+        public const int COM_OPEN_BROWSER_BANNER = 251;
         public const int COOPERATION_MENU_FILE_INTEGRATION = 242;
         public const int COOPERATION_MENU_NEW_COOPERATION = 240;
         public const int COOPERATION_MENU_SUBMIT_COOPERATION = 241;

@@ -267,9 +267,15 @@ namespace MobileCloud.Tests
             ListViewItem item = list.Items.Cast<ListViewItem>().First(i => i.Text == name);
             list.SelectedItems.Clear();
             item.Selected = true;
+            // No program opens a .txt here; its "提示" box is closed by a timer.
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "提示").ToList()) f.Close(); };
+            closer.Start();
             Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, item.Tag);
             string cache = Program.MainController.UserInfo.UserDefaultFilePath;
             Assert.True(Web.Pump(() => Directory.Exists(cache) && Directory.GetFiles(cache, name, SearchOption.AllDirectories).Any(f => File.ReadAllText(f) == "缓存")));
+            Web.Pump(() => false, 1000);
+            closer.Stop();
         }
 
         /// The notice menu's buttons send 93 (with a parameter) and 94; 93 without one (the tab strip) must load too.
