@@ -220,6 +220,46 @@ namespace MobileCloud.Tests
             Shown<MobileCloud.Dialog.GroupAddMemberDlg>().Close();
         }
 
+        /// Runs the move/copy dialog that the action opened: picks the folder named target (or the root) and confirms.
+        static void MoveCopyInto(string title, string target)
+        {
+            MobileCloud.Dialog.MoveCopyDialog d = Shown<MobileCloud.Dialog.MoveCopyDialog>(x => x.Text == title);
+            TreeView tree = (TreeView)Find(d, "treeView_cloudfile");
+            TreeNode node = null;
+            Assert.True(Web.Pump(() => (node = target == null ? tree.Nodes.Cast<TreeNode>().FirstOrDefault() : tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).FirstOrDefault(n => n.Text == target)) != null));
+            tree.SelectedNode = node;
+            Answer("提示信息");
+            ((Button)Find(d, "btnOK")).PerformClick();
+        }
+
+        [Fact]
+        public void FilesAreMovedCopiedAndTakenOutOfTheSafeBox()
+        {
+            Open();
+            string folder = "夹" + Tag(), moved = "移" + Tag() + ".txt", copied = "复" + Tag() + ".txt", safe = "柜" + Tag();
+            string folderId = NewFile(folder), movedId = NewFile(moved);
+            NewFile(copied);
+            Func<string, JArray> list = parent => (JArray)Data("/personalcontrol/userfilelist?ownerId=" + me.UserId + "&ownerType=0&parentId=" + parent + "&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc");
+            Program.Instance.DoAction(79);
+            Item(moved);
+            Program.MainController.DoAction(7);                      // 移动 (MenuCloudFile Tag 7)
+            MoveCopyInto("移动", folder);
+            Assert.True(Web.Pump(() => list(folderId).Any(f => (string)f["id"] == movedId)), "moved");
+            Program.MainController.DoAction(ActionConstant.BTN_TOOLBAR_UPDATE);
+            Item(copied);
+            Program.MainController.DoAction(8);                      // 复制
+            MoveCopyInto("复制", folder);
+            Assert.True(Web.Pump(() => list(folderId).Any(f => (string)f["fileName"] == copied)), "copied");
+
+            Call("/secretCabDeploy/loginSafeBox?passWd=" + Util.GetMd5Hash("888888"));
+            Call("/secretCabFile/createFile?fileName=" + Uri.EscapeDataString(safe), "&ownerId=" + me.UserId + "&ownerType=3&type=0&parentId=&path=");
+            Program.MainController.DoAction((int)MobileCloud.Message.ClientMessage.ActionType.SAFEBOX_MY_FILE);
+            Item(safe);
+            Program.MainController.DoAction(ActionCmdEnum.ACTION_TRANSFER_PUBLIC);   // 转出安全文柜 (MenuSafeBox)
+            MoveCopyInto("转出文件安全柜", null);
+            Assert.True(Web.Pump(() => list("").Any(f => (string)f["fileName"] == safe)), "taken out of the safe box");
+        }
+
         [Fact]
         public void ListPasteCopiesOnTheServerAndExplorerPasteDownloads()
         {
@@ -370,6 +410,20 @@ namespace MobileCloud.Tests
             Answer("取消提示");
             Program.MainController.DoAction(CloudFileAction.CancelAutoBakcup);   // 取消自动备份
             Assert.True(Web.Pump(() => !syncs().Any(s => (string)s["localFoldPath"] == dir)), "the auto backup is cancelled");
+        }
+
+        [Fact]
+        public void ReceivedListSavesANewFolder()
+        {
+            Open();
+            string name = "收件" + Tag();
+            Program.DoChange_NewVersion(102, "", -1, -1, "");         // 接收文件 on the transfer bar
+            Program.UI.MainForm.MainMenubar.MenuRecieve.FilePopmenu.Items.Cast<ToolStripItem>().First(i => i.Text == "存为新文件夹").PerformClick();
+            MobileCloud.Dialog.InputDialog input = Shown<MobileCloud.Dialog.InputDialog>();
+            input.InputContent = name;
+            input.AcceptButton.PerformClick();
+            Assert.True(Web.Pump(() => ((JArray)Data("/personalcontrol/userfilelist?ownerId=" + me.UserId + "&ownerType=6&parentId=&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc"))
+                .Any(f => (string)f["fileName"] == name)), "the folder is made in the transfer space");
         }
 
         [Fact]
