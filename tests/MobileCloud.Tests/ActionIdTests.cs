@@ -10,8 +10,11 @@ namespace MobileCloud.Tests
 {
     /// Each sender's own action id (the number or name its button, menu or request uses) reaches the handler that does what
     /// the control says: the id goes in through the window's dispatch, the handler's request shows at the web stand-in.
-    public class ActionIdTests
+    public class ActionIdTests : IDisposable
     {
+        /// Each test leaves the window on 工作云盘, where the next one (of any class) starts.
+        public void Dispose() { Program.Instance.DoAction(79); Web.Pump(() => false, 1000); }
+
         static UserInfo me;
         static string Ids { get { return "userId=" + me.UserId + "&sessionId=" + me.SessionId; } }
         static ListView List { get { return Program.UI.MainForm.FileListView; } }
@@ -20,6 +23,8 @@ namespace MobileCloud.Tests
         /// The cloud window as 001 opens it after its login (or the one another test class opened).
         static void Open()
         {
+            // Replies and BeginInvoke'd work come back through the window's message queue, which Web.Pump runs.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             if (Program.MainController == null || string.IsNullOrEmpty(Program.MainController.UserInfo.SessionId))
             {
                 JObject u = Web.Login("zhangsan");
@@ -33,12 +38,23 @@ namespace MobileCloud.Tests
             if (Program.IMFormCallback == null) Program.Instance.SetIMFormCallback(new ImWindow());
             me = Program.MainController.UserInfo;
             if (notes != null) return;
-            // An opened file finds no program to open it here, and each uploaded edit reports itself: both boxes are closed.
+            // 001's Main catches what a window's event throws (as the member group's icon drawing does); so do the tests.
+            Application.ThreadException += (s, e) => { };
+            // An opened file finds no program to open it here, and each uploaded edit reports itself: both boxes are closed;
+            // any other box left open for 3 s is answered, so that a test fails on its own assertion instead of hanging. The X
+            // server here may ask the window itself to close while a dialog closes; its exit question is declined.
+            var seen = new System.Collections.Generic.Dictionary<Form, DateTime>();
             notes = new Timer { Interval = 200 };
             notes.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Controls.OfType<Label>().Any(l => l.Text.EndsWith("更新完成") || l.Text == "没有相应的应用程序打开此文件!")).ToList())
-                    f.Close();
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                {
+                    if (!seen.ContainsKey(f)) seen[f] = DateTime.Now;
+                    Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "确定");
+                    if (f.Text == "退出提示") f.Controls.OfType<Button>().First(b => b.Text == "取消").PerformClick();   // the tests never quit the window
+                    else if (f.Controls.OfType<Label>().Any(l => l.Text.EndsWith("更新完成") || l.Text == "没有相应的应用程序打开此文件!")) f.Close();
+                    else if (ok != null && DateTime.Now - seen[f] > TimeSpan.FromSeconds(3)) ok.PerformClick();
+                }
             };
             notes.Start();
         }
@@ -64,6 +80,7 @@ namespace MobileCloud.Tests
         static NorsarelFileInfo Item(string name)
         {
             Assert.True(Web.Pump(() => List.Items.Cast<ListViewItem>().Any(i => i.Text == name)), name + " is listed");
+            Web.Pump(() => false, 300);                              // a second reply of the same list may still come
             List.SelectedItems.Clear();
             ListViewItem item = List.Items.Cast<ListViewItem>().First(i => i.Text == name);
             item.Selected = true;

@@ -53,6 +53,7 @@ namespace MobileCloud.Tests
         /// Builds the cloud window once, as 001 does after its login, and lists the user's files (action 79).
         static void OpenAsImClient()
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             if (user != null) return;
             user = Web.Login("zhangsan");
             Program program = Program.Instance;
