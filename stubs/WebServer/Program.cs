@@ -1,7 +1,7 @@
 // Stand-in for the cloud web service that ImClient (001), MobileCloud (002) and WordInDOTNET (006)
 // call at http://<[web]host>:<[web]port>/<[web]webcontext>. It listens on 127.0.0.1; port, web
 // context, data folder and seed file come from WebServer.exe.config, with the environment
-// overrides WEB_PORT, WEB_DATA and WEB_SEED. Replies use the clients' envelope
+// overrides WEB_PORT, WEB_DATA and WEB_SEED (XMPP_SERVER and XMPP_PORT for the pushes, Push.cs). Replies use the clients' envelope
 // {"success":…,"msg":…,"data":…}; "&userId=…&sessionId=…" authenticate a call.
 using System;
 using System.Collections.Generic;
@@ -53,6 +53,7 @@ namespace WebServer
             string data = Path.GetFullPath(Setting("WEB_DATA", "data", ".run/web"));
             string seed = Setting("WEB_SEED", "seed", Path.Combine(exeDir, "seed.json"));
             store = new Store(seed, data);
+            Push.Start(store.Seed.server, Setting("XMPP_SERVER", "xmppServer", "localhost"), int.Parse(Setting("XMPP_PORT", "xmppPort", "5222")));
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
@@ -86,7 +87,7 @@ namespace WebServer
                     if (store.State.sessions.TryGetValue(sid, out uid) && (call["userId"] == "" || call.Args.GetValues("userId").Contains(uid)))
                         call.User = store.UserById(uid);
                     reply = call.User == null && !Routes.Open.Contains(path.Substring(prefix.Length))
-                        ? Routes.Fail("未登录") : route(call);
+                        ? Routes.Fail("未登录") : Routes.Pushing(call, route);
                 }
                 if (reply is JObject) Send(http, Encoding.UTF8.GetBytes(((JObject)reply).ToString(Newtonsoft.Json.Formatting.None)), "application/json;charset=UTF-8");
                 else if (reply is Reply) ((Reply)reply).Write(http.Response);

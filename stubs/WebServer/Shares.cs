@@ -1,5 +1,5 @@
 // Share centre of the stand-in: shared folders (rows of table "shares": fileId of the shared folder,
-// owner, status 0 open / 1 closed, targets = FileSharePermissionView list, hiddenBy), their files,
+// owner, status 0 open / 1 closed, targets = FileSharePermissionView list, hiddenBy, discuGroupId), their files,
 // and the member groups (table "memberGroups") a share may name as a target (type 1; users are type 0).
 // A share is seen by its owner and, while open, by the users it names directly or through a group.
 // Permission strings: position 0 preview, 1 read, 2 read-write, 3 upload, 4 download.
@@ -28,9 +28,9 @@ namespace WebServer
                 foreach (var f in from) CopyTree(f, root.id, root.ownerId, root.ownerType);
                 Db.Save();
                 return reply; } },
-            { "/fileShare/addSharePersonGroup", c => OwnShares(c, c["shareId"], s => s["targets"] = c["fileShares"] != "" ? Targets(c["fileShares"])
+            { "/fileShare/addSharePersonGroup", c => OwnShares(c, c["shareId"], s => { s["targets"] = c["fileShares"] != "" ? Targets(c["fileShares"])
                 : Targets(new JArray(s["targets"].Concat(Split(c["userIds"]).Where(u => !s["targets"].Any(t => (string)t["targetId"] == u))
-                    .Select(u => new JObject { { "targetId", u }, { "type", 0 }, { "permission", "11000" } }))).ToString())) },
+                    .Select(u => new JObject { { "targetId", u }, { "type", 0 }, { "permission", "11000" } }))).ToString()); ShareGroup(c, s); }) },
             { "/fileShare/closeFileShare", c => OwnShares(c, c["shareId"], s => s["status"] = 1) },
             { "/fileShare/openFileShare", c => OwnShares(c, c["shareId"], s => s["status"] = 0) },
             { "/fileShare/deleteFileShare", c => OwnShares(c, c["shareIds"], s => {
@@ -131,7 +131,7 @@ namespace WebServer
             return new JObject { { "id", f.id }, { "fileId", f.id }, { "fileType", f.fileType }, { "fileName", f.fileName }, { "parentId", f.parentId },
                 { "shareId", s["id"] }, { "sourceId", s["fileId"] }, { "otherType", mine ? "0" : "1" }, { "otherPermisson", mine ? "" : perm }, { "permission", perm },
                 { "useType", 2 }, { "status", s["status"] }, { "sourceName", NameOf((string)s["ownerId"], false) }, { "fileSharePermissionViews", s["targets"].DeepClone() },
-                { "discuGroupId", "" }, { "setPermissionStatus", 0 }, { "hideType", s["hiddenBy"].Any(x => (string)x == c.User.userId) ? 1 : 0 }, { "cTime", s["cTime"] },
+                { "discuGroupId", (string)s["discuGroupId"] ?? "" }, { "setPermissionStatus", 0 }, { "hideType", s["hiddenBy"].Any(x => (string)x == c.User.userId) ? 1 : 0 }, { "cTime", s["cTime"] },
                 { "fileObjectView", new JObject { { "size", f.fileType == 1 ? f.size : Db.Descendants(f).Sum(x => x.size) }, { "mtime", f.mtime }, { "hash", f.hash },
                     { "parentId", f.parentId }, { "ownerId", f.ownerId }, { "ownerType", f.ownerType } } } };
         }
@@ -178,6 +178,16 @@ namespace WebServer
             found.ForEach(change);
             Db.Save();
             return Ok(null);
+        }
+
+        /// The share's discussion group, made when the owner asks for one (AddShareDialog's hasNumberGroup) and named
+        /// after the folder; its members are all who see the share.
+        static void ShareGroup(Call c, JObject s)
+        {
+            Group g = Db.State.groups.FirstOrDefault(x => x.id == (string)s["discuGroupId"]);
+            if (g == null && c["hasNumberGroup"].ToLowerInvariant() != "true") return;
+            if (g == null) Db.State.groups.Add(g = new Group { id = (string)(s["discuGroupId"] = Store.NewId()), name = Db.FileById((string)s["fileId"]).fileName, ownerId = (string)s["ownerId"] });
+            g.members = Db.Seed.users.Where(u => SharePerm(s, u.userId) != null).Select(u => u.userId).ToList();
         }
 
         static JObject MemberJson(JObject g) { return new JObject { { "id", g["id"] }, { "name", g["name"] }, { "type", 1 } }; }

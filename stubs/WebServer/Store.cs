@@ -51,6 +51,8 @@ namespace WebServer
         public List<User> users = new List<User>();
         public List<Group> groups = new List<Group>();
         public List<JObject> notices = new List<JObject>(), libraries = new List<JObject>();
+        /// The XMPP account the pushes are sent from.
+        public User server;
     }
 
     class State
