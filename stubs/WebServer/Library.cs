@@ -158,7 +158,7 @@ namespace WebServer
                 return Ok(null); }) },
             { "/cooperation/index", c => Ok(new JArray(Db.Rows("coops").Where(p => Role(p, c) != "" && (c["state"] == "" || (string)p["state"] == c["state"]))
                 .OrderBy(p => (string)p["createTime"]).Select(p => CoopJson(p, c)))) },
-            { "/cooperation/upload", c => { c.OwnerType = "7"; c.Args["parentId"] = ""; c.Args["needReplace"] = "true"; return Upload(c); } },
+            { "/cooperation/upload", c => { c.OwnerType = "7"; c.Args["size"] = (c.FileData?.Length ?? 0).ToString(); c.Args["parentId"] = ""; c.Args["needReplace"] = "true"; return Upload(c); } },
             { "/cooperation/deleteByFlash", c => Own(c, c["fileIds"], f => { if (f.ownerType == "7") Purge(f); }) },
             { "/cooperation/create", c => SaveCoop(c, null) },
             { "/cooperation/updateCooperationInfo", c => Coop(c, c["coopId"], "1", p => SaveCoop(c, p)) },
