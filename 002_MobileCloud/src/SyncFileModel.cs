@@ -105,7 +105,7 @@ namespace MobileCloud
         }
 
         // Pushes from the server (001 forwards them): the share list is read again and the folders rescanned.
-        public void SetShareMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); }
+        public void SetShareMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); Program.IMFormCallback.ActionCallback(6); }
         public void SetSystemMessageByWeb(string message) { RequestAll(); }
         public void SetPermissionChangeMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); }
         public void SetShareChangeMessageByWeb(string message) { RequestAll(); }

@@ -115,6 +115,12 @@ namespace MobileCloud.Com {
         }
 
         public void ActionCallback(int requestType, params object[] results) {
+            // 0: the pointer entered or clicked an item; its share, sync and group-chat buttons show until it leaves.
+            SyncFileItem item = requestType == 0 && results.Length > 0 ? results[0] as SyncFileItem : null;
+            if (item != null) {
+                item.SetButtonVisible(true);
+                item.SetChatButtonVisible(true);
+            }
         }
 
         public void NetCallback(int requestType, params object[] param) {

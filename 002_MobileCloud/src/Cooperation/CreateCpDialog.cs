@@ -380,7 +380,7 @@ namespace MobileCloud.Cooperation
                         Util.ShowMessageBox("创建失败", MyMessageBoxIcon.Error, this);
                     }
                 } 
-                else if (requestType == 1)
+                else if (requestType == 1 || requestType == 268)
                 {
                     // An upload result is used only when "data" is a JSON object; its id,
                     // ownerType and fileName become a new list entry and the text box is rebuilt
