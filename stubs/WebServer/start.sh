@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts the web-service stand-in (WebServer.exe under mono) in the background and waits until it
 # answers. Re-runnable: a copy already running on the port is stopped first.
-# Env: WEB_PORT (18080), WEB_DATA (<repo>/.run/web), WEB_EXE (built exe; default bin*/Debug/net48/).
+# Env: WEB_PORT (18080), WEB_DATA (<repo>/.run/web), WEB_EXE (built exe; default bin*/Debug/net48/),
+# XMPP_SERVER and XMPP_PORT (the XMPP server its pushes go through; localhost, 5222).
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 repo="$(cd "$here/../.." && pwd)"
