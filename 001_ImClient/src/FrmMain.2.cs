@@ -413,7 +413,7 @@ namespace ImClient
             mythread = new System.Threading.Thread(this.connect);
             mythread.Start();
 
-            this.Location = new System.Drawing.Point(Screen.PrimaryScreen.WorkingArea.Width / 2 + 370, Screen.PrimaryScreen.WorkingArea.Height / 2 - 265);
+            this.Location = new System.Drawing.Point(Math.Min(Screen.PrimaryScreen.WorkingArea.Width / 2 + 370, Screen.PrimaryScreen.WorkingArea.Width - this.Width), Screen.PrimaryScreen.WorkingArea.Height / 2 - 265);
             contextMenuServer = new ContextMenuServer(ISVERSION2 ? norsarelFileProgram.GetMainForm() : this);
             contextMenuServer.SyncPersonalRequestEvent += SyncPersonalRequestEvent;
             contextMenuServer.SyncOtherRequestEvent += SyncOtherRequestEvent;
@@ -434,6 +434,8 @@ namespace ImClient
 
             ///定时器初始化,定时检查消息队列
             this.message.Start();
+            //通知数定时刷新
+            StartAllTimer();
 
             System.Windows.Forms.Timer backgroundTimer = new System.Windows.Forms.Timer();
             backgroundTimer.Enabled = true;

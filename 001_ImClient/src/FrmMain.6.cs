@@ -651,9 +651,8 @@ namespace ImClient
             }
             foreach (string path in _fileList)
             {
-                int lastIndex = path.LastIndexOf("\\");
-                String folder = path.Substring(0, lastIndex);
-                String file = path.Substring(lastIndex + 1);
+                String folder = Path.GetDirectoryName(path);
+                String file = Path.GetFileName(path);
                 if (file.Contains(key))
                 {
                     ObjectFileInfo oFile = new ObjectFileInfo(folder, file, "文件");

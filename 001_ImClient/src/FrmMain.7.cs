@@ -27,7 +27,7 @@ namespace ImClient
         /// <summary>
         /// true 时主窗口隐藏，只显示云盘窗口(低版本，不处理群消息)
         /// </summary>
-        public static bool ISVERSION2 = true;
+        public static bool ISVERSION2 = false;
         public static bool ISSIMVERSION = false;
         public static bool NOIM = false;
         public static short LONGIN_TYPE = 0;

@@ -107,6 +107,10 @@ namespace WebServer
                 { "ownerName", Db.UserById(g.ownerId).name }, { "num", g.members.Count } }) },
             { "/talk/getDisGroupMembers", c => MemberGroup(c, g => null, g => new JArray(g.members.Select(Db.UserById).Where(u => u != null)
                 .Select(u => new JObject { { "memberUserId", u.userId }, { "memberShowName", u.name }, { "sex", u.sex } }))) },
+            // 001's ApplyGroupDialog: the application becomes a system message to the owner, who adds the member (modifyDisGroup)
+            { "/talk/applyDisGroup", c => { Group g = Db.State.groups.FirstOrDefault(x => x.id == c["discussGroupId"]); if (g == null) return Fail("讨论组不存在");
+                Db.State.letters.Add(new Letter { id = Store.NewId(), userId = g.ownerId, type = "0", createTime = Store.Now(), title = "入群申请", content = c.User.name + "申请加入讨论组“" + g.name + "”" });
+                Db.Save(); return Ok(null); } },
             { "/talk/searchDisGroups", c => Ok(new JArray(Db.State.groups.Where(g => g.name.Contains(c["groupName"]))
                 .Select(g => new JObject { { "groupId", g.id }, { "groupName", g.name }, { "status", g.members.Contains(c.User.userId) ? 0 : 1 } }))) },
         };

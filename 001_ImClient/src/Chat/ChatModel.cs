@@ -66,7 +66,7 @@ namespace ImClient.Chat
 
                     
                 }
-                wb.Document.InvokeScript("speekAll", new Object[] { JsonConvert.SerializeObject(_datalist), cUserId,sweet});
+                wb.Document?.InvokeScript("speekAll", new Object[] { JsonConvert.SerializeObject(_datalist), cUserId,sweet});
             }
         }
         public void Speak(string msg, string cUserId, string dUserId, string cUser, string dUser, bool isLocalFile)
@@ -91,29 +91,29 @@ namespace ImClient.Chat
             
             m.avanta = "img/avanta.jpg";
             m.isLocalFile = isLocalFile;
-            wb.Document.InvokeScript("speek", new Object[] { JsonConvert.SerializeObject(m), cUserId});
+            wb.Document?.InvokeScript("speek", new Object[] { JsonConvert.SerializeObject(m), cUserId});
         }
         public void toggleSweet(bool sweet)
         {
-            wb.Document.InvokeScript("toggleSweet", new Object[] { sweet });
+            wb.Document?.InvokeScript("toggleSweet", new Object[] { sweet });
         }
         
         public void log(String msg)
         {
-            this.wb.Document.InvokeScript("log",new Object[]{msg});
+            this.wb.Document?.InvokeScript("log",new Object[]{msg});
 
         }
         public void changeControlId(string id,string newId,MessageFile mf)
         {
-            wb.Document.InvokeScript("fileId", new Object[] { id,newId,mf!=null?JsonConvert.SerializeObject(mf):""});
+            wb.Document?.InvokeScript("fileId", new Object[] { id,newId,mf!=null?JsonConvert.SerializeObject(mf):""});
         }
         public void calcelAllFile(string msg)
         {
-            wb.Document.InvokeScript("calcelAllFile", new Object[] {msg});
+            wb.Document?.InvokeScript("calcelAllFile", new Object[] {msg});
         }
         public void file(string id,int state,string msg)
         {
-            wb.Document.InvokeScript("file", new Object[] { id , state , msg});
+            wb.Document?.InvokeScript("file", new Object[] { id , state , msg});
         }
 
 

@@ -190,7 +190,7 @@ namespace ImClient.dialog
             apply.Click += (s, e) =>
             {
                 apply.Enabled = false;
-                new NetRequestTask(0, this).Execute(WebToolkit.BASE_URL + "/talk/invitationGroupNumber?discussGroupId=" + groupId + "&userIds=" + userParam.userId + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId, null);
+                new NetRequestTask(0, this).Execute(WebToolkit.BASE_URL + "/talk/applyDisGroup?discussGroupId=" + groupId + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId, null);
             };
             Controls.Add(apply);
         }
@@ -199,7 +199,7 @@ namespace ImClient.dialog
         {
             string result = param[0] as string;
             JObject json = string.IsNullOrEmpty(result) ? null : JObject.Parse(result);
-            MessageBox.Show(this, json != null && (bool)json["success"] ? "已加入该群组" : "申请失败：" + (json == null ? "" : (string)json["msg"]));
+            MessageBox.Show(this, json != null && (bool)json["success"] ? "申请已发送，请等待群主同意" : "申请失败：" + (json == null ? "" : (string)json["msg"]));
             Close();
         }
     }

@@ -37,7 +37,7 @@ namespace ImClient.dialog
             context.Text = ini.IniReadValue("web", "webcontext");
             xmppServer.Text = ini.IniReadValue("xmpp", "server");
             xmppPort.Text = ini.IniReadValue("xmpp", "port");
-            Button ok = new Button { Text = "确定", Location = new Point(120, 172), DialogResult = DialogResult.OK };
+            Button ok = new Button { Text = "确定", Location = new Point(120, 172) };
             Button cancel = new Button { Text = "取消", Location = new Point(205, 172), DialogResult = DialogResult.Cancel };
             ok.Click += ok_Click;
             Controls.Add(ok);
@@ -52,7 +52,6 @@ namespace ImClient.dialog
             if (host.Text.Trim().Length == 0 || !int.TryParse(port.Text.Trim(), out xp) || !int.TryParse(xmppPort.Text.Trim(), out xp))
             {
                 MessageBox.Show(this, "请填写正确的服务器地址和端口");
-                DialogResult = DialogResult.None;
                 return;
             }
             IniFile ini = IniFile.getInstance();
@@ -68,6 +67,7 @@ namespace ImClient.dialog
                 IMConstants.XMPP_ROOM = "conference." + IMConstants.XMPP_SERVER;
                 IMConstants.XMPP_CLIENT_PORT = xp;
             }
+            DialogResult = DialogResult.OK;
         }
     }
 
@@ -92,15 +92,16 @@ namespace ImClient.dialog
             pwd.Width = pwd2.Width = 180;
             Controls.Add(pwd);
             Controls.Add(pwd2);
-            Button ok = new Button { Text = "确定", Location = new Point(120, 92), DialogResult = DialogResult.OK };
+            Button ok = new Button { Text = "确定", Location = new Point(120, 92) };
             Button cancel = new Button { Text = "取消", Location = new Point(205, 92), DialogResult = DialogResult.Cancel };
             ok.Click += (s, e) =>
             {
                 if (pwd.Text.Length == 0 || pwd.Text != pwd2.Text)
                 {
                     MessageBox.Show(this, pwd.Text.Length == 0 ? "密码不能为空" : "两次输入的密码不一致");
-                    DialogResult = DialogResult.None;
+                    return;
                 }
+                DialogResult = DialogResult.OK;
             };
             Controls.Add(ok);
             Controls.Add(cancel);
