@@ -103,7 +103,8 @@ namespace ImClient.Tests
             Assert.Equal(WebToolkit.CLOUD_HOST_USERINFO_GET, NetRequestType.AUTOLOGIN);
             Assert.Equal(WebToolkit.FETCH_LIMIT, NetRequestType.OAN_GETLIMIT);
 
-            FrmMain main = new FrmMain();
+            FrmMain main = null;
+            MainWindowTests.OnOwnThread(() => main = new FrmMain());
             main.NetCallback(WebToolkit.FETCH_SEARCH_GROUPLIST, "{\"success\":true,\"msg\":\"\",\"data\":[{\"groupId\":\"g1\",\"groupName\":\"研发讨论组\",\"status\":1}]}");
             ListView results = (ListView)Field(main, "listView1");
             Assert.Single(results.Items);
