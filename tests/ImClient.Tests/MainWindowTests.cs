@@ -232,11 +232,12 @@ namespace ImClient.Tests
             {
                 User_Param chenjie = Login("chenjie");
                 string owner = "&userId=1001&sessionId=" + Login("zhangsan").sessionId;
-                string group = (string)Web("/talk/createDisGroup?name=" + HttpUtility.UrlEncode("申请测试" + Guid.NewGuid().ToString("N").Substring(0, 6)) + owner)["data"]["id"];
-                ApplyGroupDialog apply = new ApplyGroupDialog(chenjie, group, "申请测试", "张三", "1", 0);
+                string name = "申请测试" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                string group = (string)Web("/talk/createDisGroup?name=" + HttpUtility.UrlEncode(name) + owner)["data"]["id"];
+                ApplyGroupDialog apply = new ApplyGroupDialog(chenjie, group, name, "张三", "1", 0);
                 ShowDialogTaking(apply, apply.Controls.OfType<Button>().Single().PerformClick);
                 JObject letters = Web("/userManage/systemMsg?" + owner.Substring(1));
-                Assert.Contains(letters["data"]["list"], l => ((string)l["content"]).StartsWith("陈杰申请加入讨论组"));
+                Assert.Contains(letters["data"]["list"], l => (string)l["content"] == "陈杰申请加入讨论组“" + name + "”");
                 Web("/talk/dismissDisGroup?discussGroupId=" + group + owner);
             });
         }
