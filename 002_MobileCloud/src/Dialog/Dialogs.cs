@@ -274,10 +274,21 @@ namespace MobileCloud.Dialog
                     Program.MainController.FileTransferManage.AddTransferFoldTask(task, true, true);
                     continue;
                 }
+                // Received files (a relation id with the sent file's FileID) come from the received-file path.
+                WorkSpaceEnum ws = Program.MainController.CurrentWorkspace;
+                string url = ws == WorkSpaceEnum.MYRECEIVE_FILE || ws == WorkSpaceEnum.MYRECEIVE_FILE_LIST
+                    ? "/FFTShare/download?fileId=" + f.FileID + "&fftRelationId=" + f.Id + "&versionType=0"
+                    : "/personalcontrol/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=0&fileId=" + f.Id;
                 try
                 {
                     using (System.Net.WebClient c = new System.Net.WebClient())
-                        c.DownloadFile(Program.UI.BasicUrl + "/personalcontrol/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=0&fileId=" + f.Id + Ids(), target);
+                    {
+                        byte[] data = c.DownloadData(Program.UI.BasicUrl + url + Ids());
+                        // A JSON content type is the server's status reply instead of the file (as DownloadFileTask reads it).
+                        if (c.ResponseHeaders["contentType"] == "application/json;charset=UTF-8")
+                            error = "\"" + f.FileName + "\"下载失败：" + Util.GetJsonValue(JObject.Parse(System.Text.Encoding.UTF8.GetString(data)).Children(), "msg");
+                        else File.WriteAllBytes(target, data);
+                    }
                 }
                 catch (Exception e) { error = "\"" + f.FileName + "\"下载失败：" + e.Message; }
             }
