@@ -67,8 +67,11 @@ namespace MobileCloud.FileTransfer
 
         private bool UploadFold(string dir, string parentId)
         {
-            string body = "&ownerId=" + OwnerId + "&ownerType=0&type=0&parentId=" + parentId + "&path=";
-            JObject r = Parse(WebToolkit.GetWebRequest(Program.UI.BasicUrl + "/personalcontrol/create?" + Ids() + "&fileName=" + Util.UrlEncodeUTF8(Path.GetFileName(dir)), body));
+            // The workspace's own paths and owner, as the new folder (FileViewModel.9) and UploadFileTask use them.
+            bool lib = WorkSpace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST, share = WorkSpace == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE;
+            string owner = "&ownerId=" + OwnerId + "&ownerType=" + (lib ? "1" : "0");
+            string body = lib ? "&type=0&parentNodeId=" + parentId + "&path=&ownerType=1" : owner + "&type=0&parentId=" + parentId + "&path=" + (share ? "&shareId=" + ShareId : "");
+            JObject r = Parse(WebToolkit.GetWebRequest(Program.UI.BasicUrl + (lib ? "/company/createFile?" : share ? "/fileShare/create?" : "/personalcontrol/create?") + Ids() + "&fileName=" + Util.UrlEncodeUTF8(Path.GetFileName(dir)), body));
             if (r == null || !Util.objToBool(r["success"])) return false;
             string foldId = Util.objToString(r["data"] is JObject ? r["data"]["id"] : r["data"]);
             foreach (string f in Directory.GetFiles(dir))
@@ -76,7 +79,7 @@ namespace MobileCloud.FileTransfer
                 if (worker.CancellationPending) return false;
                 worker.ReportProgress(0, Path.GetFileName(f));
                 string md5 = Util.GetMD5HashFromFile(f);
-                string url = Program.UI.BasicUrl + "/personalcontrol/uploadByBreakPos?ownerId=" + OwnerId + "&ownerType=0&parentId=" + foldId
+                string url = Program.UI.BasicUrl + (lib ? "/company/uploadCompanyFile?parentNodeId=" : share ? "/fileShare/upload?shareId=" + ShareId + "&parentId=" : "/personalcontrol/uploadByBreakPos?parentId=") + foldId + owner
                     + "&path=system:root:normal&fileName=" + Util.UrlEncodeUTF8(Path.GetFileName(f)) + "&size=" + new FileInfo(f).Length
                     + "&breakpos=0&hash=" + md5 + "&needReplace=true&needCreateVersion=true" + Ids() + "&token=" + Program.MainController.MachineId + md5;
                 JObject u = Parse(FileSyncUtil.UploadData(url, f, ""));
