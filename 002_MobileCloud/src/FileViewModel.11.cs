@@ -985,6 +985,8 @@ namespace MobileCloud
                     + "&auditType=" + auditType + "&start=0&limit=0&asc=" + sortOrder + "&order=" + sortType + "&managerId=" + managerId + Util.GetUserMustIds(userInfo);
                 currentParentFile = fileInfo;
                 currentParentFile.Tag = currentParentFile.GetStringValueOfJson("permission");
+                // EplibDetail reads the current folder's node type from Tag2, also before the folder's list has arrived.
+                currentParentFile.Tag2 = currentParentFile.NodeType;
 
                 if (pathNameStack.Empty)
                 {
