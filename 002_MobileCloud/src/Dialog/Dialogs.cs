@@ -465,34 +465,30 @@ namespace MobileCloud
 {
     using MobileCloud.Dialog;
 
-    /// <summary>Users and departments to pick from (/userManage/userListOfDepartment): ShowDialog, then GetSelectUserInfo.</summary>
+    /// <summary>Users to pick from the department tree (UserTreeview, /userManage/userTree): ShowDialog, then GetSelectUserInfo.</summary>
     public class SelectUserDialog : SimpleDialog
     {
-        private readonly CheckedListBox users = new CheckedListBox { Width = 320, Height = 260, CheckOnClick = true };
+        private readonly UserTreeview tree = new UserTreeview { Width = 320, Height = 300 };
 
-        public SelectUserDialog() : base("选择用户", 360, 380)
+        public SelectUserDialog() : base("选择用户", 400, 420)
         {
-            Body.Controls.Add(users);
-            JObject o = Get(Program.UI.BasicUrl + "/userManage/userListOfDepartment?isRemoveOwn=true" + Ids());
-            if (o != null && o["data"] is JArray)
-                foreach (JToken t in (JArray)o["data"])
-                    users.Items.Add(new DepartmetnTreeNode { id = Util.objToString(t["userId"]), name = Util.objToString(t["name"] ?? t["userName"]), nodeType = NodeTypeEnum.USER });
-            users.DisplayMember = "name";
+            Body.Controls.Add(tree);
+            tree.RemoveGroupTab();
+            Load += (s, e) => tree.GetUserTreeData();
         }
 
+        /// <summary>The colleagues of the user's own department (/userManage/userListOfDepartment).</summary>
         public List<DepartmetnTreeNode> AllUsers()
         {
             List<DepartmetnTreeNode> r = new List<DepartmetnTreeNode>();
-            foreach (object o in users.Items) r.Add((DepartmetnTreeNode)o);
+            JObject o = Get(Program.UI.BasicUrl + "/userManage/userListOfDepartment?isRemoveOwn=true" + Ids());
+            if (o != null && o["data"] is JArray)
+                foreach (JToken t in (JArray)o["data"])
+                    r.Add(new DepartmetnTreeNode { id = Util.objToString(t["userId"]), name = Util.objToString(t["name"] ?? t["userName"]), nodeType = NodeTypeEnum.USER });
             return r;
         }
 
-        public List<DepartmetnTreeNode> GetSelectUserInfo()
-        {
-            List<DepartmetnTreeNode> r = new List<DepartmetnTreeNode>();
-            foreach (object o in users.CheckedItems) r.Add((DepartmetnTreeNode)o);
-            return r;
-        }
+        public List<DepartmetnTreeNode> GetSelectUserInfo() { return tree.GetSelectUserList(); }
     }
 
     /// <summary>Picks the users whose deletions the recycle bin shows: replies (their names).</summary>
