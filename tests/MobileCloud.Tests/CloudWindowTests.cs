@@ -48,10 +48,10 @@ namespace MobileCloud.Tests
 
     public class CloudWindowTests
     {
-        static JObject user;
+        internal static JObject user;
 
         /// Builds the cloud window once, as 001 does after its login, and lists the user's files (action 79).
-        static void OpenAsImClient()
+        internal static void OpenAsImClient()
         {
             if (user != null) return;
             user = Web.Login("zhangsan");

@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using MobileCloud;
+using MobileCloud.Dialog;
+using MobileCloud.Message;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace MobileCloud.Tests
+{
+    /// The dialogs and uploads the cloud window's jobs reach: copy, received files, library folders, the user picker.
+    public class DialogsAndUploadsTests
+    {
+        static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 6); }
+
+        static string Ids(JObject u) { return "&userId=" + u["userId"] + "&sessionId=" + u["sessionId"]; }
+
+        static string CreateMine(string name, int type)
+        {
+            JObject u = CloudWindowTests.user;
+            return (string)Web.Call("/personalcontrol/create?fileName=" + Uri.EscapeDataString(name) + Ids(u), "&ownerId=" + u["userId"] + "&ownerType=0&type=" + type + "&parentId=&path=")["data"]["id"];
+        }
+
+        static ListViewItem Listed(string name)
+        {
+            ListView list = Program.UI.MainForm.FileListView;
+            Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == name));
+            return list.Items.Cast<ListViewItem>().First(i => i.Text == name);
+        }
+
+        static T Find<T>(Control root, string name) where T : Control { return (T)root.Controls.Find(name, true).Single(); }
+
+        /// Runs the action while a timer answers the "提示" boxes it opens; returns their texts.
+        static List<string> AnsweringPrompts(Action action)
+        {
+            List<string> texts = new List<string>();
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "提示").ToList())
+                {
+                    texts.AddRange(f.Controls.OfType<Label>().Select(l => l.Text));
+                    f.Close();
+                }
+            };
+            closer.Start();
+            try { action(); } finally { closer.Stop(); }
+            return texts;
+        }
+
+        /// 复制 (action 8) opens MoveCopyDialog on the user's folders; a file and a folder are copied into the chosen one.
+        [Fact]
+        public void CopyPutsAFileAndAFolderIntoTheChosenFolder()
+        {
+            CloudWindowTests.OpenAsImClient();
+            string tag = Tag(), target = CreateMine("目标" + tag, 0);
+            CreateMine("文件夹" + tag, 0);
+            CreateMine("文件" + tag + ".txt", 1);
+            Program.Instance.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
+            Listed("文件夹" + tag).Selected = true;
+            Listed("文件" + tag + ".txt").Selected = true;
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_COPY);
+
+            MoveCopyDialog dialog = Application.OpenForms.OfType<MoveCopyDialog>().Last();
+            TreeView tree = Find<TreeView>(dialog, "treeView_cloudfile");
+            Func<TreeNode> node = () => tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).FirstOrDefault(n => n.Text == "目标" + tag);
+            Assert.True(Web.Pump(() => node() != null), "the folders are listed");
+            tree.SelectedNode = node();
+            Find<Button>(dialog, "btnOK").PerformClick();
+
+            string list = "/personalcontrol/userfilelist?ownerId=" + CloudWindowTests.user["userId"] + "&ownerType=0&parentId=" + target + "&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc" + Ids(CloudWindowTests.user);
+            Assert.True(Web.Pump(() => ((JArray)Web.Call(list)["data"]).Select(f => (string)f["fileName"]).OrderBy(n => n)
+                .SequenceEqual(new[] { "文件" + tag + ".txt", "文件夹" + tag }.OrderBy(n => n))), "both are copied on the server");
+        }
+
+        /// 接收文件 → 下载 saves a file sent by lisi with its content from the received-file path; once the sender deleted it, the download says it failed.
+        [Fact]
+        public void ReceivedFileIsSavedWithItsContentAndAFailedOneSaysSo()
+        {
+            CloudWindowTests.OpenAsImClient();
+            JObject lisi = Web.Login("lisi");
+            string name = "收到" + Tag() + ".txt", local = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(local, "发送的内容");
+            string md5;
+            using (MD5 m = MD5.Create()) md5 = string.Concat(m.ComputeHash(File.ReadAllBytes(local)).Select(b => b.ToString("x2")));
+            string fileId;
+            using (WebClient c = new WebClient())
+                fileId = (string)JObject.Parse(System.Text.Encoding.UTF8.GetString(c.UploadFile(Web.Base + "/personalcontrol/uploadByBreakPos?ownerId=" + lisi["userId"]
+                    + "&ownerType=0&parentId=&path=system:root:normal&fileName=" + Uri.EscapeDataString(name) + "&size=" + new FileInfo(local).Length + "&breakpos=0&hash=" + md5
+                    + "&needReplace=true" + Ids(lisi), local)))["data"]["id"];
+            string fftId = (string)Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + fileId + "&userIds=" + CloudWindowTests.user["userId"] + Ids(lisi))["data"]["id"];
+
+            Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
+            string saveDir = Path.Combine(Path.GetTempPath(), "received-" + Tag());
+            Program.CACHE_LOCATION = saveDir;
+            ListViewItem item = Listed(name);
+            item.Selected = true;
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+            AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
+            Assert.Equal("发送的内容", File.ReadAllText(Path.Combine(saveDir, name)));
+
+            // The list is reloaded after the save; the sender then deletes the transfer.
+            Web.Pump(() => Listed(name) != item);
+            Listed(name).Selected = true;
+            Web.Call("/FFTShare/deleteFFTShare?outerIds=" + fftId + Ids(lisi));
+            File.Delete(Path.Combine(saveDir, name));
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+            List<string> said = AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
+            Assert.Contains(said, t => t.Contains("下载失败"));
+            Assert.False(File.Exists(Path.Combine(saveDir, name)));
+        }
+
+        /// A folder with a subfolder dropped on the enterprise library (the manager's) is created and uploaded there, and opens there.
+        [Fact]
+        public void FolderUploadedIntoTheLibraryOpensThere()
+        {
+            CloudWindowTests.OpenAsImClient();
+            string tag = Tag(), dir = Path.Combine(Path.GetTempPath(), "文库目录" + tag);
+            Directory.CreateDirectory(Path.Combine(dir, "子目录"));
+            File.WriteAllText(Path.Combine(dir, "子目录", "内层.txt"), "inner");
+            Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
+            Assert.True(Web.Pump(() => Program.MainController.CurrentWorkspace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST));
+            Web.Pump(() => false, 500);
+
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_FLODER_DARGUPLOAD, new[] { dir });
+            ListViewItem folder = Listed("文库目录" + tag);
+            folder.Selected = true;
+            AnsweringPrompts(() => { Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, folder.Tag); Listed("子目录").Selected = true; });
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, Listed("子目录").Tag);
+            Assert.Equal(WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST, Program.MainController.CurrentWorkspace);
+            Assert.Equal("1", ((NorsarelFileInfo)Listed("内层.txt").Tag).OwnerType);
+        }
+
+        /// lisi (not the library's manager) opens a library folder and deselects before its list arrives: the detail panel must not throw.
+        [Fact]
+        public void NonManagerDeselectsWhileALibraryFolderOpens()
+        {
+            CloudWindowTests.OpenAsImClient();
+            JObject zhang = CloudWindowTests.user, lisi = Web.Login("lisi");
+            string name = "节点" + Tag();
+            Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
+            Assert.True(Web.Pump(() => Program.MainController.CurrentWorkspace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST));
+            Web.Call("/company/createFile?fileName=" + Uri.EscapeDataString(name) + Ids(zhang), "&type=0&parentNodeId=" + Program.UI.MainForm.MainMenubar.MenuEpLibFile.EpLibData.libNodeId + "&path=&ownerType=1");
+            Program.Instance.SetUserInfo((string)lisi["userId"], "lisi", (string)lisi["sessionId"], (string)lisi["userName"], 0, "", "", "");
+            try
+            {
+                Program.Instance.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
+                Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
+                ListViewItem folder = Listed(name);
+                folder.Selected = true;
+                Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, folder.Tag);
+                Program.MainController.DoAction((int)ClientMessage.ActionType.SELECTED_CHANGED, new List<object>());
+                Assert.False(Program.UI.MainForm.EplibDetailPanel.Controls.Find("btn_notify", true).Single().Visible);
+            }
+            finally
+            {
+                Program.Instance.SetUserInfo((string)zhang["userId"], "zhangsan", (string)zhang["sessionId"], (string)zhang["userName"], 0, "", "", "");
+            }
+        }
+
+        /// The user picker of 创建新协作 shows the department tree with every colleague, and returns the checked ones.
+        [Fact]
+        public void CooperationUserPickerListsEveryColleague()
+        {
+            CloudWindowTests.OpenAsImClient();
+            Program.MainController.DoAction((int)ClientMessage.ActionType.GET_COOPERATION_LIST, true);
+            SelectUserDialog picker = new SelectUserDialog();
+            picker.Show();
+            TreeView tree = Find<TreeView>(picker, "treeView_user");
+            Func<IEnumerable<TreeNode>> users = () => All(tree.Nodes).Where(n => ((com.DepartmetnTreeNode)n.Tag).nodeType == 4);
+            Assert.True(Web.Pump(() => users().Count() == 5), "every seed user is listed");
+            users().Single(n => n.Text == "王芳").Checked = true;
+            Assert.Equal("王芳", picker.GetSelectUserInfo().Single().name);
+            picker.Close();
+        }
+
+        static IEnumerable<TreeNode> All(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes))); }
+    }
+}
