@@ -48,7 +48,7 @@ namespace MobileCloud.Tests
 
     public class CloudWindowTests
     {
-        static JObject user;
+        internal static JObject user;
 
         /// Builds the cloud window once, as 001 does after its login, and lists the user's files (action 79).
         internal static void OpenAsImClient()
