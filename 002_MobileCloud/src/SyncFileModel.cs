@@ -32,6 +32,7 @@ namespace MobileCloud
             {
                 SyncFoldUnit unit = GetSyncFoldUnit(item.NorsarelFileInfo);
                 SyncFoldInfo info = registered.Find(r => r.CloudFoldId == item.NorsarelFileInfo.Id);
+                item.NorsarelFileInfo.Tag = unit != null ? unit.SyncFoldInfo : info;
                 if (unit == null && info != null)
                 {
                     unit = new SyncFoldUnit(info, userInfo, Program.MainController.FileViewModel) { CloudRootFileInfo = item.NorsarelFileInfo };
@@ -44,6 +45,12 @@ namespace MobileCloud
 
         public SyncFoldUnit GetSyncFoldUnit(SyncFoldInfo info) { lock (units) return units.Find(u => u.SyncFoldInfo.Id == info.Id); }
         public SyncFoldUnit GetSyncFoldUnit(NorsarelFileInfo info) { lock (units) return info == null ? null : units.Find(u => u.SyncFoldInfo.CloudFoldId == info.Id); }
+        /// <summary>The menus name a folder by its list item, its NorsarelFileInfo or its SyncFoldInfo.</summary>
+        private SyncFoldUnit GetSyncFoldUnit(object o)
+        {
+            if (o is ListViewItem) o = ((ListViewItem)o).Tag;
+            return o is SyncFoldInfo ? GetSyncFoldUnit((SyncFoldInfo)o) : GetSyncFoldUnit(o as NorsarelFileInfo);
+        }
 
         public bool IsAllSyncPause() { lock (units) return units.Count > 0 && units.TrueForAll(u => u.IsSyncPaused); }
         public bool HasSyncPausing() { lock (units) return units.Exists(u => u.IsSyncPausing); }
@@ -54,13 +61,18 @@ namespace MobileCloud
         public List<string> GetSyncFoldPaths() { lock (units) return units.ConvertAll(u => u.SyncFoldInfo.LocalFoldPath); }
         public List<string> GetUpdateIconPaths() { return GetSyncFoldPaths(); }
 
-        /// <summary>Folder path → icon state for 001: 0 syncing, 1 paused, 2 synced, 3 unlocked.</summary>
+        /// <summary>Path → icon state for 001, for each sync folder and each entry in it: 0 syncing, 1 paused, 2 synced, 3 unlocked; an entry is synced once the cloud holds it.</summary>
         public Hashtable GetSyncFoldStatus()
         {
             Hashtable map = new Hashtable();
             lock (units)
                 foreach (SyncFoldUnit u in units)
+                {
                     map[u.SyncFoldInfo.LocalFoldPath] = u.IsRunning() ? 0 : u.IsSyncPaused ? 1 : u.SyncFoldInfo.IsLock && !u.SyncFoldInfo.RunningLockStatus ? 3 : 2;
+                    if (Directory.Exists(u.SyncFoldInfo.LocalFoldPath))
+                        foreach (string f in Directory.GetFileSystemEntries(u.SyncFoldInfo.LocalFoldPath, "*", SearchOption.AllDirectories))
+                            if (!Util.isHidden(f)) map[f] = u.IsSyncPaused ? 1 : u.HasFileInfo(f) ? 2 : 0;
+                }
             return map;
         }
 
@@ -102,11 +114,22 @@ namespace MobileCloud
         public void ExitSyncManage()
         {
             lock (units) { foreach (SyncFoldUnit u in units) u.SyncThread.DeleteSync(); units.Clear(); }
+            if (Program.IMFormCallback != null) Program.IMFormCallback.ActionCallback(11);
         }
 
         // Pushes from the server (001 forwards them): the share list is read again and the folders rescanned.
         public void SetShareMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); }
-        public void SetSystemMessageByWeb(string message) { RequestAll(); }
+
+        /// <summary>"[system];[file];[created|changed|deleted];parentId;fileId" or "…;[renamed|moved];parentId;fileId;newName|targetParentId":
+        /// the sync folder holding the parent applies the change; any other file push rescans all.</summary>
+        public void SetSystemMessageByWeb(string message)
+        {
+            string[] p = message.Split(';');
+            if (p.Length < 5) { RequestAll(); return; }
+            object[] param = new object[p.Length - 4];
+            System.Array.Copy(p, 4, param, 0, param.Length);
+            lock (units) foreach (SyncFoldUnit u in units) if (u.PushServerChange(p[2], p[3], param)) break;
+        }
         public void SetPermissionChangeMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); }
         public void SetShareChangeMessageByWeb(string message) { RequestAll(); }
         private void RequestAll() { lock (units) units.ForEach(u => u.IsAkeyFlag = true); }
@@ -114,9 +137,10 @@ namespace MobileCloud
         /// <summary>Sync actions (ActionConstant 160-179, 225/226/228) from the sync menus, the share menu and 001.</summary>
         public void DoActionAboutSync(int actionType, params object[] param)
         {
-            NorsarelFileInfo info = param != null && param.Length > 0 ? (param[0] as NorsarelFileInfo ?? (param[0] is ListViewItem ? ((ListViewItem)param[0]).Tag as NorsarelFileInfo : null)) : null;
-            List<NorsarelFileInfo> list = param != null && param.Length > 0 ? param[0] as List<NorsarelFileInfo> : null;
-            SyncFoldUnit unit = GetSyncFoldUnit(info);
+            object first = param != null && param.Length > 0 ? param[0] : null;
+            NorsarelFileInfo info = first as NorsarelFileInfo ?? (first is ListViewItem ? ((ListViewItem)first).Tag as NorsarelFileInfo : null);
+            IList list = first as IList ?? new object[] { first };
+            SyncFoldUnit unit = GetSyncFoldUnit(first);
             switch (actionType)
             {
                 case ActionConstant.ACTION_SYNC_CREATE_NEW_SYNC:
@@ -130,7 +154,7 @@ namespace MobileCloud
                     break;
                 case ActionConstant.ACTION_SYNC_PAUSE:
                 case ActionConstant.ACTION_SYNC_RECOVERY:
-                    foreach (NorsarelFileInfo i in list ?? new List<NorsarelFileInfo> { info })
+                    foreach (object i in list)
                     {
                         SyncFoldUnit u = GetSyncFoldUnit(i);
                         if (u == null) continue;
@@ -155,7 +179,7 @@ namespace MobileCloud
                 case ActionConstant.ACTION_CREATE_DEPARTMENT_SHARE_BY_SERVICE:
                     string path = param != null && param.Length > 0 ? param[0] as string : null;
                     if (!string.IsNullOrEmpty(path) && !Util.WindowExists("创建新同步"))
-                        new CreateSyncDialog(path, actionType == ActionConstant.ACTION_CREATE_SINGLE_SYNC_BY_SERVICE ? 0 : actionType == ActionConstant.ACTION_CREATE_GROUP_SYNC_BY_SERVICE ? 2 : 3).ShowOnScreenCenter(Program.UI.MainForm);
+                        new CreateSyncDialog(path, actionType == ActionConstant.ACTION_CREATE_SINGLE_SYNC_BY_SERVICE ? 2 : actionType == ActionConstant.ACTION_CREATE_GROUP_SYNC_BY_SERVICE ? 3 : 4).ShowOnScreenCenter(Program.UI.MainForm);
                     break;
             }
         }

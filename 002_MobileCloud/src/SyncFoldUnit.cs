@@ -45,6 +45,7 @@ namespace MobileCloud
         public SyncFoldUnit(SyncFoldInfo info, UserInfo userInfo, FileViewModel fileViewModel)
         {
             SyncFoldInfo = info;
+            if (info.LocalFoldName == null) info.LocalFoldName = Path.GetFileName(info.LocalFoldPath);
             this.userInfo = userInfo;
             this.fileViewModel = fileViewModel;
             RootFile = new FileObject { Id = info.CloudFoldId, FileName = info.LocalFoldName, LocalPath = LocalRoot, FileType = FileObject.FILE_TYPE_FOLD, FileLocationType = LOCATION_ALL };
@@ -77,14 +78,14 @@ namespace MobileCloud
         public void StartRealtimeSync(bool scan = false)
         {
             if (!started || scan) StartSync();
-            else { IsSyncPaused = false; SyncThread.IsPaused = false; }
+            else { IsSyncPaused = false; SyncThread.IsPaused = false; Report(0); }
         }
 
         public void PauseSync()
         {
             IsSyncPausing = SyncThread.IsRunning;
-            SyncThread.IsPaused = true;
             IsSyncPaused = true;
+            SyncThread.IsPaused = true;
             IsSyncPausing = false;
         }
 
@@ -101,12 +102,31 @@ namespace MobileCloud
             SyncScanFold(LocalRoot);
         }
 
+        /// <summary>Reports busy, idle and paused to 001: 0 redraws the status bar and overlay, then 10 names the folder at work and 15 shows its balloon.</summary>
         public void NotifySyncStatusChange(bool idle)
         {
-            IsSynchronizing = !idle;
+            IsSynchronizing = !idle && !IsSyncPaused;
             SyncComplete = idle;
             if (idle) IsFirstSync = false;
-            if (Program.IMFormCallback != null) Program.IMFormCallback.ActionCallback(idle ? 15 : 10, SyncFoldInfo.LocalFoldName);
+            Report(0);
+            if (IsSynchronizing || idle) Report(idle ? 15 : 10, SyncFoldInfo.LocalFoldName);
+        }
+
+        /// <summary>After each command: 3 redraws the overlay of the folder's files.</summary>
+        public void NotifyFileChange() { Report(3, LocalRoot); }
+
+        /// <summary>A change pushed by the server for a folder of this unit: queued as a downstream command, with 14's balloon.</summary>
+        public bool PushServerChange(string actionType, string parentId, object[] param)
+        {
+            if (SearchFoldObject(parentId) == null) return false;
+            SyncThread.FsListener.PushToDownPreamble(actionType, parentId, param);
+            Report(14, SyncFoldInfo.LocalFoldName);
+            return true;
+        }
+
+        private static void Report(int code, params object[] param)
+        {
+            if (Program.IMFormCallback != null) Program.IMFormCallback.ActionCallback(code, param);
         }
 
         public void ResetOutSyncPath() { }
@@ -157,7 +177,15 @@ namespace MobileCloud
         public SyncResult SyncScanFold(string path)
         {
             FileObject fold = string.Equals(path, LocalRoot, StringComparison.OrdinalIgnoreCase) ? RootFile : SearchFileObject(path);
-            if (fold == null || !Directory.Exists(path)) return SyncResult.Failed;
+            if (!Directory.Exists(path)) return SyncResult.Failed;
+            if (fold == null)
+            {
+                FileObject parent = SearchFoldObjectByPath(Path.GetDirectoryName(path));
+                string id = parent == null ? null : CreateCloudFold(parent, Path.GetFileName(path));
+                if (id == null) return SyncResult.Failed;
+                fold = new FileObject { Id = id, ParentId = parent.Id, FileName = Path.GetFileName(path), FileType = FileObject.FILE_TYPE_FOLD, LocalPath = path };
+                parent.AddChild(fold, LOCATION_ALL);
+            }
             List<FileObject> cloud = ListCloud(fold);
             if (cloud == null) return SyncResult.Failed;
             fold.ClearChildren();
@@ -166,16 +194,7 @@ namespace MobileCloud
             foreach (string f in Directory.GetFiles(path))
                 if (!Util.isHidden(f) && SyncFile_Up(f) != SyncResult.Success) result = SyncResult.Failed;
             foreach (string d in Directory.GetDirectories(path))
-            {
-                if (Util.isHidden(d)) continue;
-                if (fold.FindChildByPath(d) == null)
-                {
-                    string id = CreateCloudFold(fold, Path.GetFileName(d));
-                    if (id == null) { result = SyncResult.Failed; continue; }
-                    fold.AddChild(new FileObject { Id = id, ParentId = fold.Id, FileName = Path.GetFileName(d), FileType = FileObject.FILE_TYPE_FOLD, LocalPath = d }, LOCATION_ALL);
-                }
-                if (SyncScanFold(d) != SyncResult.Success) result = SyncResult.Failed;
-            }
+                if (!Util.isHidden(d) && SyncScanFold(d) != SyncResult.Success) result = SyncResult.Failed;
             if (!IsBackup || IsBackupRecovery)
                 foreach (FileObject c in cloud)
                 {
@@ -219,6 +238,7 @@ namespace MobileCloud
             FileObject file = SearchFileObject(parentId, fileId);
             if (file == null) return SyncResult.FileNotExists;
             if (!DownloadPermission) return SyncResult.NoPermission;
+            if (file.IsFold()) { Directory.CreateDirectory(file.LocalPath); return SyncScanFold(file.LocalPath); }
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(file.LocalPath));
@@ -258,8 +278,8 @@ namespace MobileCloud
         {
             FileObject f = SearchFileObject(parentId, fileId);
             if (f == null) return SyncResult.FileNotExists;
-            string target = Path.Combine(Path.GetDirectoryName(f.LocalPath), newName);
-            try { if (File.Exists(f.LocalPath)) File.Move(f.LocalPath, target); else if (Directory.Exists(f.LocalPath)) Directory.Move(f.LocalPath, target); }
+            string source = Path.Combine(Path.GetDirectoryName(f.LocalPath), oldName), target = Path.Combine(Path.GetDirectoryName(f.LocalPath), newName);
+            try { if (File.Exists(source)) File.Move(source, target); else if (Directory.Exists(source)) Directory.Move(source, target); }
             catch (Exception) { return SyncResult.Failed; }
             f.FileName = newName; f.LocalPath = target;
             return SyncResult.Success;
@@ -318,8 +338,9 @@ namespace MobileCloud
             List<FileObject> cloud = ListCloud(parent);
             if (cloud == null) return;
             FileObject fresh = cloud.Find(c => c.Id == fileId), old = parent.FindChildById(fileId);
+            if (fresh == null) return;
             if (old != null) parent.RemoveChild(old);
-            if (fresh != null) parent.AddChild(fresh, LOCATION_CLOUD);
+            parent.AddChild(fresh, LOCATION_CLOUD);
         }
 
         // ---- statics ----

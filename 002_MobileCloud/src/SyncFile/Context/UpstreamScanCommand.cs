@@ -11,7 +11,7 @@ namespace MobileCloud.SyncFile.Context
         private readonly bool forceScanAll;
 
         public UpstreamScanCommand(string oldPath, string path, UpstreamCommandDestination dest, WatcherChangeTypes actionType)
-            : base(oldPath, path, UpstreamCommandType.FileChange, dest, actionType)
+            : base(oldPath, path, UpstreamCommandType.Scan, dest, actionType)
         {
         }
 

@@ -101,7 +101,7 @@ namespace MobileCloud.SyncFile.Disk
 
             if (eventType == EventType.DIR_CHANGE)
             {
-                UpstreamCommand cmd = new UpstreamScanCommand(oldPathWithRightCase, pathWithRightCase, UpstreamCommandDestination.ExecutionQueueTail, actionType);
+                UpstreamCommand cmd = new UpstreamFolderChangeCommand(oldPathWithRightCase, pathWithRightCase, UpstreamCommandDestination.ExecutionQueueTail, actionType);
                 // With a null parent the command is silently dropped.
                 if (parent != null && cmd != null)
                     parent.SyncThread.UpstreamQ.Enqueue(cmd);

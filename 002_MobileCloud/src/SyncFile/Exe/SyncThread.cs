@@ -164,6 +164,7 @@ namespace MobileCloud.SyncFile.Exe
                     {
                         this.downstreamCommandProcessor.ExecuteCommand(nextAvailableCommand as MobileCloud.SyncFile.Context.DownstreamCommand);
                     }
+                    this.parent.NotifyFileChange();
                 }
                 else
                 {
