@@ -493,6 +493,7 @@ namespace MobileCloud
         {
             Left = (Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2;
             Top = (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2;
+            CloudMainForm_Resize(sender, e);
             Util.AnimateWindow(Handle, 500, 0x80010);
 
 

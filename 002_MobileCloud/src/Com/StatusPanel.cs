@@ -32,6 +32,8 @@ namespace MobileCloud.Com {
             // The designer leaves Tag as an empty string, and labelPause_Click casts it to int, so
             // it must be set here. 0 means the next click pauses and 1 means it resumes.
             labelPause.Tag = 0;
+            // The designer adds the icon and the text to one cell; its layout shows the text in the wide second column.
+            tableLayoutPanel1.SetColumn(syncText, 1);
         }
 
         private void labelTransfer_Click(object sender, EventArgs e) {
