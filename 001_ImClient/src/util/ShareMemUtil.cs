@@ -38,6 +38,27 @@ namespace ImClient.util
             }
         }
 
+        /// <summary>
+        /// 读取共享内存中某路径的状态(路径?状态)，没有时为 null
+        /// </summary>
+        public string Find(string path)
+        {
+            lock (this)
+            {
+                byte[] data = new byte[offset];
+                view.ReadArray(0, data, 0, data.Length);
+                foreach (string entry in Encoding.Unicode.GetString(data).Split('\0'))
+                {
+                    int mark = entry.LastIndexOf('?');
+                    if (mark > 0 && entry.Substring(0, mark) == path.ToLower())
+                    {
+                        return entry.Substring(mark + 1);
+                    }
+                }
+            }
+            return null;
+        }
+
         public void WriteStr(string str)
         {
             lock (this)

@@ -1,9 +1,11 @@
 using System;
+using System.Text;
+using ImClient.util;
 
 namespace ImClient.NamedPipeServer.Impl
 {
     /// <summary>
-    /// 图标覆盖服务：资源管理器扩展询问时应答就绪，状态本身经共享内存(ShareMemUtil)读取
+    /// 图标覆盖服务：资源管理器扩展以路径(UTF-8)询问，应答该路径在共享内存(ShareMemUtil)中的状态：syncing、pause、synced、unlock 或 normal
     /// </summary>
     class IconOverlayServer : AbstractNamedPipeServer
     {
@@ -20,7 +22,8 @@ namespace ImClient.NamedPipeServer.Impl
             {
                 throw new ArgumentException("Invalid shell extension request");
             }
-            return NamedPipeFrame.NewEmptyResponse(0x31);
+            string path = request.Body == null ? "" : Encoding.UTF8.GetString(request.Body);
+            return NamedPipeFrame.NewResponseWithBody(0x31, Encoding.UTF8.GetBytes(ShareMemUtil.getInstance().Find(path) ?? "normal"));
         }
     }
 }
