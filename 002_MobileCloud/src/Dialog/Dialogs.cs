@@ -228,21 +228,13 @@ namespace MobileCloud.Dialog
     /// <summary>History of a sync or backup folder (/syncFileInfo/getSyncHistory).</summary>
     public class SyncHistoryDlg : SimpleDialog
     {
-        private readonly ListView list = new ListView { View = View.Details, Width = 540, Height = 300, FullRowSelect = true };
-
-        public SyncHistoryDlg(string id, bool fromServer, bool isUser = false) : base(isUser ? "备份历史" : "同步历史", 580, 400)
+        public SyncHistoryDlg(string id, bool fromServer, bool isUser = false) : base(isUser ? "备份历史" : "同步历史", 500, 400)
         {
-            list.Columns.Add("文件名", 220); list.Columns.Add("操作人", 100); list.Columns.Add("时间", 160);
-            Body.Controls.Add(list);
             BtnCancel.Visible = false;
             if (!fromServer) return;
             JObject o = Get(Program.UI.BasicUrl + "/syncFileInfo/getSyncHistory?" + (isUser ? "userId=" : "fileId=") + id + Ids());
             if (o != null && o["data"] is JArray)
-                foreach (JToken t in (JArray)o["data"])
-                {
-                    SyncfileInfo f = t.ToObject<SyncfileInfo>();
-                    list.Items.Add(new ListViewItem(new[] { f.fileName, f.userName, f.ctime }));
-                }
+                foreach (JToken t in (JArray)o["data"]) Body.Controls.Add(new SyncFile.syncHistoryItem(t.ToObject<SyncfileInfo>()));
         }
     }
 
