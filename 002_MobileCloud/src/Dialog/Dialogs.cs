@@ -228,7 +228,7 @@ namespace MobileCloud.Dialog
     /// <summary>History of a sync or backup folder (/syncFileInfo/getSyncHistory).</summary>
     public class SyncHistoryDlg : SimpleDialog
     {
-        public SyncHistoryDlg(string id, bool fromServer, bool isUser = false) : base(isUser ? "备份历史" : "同步历史", 500, 400)
+        public SyncHistoryDlg(string id, bool fromServer, bool isUser = false) : base(isUser ? "备份历史" : "同步历史", 580, 400)
         {
             BtnCancel.Visible = false;
             if (!fromServer) return;
