@@ -51,7 +51,7 @@ namespace MobileCloud.Tests
         static JObject user;
 
         /// Builds the cloud window once, as 001 does after its login, and lists the user's files (action 79).
-        static void OpenAsImClient()
+        internal static void OpenAsImClient()
         {
             if (user != null) return;
             user = Web.Login("zhangsan");
