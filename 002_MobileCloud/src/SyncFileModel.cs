@@ -118,7 +118,7 @@ namespace MobileCloud
         }
 
         // Pushes from the server (001 forwards them): the share list is read again and the folders rescanned.
-        public void SetShareMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); }
+        public void SetShareMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); Program.IMFormCallback.ActionCallback(6); }
 
         /// <summary>"[system];[file];[created|changed|deleted];parentId;fileId" or "…;[renamed|moved];parentId;fileId;newName|targetParentId":
         /// the sync folder holding the parent applies the change; any other file push rescans all.</summary>
