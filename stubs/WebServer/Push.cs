@@ -9,12 +9,15 @@
 //   discussion group joined, or one he stays in renamed or its members changed        -> "[system];[talk];[groupAdd];<groupId>"
 //   removed from a discussion group                                                   -> "[system];[talk];[memberDel];<groupId>"
 //   discussion group dismissed                                                        -> "[system];[talk];[dismiss];<groupId>"
+//   a file in a share he sees added, changed, deleted, renamed or moved               -> "[system];[file];[created|changed|deleted];<parentId>;<fileId>",
+//                                      "[system];[file];[renamed];<parentId>;<fileId>;<newName>", "[system];[file];[moved];<oldParentId>;<fileId>;<newParentId>"
 // Messages wait while the connection opens; a user offline gets them from the server's store (delayed copies,
 // which the client ignores).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using agsXMPP;
+using Newtonsoft.Json.Linq;
 using MessageType = agsXMPP.protocol.client.MessageType;
 using XmppMessage = agsXMPP.protocol.client.Message;
 
@@ -56,8 +59,10 @@ namespace WebServer
         {
             var shares = ShareViews();
             var groups = Db.State.groups.Select(g => new Group { id = g.id, name = g.name, members = g.members.ToList() }).ToList();
+            var files = FileViews();
             object reply = route(c);
             var nowShares = ShareViews();
+            var nowFiles = FileViews();
             foreach (var u in Db.Seed.users.Where(u => u != c.User).Select(u => u.userId))
             {
                 foreach (var s in shares.Keys.Union(nowShares.Keys).Where(k => k.EndsWith("|" + u)))
@@ -79,8 +84,37 @@ namespace WebServer
                     if (now == null) Push.To(u, "[system];[talk];[dismiss];" + was.id);
                     else if (!now.members.Contains(u)) Push.To(u, "[system];[talk];[memberDel];" + was.id);
                 }
+                foreach (var id in files.Keys.Union(nowFiles.Keys))
+                {
+                    Tuple<string, JObject> was, now;
+                    files.TryGetValue(id, out was);
+                    nowFiles.TryGetValue(id, out now);
+                    string push = FilePush(id, was?.Item1, now?.Item1);
+                    if (push != null && SharePerm((now ?? was).Item2, u) != null) Push.To(u, push);
+                }
             }
             return reply;
+        }
+
+        /// fileId -> ("parentId|fileName|mtime|hash", the share holding it), for every file and folder inside a share.
+        static Dictionary<string, Tuple<string, JObject>> FileViews()
+        {
+            var views = new Dictionary<string, Tuple<string, JObject>>();
+            foreach (var f in Db.State.files.Where(f => f.versionOf == null && f.deleteTime == null))
+                if (ShareHolding(f) is JObject s && (string)s["fileId"] != f.id) views[f.id] = Tuple.Create(f.parentId + "|" + f.fileName + "|" + f.mtime + "|" + f.hash, s);
+            return views;
+        }
+
+        /// The "[system];[file]" push telling how one file of a share changed between two views, or null.
+        static string FilePush(string id, string was, string now)
+        {
+            if (was == now) return null;
+            string[] w = was?.Split('|'), n = now?.Split('|');
+            if (w == null) return "[system];[file];[created];" + n[0] + ";" + id;
+            if (n == null) return "[system];[file];[deleted];" + w[0] + ";" + id;
+            if (w[0] != n[0]) return "[system];[file];[moved];" + w[0] + ";" + id + ";" + n[0];
+            if (w[1] != n[1]) return "[system];[file];[renamed];" + n[0] + ";" + id + ";" + n[1];
+            return "[system];[file];[changed];" + n[0] + ";" + id;
         }
 
         /// "shareId|userId" -> "rights|discussion group|folder name", for every share each user sees.
