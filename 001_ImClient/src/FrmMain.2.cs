@@ -430,6 +430,8 @@ namespace ImClient
             externalServer.Start();
 
             labelPause.Tag = 0;
+            // 状态栏随窗体大小定位
+            FrmMain_Resize(this, EventArgs.Empty);
             this.skinTabControl.Focus();
 
             ///定时器初始化,定时检查消息队列
@@ -457,6 +459,7 @@ namespace ImClient
             else
             {
                 syncFileListView.RequestAllFileShare();
+                norsarelFileProgram.GetMainController().UpdateSyncControl(0);
             }
 
             //拉取文件传输列表

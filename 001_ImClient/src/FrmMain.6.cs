@@ -148,6 +148,7 @@ namespace ImClient
                 else
                 {
                     UpdateSyncUI();
+                    norsarelFileProgram.GetMainController().UpdateSyncUI();
                 }
             }
             else if (requestType == 1)
@@ -160,6 +161,7 @@ namespace ImClient
                 else
                 {
                     syncFileListView.RequestAllFileShare(0);
+                    norsarelFileProgram.GetMainController().UpdateSyncControl(0);
                 }
             }
             else if (requestType == 2)

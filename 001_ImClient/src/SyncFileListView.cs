@@ -15,7 +15,7 @@ namespace ImClient
     /// <summary>
     /// 主窗口"同步"页：向服务器请求同步文件夹，交给云盘同步模型启动同步，并显示各文件夹的同步状态
     /// </summary>
-    public class SyncFileListView : UserControl, ISyncListView, INetCallback
+    public class SyncFileListView : UserControl, ISyncListView, INetCallback, IActionCallback
     {
         private readonly FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false };
         private readonly List<SyncFileItem> items = new List<SyncFileItem>();
@@ -55,7 +55,7 @@ namespace ImClient
                 info.FileName = Util.objToString(view["fileName"]);
                 info.ObjType = FileObjectType.FileShareView;
                 info.DiscuGroupId = Util.objToString(view["discuGroupId"]);
-                SyncFileItem item = new SyncFileItem(info);
+                SyncFileItem item = new SyncFileItem(info, this);
                 item.Width = panel.ClientSize.Width - 4;
                 items.Add(item);
                 panel.Controls.Add(item);
@@ -64,11 +64,33 @@ namespace ImClient
         }
 
         /// <summary>
-        /// 同步状态变化后重绘各文件夹
+        /// 同步状态变化后更新各文件夹的状态并重绘
         /// </summary>
         public void UpdateShowStatus(FrmMain main)
         {
+            foreach (SyncFileItem item in items)
+            {
+                SyncFoldUnit unit = MobileCloud.Program.MainController.SyncFileModel.GetSyncFoldUnit(item.NorsarelFileInfo);
+                item.UpdateStatus(unit, GetImage(item.NorsarelFileInfo, unit));
+            }
             panel.Invalidate(true);
+        }
+
+        /// <summary>
+        /// 文件夹项的回调：0 鼠标移入，显示其按钮；1 创建同步后，重新请求列表
+        /// </summary>
+        public void ActionCallback(int requestType, params object[] results)
+        {
+            SyncFileItem item = requestType == 0 && results.Length > 0 ? results[0] as SyncFileItem : null;
+            if (item != null)
+            {
+                item.SetButtonVisible(true);
+                item.SetChatButtonVisible(true);
+            }
+            if (requestType == 1)
+            {
+                RequestAllFileShare(0);
+            }
         }
 
         public Image GetImage(MobileCloud.NorsarelFileInfo info, object tag)

@@ -24,7 +24,7 @@ namespace MobileCloud.Com {
             get { return this.fileInfoList; }
         }
 
-        private List<SyncFileItem> syncFileItemList;
+        private List<SyncFileItem> syncFileItemList = new List<SyncFileItem>();
 
         public StatusPanel() {
             InitializeComponent();
