@@ -158,14 +158,14 @@ namespace MobileCloud
                     {
                         SyncFoldUnit u = GetSyncFoldUnit(i);
                         if (u == null) continue;
-                        if (actionType == ActionConstant.ACTION_SYNC_PAUSE) u.PauseSync(); else u.StartRealtimeSync();
+                        if (actionType == ActionConstant.ACTION_SYNC_PAUSE) u.PauseSync(); else u.StartRealtimeSync(true);
                     }
                     break;
                 case ActionConstant.ACTION_SYNC_PAUSE_ALL:
                     lock (units) units.ForEach(u => u.PauseSync());
                     break;
                 case ActionConstant.ACTION_SYNC_RECOVERY_ALL:
-                    lock (units) units.ForEach(u => u.StartRealtimeSync());
+                    lock (units) units.ForEach(u => u.StartRealtimeSync(true));
                     break;
                 case ActionConstant.ACTION_SYNC_CANCEL:
                     DeleteSyncFold(info, false, -1, false);

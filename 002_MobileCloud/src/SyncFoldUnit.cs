@@ -78,7 +78,7 @@ namespace MobileCloud
         public void StartRealtimeSync(bool scan = false)
         {
             if (!started || scan) StartSync();
-            else { IsSyncPaused = false; SyncThread.IsPaused = false; Report(0); }
+            else { IsSyncPaused = false; SyncThread.IsPaused = false; }
         }
 
         public void PauseSync()
