@@ -42,10 +42,10 @@ namespace MobileCloud.Tests
         /// A share over a folder that already holds a file and a subfolder, registered for this machine, then the share list is read.
         static SyncFoldUnit Started()
         {
-            if (unit != null) return unit;
             CloudWindowTests.OpenAsImClient();
             Program.IMFormCallback = recorder;
             Program.MainController.SyncFileModel.SyncListView = recorder;
+            if (unit != null) return unit;
             dir = Path.Combine(Path.GetTempPath(), "sync-engine-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "sub"));
             File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
@@ -155,6 +155,7 @@ namespace MobileCloud.Tests
             SyncHistoryDlg dlg = Application.OpenForms.OfType<SyncHistoryDlg>().Last();
             Assert.Contains(dlg.Controls[0].Controls.OfType<syncHistoryItem>(), r => r.Controls.Find("labelFileName", true)[0].Text == "a.txt");
             dlg.Close();
+            Web.Pump(() => false, 2000);    // the share list's follow-up request ends before xunit waits for its worker
         }
 
         /// The shell menu's 0x26 (action 225) creates the share for the folder in the dialog's load; 创建 registers and starts it.
