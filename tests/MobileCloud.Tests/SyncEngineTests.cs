@@ -101,8 +101,7 @@ namespace MobileCloud.Tests
             JObject up = JObject.Parse(FileSyncUtil.UploadData(Web.Base + "/fileShare/upload?" + Ids + "&parentId=" + rootId + "&fileName=" + Path.GetFileName(file) + "&size=" + new FileInfo(file).Length + "&hash=" + md5, file, ""));
             Program.Instance.SetSystemMessageByWeb("[system];[file];[created];" + rootId + ";" + up["data"]["id"]);
             string local = Path.Combine(dir, Path.GetFileName(file));
-            Assert.True(Web.Pump(() => File.Exists(local), 20000));
-            Assert.Equal("from the server", File.ReadAllText(local));
+            Assert.True(Web.Pump(() => { try { return File.ReadAllText(local) == "from the server"; } catch (IOException) { return false; } }, 20000));
         }
 
         /// 暂停同步 in the status bar stops the folder, 恢复同步 starts it again; the engine reports both for the bar.
