@@ -459,7 +459,6 @@ namespace ImClient
             else
             {
                 syncFileListView.RequestAllFileShare();
-                norsarelFileProgram.GetMainController().UpdateSyncControl(0);
             }
 
             //拉取文件传输列表

@@ -494,6 +494,8 @@ namespace MobileCloud
             Left = (Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2;
             Top = (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2;
             CloudMainForm_Resize(sender, e);
+            // Opened from 001's main window, the status panel reads its sync folders when first shown.
+            if (!Program.ISVERSION2) Program.MainController.UpdateSyncControl(0);
             Util.AnimateWindow(Handle, 500, 0x80010);
 
 
