@@ -33,6 +33,18 @@ namespace MobileCloud.Tests
             return list.Items.Cast<ListViewItem>().First(i => i.Text == name);
         }
 
+        /// 电子文库 lists the seed's two libraries; a click on the tile of 公司制度库 (zhangsan manages it) opens it.
+        static void EnterTheCompanyLibrary()
+        {
+            Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
+            var tiles = (GalroFen.ComView.NorsarelFlowPanel)typeof(EnterpriseLibrary.EpLibListView).GetField("flowLayoutPanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Program.UI.MainForm.EpLibListView);
+            Assert.True(Web.Pump(() => tiles.Datalist.OfType<EnterpriseLibrary.EplibItemNew>().Any(t => t.GetData().libName == "公司制度库")));
+            EnterpriseLibrary.EplibItemNew tile = tiles.Datalist.OfType<EnterpriseLibrary.EplibItemNew>().First(t => t.GetData().libName == "公司制度库");
+            typeof(EnterpriseLibrary.EplibItemNew).GetMethod("EplibItemNew_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tile, new object[] { tile, EventArgs.Empty });
+            Assert.True(Web.Pump(() => Program.MainController.CurrentWorkspace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST));
+        }
+
         static T Find<T>(Control root, string name) where T : Control { return (T)root.Controls.Find(name, true).Single(); }
 
         /// Runs the action while a timer answers the "提示" boxes it opens; returns their texts.
@@ -123,8 +135,7 @@ namespace MobileCloud.Tests
             string tag = Tag(), dir = Path.Combine(Path.GetTempPath(), "文库目录" + tag);
             Directory.CreateDirectory(Path.Combine(dir, "子目录"));
             File.WriteAllText(Path.Combine(dir, "子目录", "内层.txt"), "inner");
-            Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
-            Assert.True(Web.Pump(() => Program.MainController.CurrentWorkspace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST));
+            EnterTheCompanyLibrary();
             Web.Pump(() => false, 500);
 
             Program.MainController.DoAction(ActionConstant.ACTION_FILE_FLODER_DARGUPLOAD, new[] { dir });
@@ -143,14 +154,13 @@ namespace MobileCloud.Tests
             CloudWindowTests.OpenAsImClient();
             JObject zhang = CloudWindowTests.user, lisi = Web.Login("lisi");
             string name = "节点" + Tag();
-            Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
-            Assert.True(Web.Pump(() => Program.MainController.CurrentWorkspace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST));
+            EnterTheCompanyLibrary();
             Web.Call("/company/createFile?fileName=" + Uri.EscapeDataString(name) + Ids(zhang), "&type=0&parentNodeId=" + Program.UI.MainForm.MainMenubar.MenuEpLibFile.EpLibData.libNodeId + "&path=&ownerType=1");
             Program.Instance.SetUserInfo((string)lisi["userId"], "lisi", (string)lisi["sessionId"], (string)lisi["userName"], 0, "", "", "");
             try
             {
                 Program.Instance.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
-                Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
+                EnterTheCompanyLibrary();
                 ListViewItem folder = Listed(name);
                 folder.Selected = true;
                 Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, folder.Tag);
