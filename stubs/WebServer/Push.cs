@@ -1,6 +1,8 @@
 // Server pushes of the stand-in: what the real service tells the other clients over XMPP when a request changes
-// what they see. It logs in (stubs/agsXMPP) to the XMPP server XMPP_SERVER:XMPP_PORT (App.config xmppServer,
-// xmppPort; default localhost:5222) as the seed's "server" account, and sends each user a chat message whose
+// what they see. It logs in (stubs/agsXMPP) to the XMPP server XMPP_SERVER:XMPP_PORT, else to the [xmpp] server and
+// port of the programs' setting.ini in this user's settings folder (where a run writes it for its clients), else
+// App.config's xmppServer, xmppPort (default localhost:5222), as the seed's "server" account (registered in-band
+// on its first login), and sends each user a chat message whose
 // body 001 acts on (FrmMain.XmppCon_OnMessage). Each request is compared before and after, and every user but
 // the caller whose view changed is told:
 //   share seen or no longer seen (created, members changed, closed, opened, deleted),
@@ -15,6 +17,7 @@
 // which the client ignores).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using agsXMPP;
 using Newtonsoft.Json.Linq;
@@ -26,12 +29,16 @@ namespace WebServer
     static class Push
     {
         static XmppClientConnection con;
+        static string server;
+        static int port;
         static readonly List<XmppMessage> waiting = new List<XmppMessage>();
         static bool online;
 
         public static void Start(User account, string server, int port)
         {
-            con = new XmppClientConnection { Server = server, Port = port, Username = account.userId, Password = account.xmppPassword, Resource = "cloudservice" };
+            Push.server = server;
+            Push.port = port;
+            con = new XmppClientConnection { Username = account.userId, Password = account.xmppPassword, Resource = "cloudservice", RegisterAccount = true };
             con.OnLogin += s => { lock (waiting) { online = true; waiting.ForEach(con.Send); waiting.Clear(); } };
             con.OnXmppConnectionStateChanged += (s, state) => { if (state == XmppConnectionState.Disconnected) lock (waiting) online = false; };
             con.OnAuthError += (s, e) => { Console.Error.WriteLine("Push: XMPP login of " + account.userId + " refused"); con.Close(); };
@@ -42,13 +49,29 @@ namespace WebServer
         public static void To(string userId, string body)
         {
             Console.WriteLine("push " + userId + " " + body);
-            var msg = new XmppMessage(new Jid(userId + "@" + con.Server), MessageType.chat, body);
             lock (waiting)
             {
+                if (!online && con.XmppConnectionState == XmppConnectionState.Disconnected) Locate();
+                var msg = new XmppMessage(new Jid(userId + "@" + con.Server), MessageType.chat, body);
                 if (online) { con.Send(msg); return; }
                 waiting.Add(msg);
             }
             con.Open();
+        }
+
+        static void Locate()
+        {
+            con.Server = server;
+            con.Port = port;
+            string ini = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "norsarel", "settings", "setting.ini");
+            if (Environment.GetEnvironmentVariable("XMPP_SERVER") + Environment.GetEnvironmentVariable("XMPP_PORT") != "" || !File.Exists(ini)) return;
+            string section = "";
+            foreach (string line in File.ReadAllLines(ini).Select(l => l.Trim()))
+            {
+                if (line.StartsWith("[")) section = line;
+                else if (section == "[xmpp]" && line.StartsWith("server") && line.Contains("=")) con.Server = line.Substring(line.IndexOf('=') + 1).Trim();
+                else if (section == "[xmpp]" && line.StartsWith("port") && line.Contains("=")) con.Port = int.Parse(line.Substring(line.IndexOf('=') + 1).Trim());
+            }
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for agsXMPP's XmppClientConnection: a client connection over TCP (no TLS) that opens the stream, logs in
-// with SASL PLAIN, binds a resource, starts the session, fetches the roster, and then sends and receives stanzas.
+// with SASL PLAIN (after an in-band registration when RegisterAccount is set), binds a resource, starts the session, fetches the roster, and then sends and receives stanzas.
 // The stream is read with System.Xml on a reader thread; all events are raised on that thread.
 using System;
 using System.Collections.Generic;
@@ -99,7 +99,7 @@ namespace agsXMPP
         TcpClient tcp;
         Stream stream;
         XmlReader reader;
-        bool authenticated, closing;
+        bool authenticated, closing, registered;
         Timer closeTimer;
 
         public XmppClientConnection() { IqGrabber = new IqGrabber(this); }
@@ -112,7 +112,7 @@ namespace agsXMPP
                 if (XmppConnectionState != XmppConnectionState.Disconnected) return;
                 XmppConnectionState = XmppConnectionState.Connecting;
             }
-            authenticated = closing = false;
+            authenticated = closing = registered = false;
             MyJID = new Jid(Username + "@" + Server) { Resource = Resource };
             new Thread(Run) { IsBackground = true, Name = "xmpp " + MyJID }.Start();
         }
@@ -262,6 +262,17 @@ namespace agsXMPP
 
         void Features(Element features)
         {
+            if (!authenticated && RegisterAccount && !registered)
+            {
+                // In-band registration (XEP-0077) before the login; an account that exists already answers "conflict".
+                registered = true;
+                var register = new IQ(IqType.set);
+                var query = (Element)register.AddChild(new Element("query", "jabber:iq:register"));
+                query.SetTag("username", Username);
+                query.SetTag("password", Password);
+                IqGrabber.SendIq(register, (s, iq, d) => Features(features), null);
+                return;
+            }
             if (!authenticated)
             {
                 var mechs = features.SelectSingleElement("mechanisms");

@@ -1,7 +1,6 @@
 #!/bin/bash
 # Starts the XMPP server (Debian's prosody with prosody.cfg.lua) in the background, waits until 127.0.0.1:5222
-# answers, then registers every user of stubs/WebServer/seed.json, and its server account (the web stand-in's
-# pushes), as <userId>@localhost with its xmppPassword.
+# answers, then registers every user of stubs/WebServer/seed.json as <userId>@localhost with its xmppPassword.
 # Re-runnable: a copy it started before (or the package's system service) is stopped first. As root the server
 # runs as the prosody user, which owns the state folder (PROSODY_RUN, default <repo>/.run/prosody), or as root
 # when that user cannot read the repo.
@@ -24,7 +23,6 @@ fi
 nohup "${as[@]}" env PROSODY_RUN="$PROSODY_RUN" prosody --config "$cfg" >"$PROSODY_RUN/console.log" 2>&1 &
 wait_port up || { echo "prosody did not start; see $PROSODY_RUN/console.log and prosody.log" >&2; exit 1; }
 python3 -c 'import json,sys
-s = json.load(open(sys.argv[1], encoding="utf-8"))
-for u in s["users"] + [s["server"]]: print(u["userId"], u["xmppPassword"])' "$seed" |
+for u in json.load(open(sys.argv[1], encoding="utf-8"))["users"]: print(u["userId"], u["xmppPassword"])' "$seed" |
 while read -r user pass; do prosodyctl --config "$cfg" register "$user" localhost "$pass"; done
 echo "prosody on 127.0.0.1:5222 (domain localhost, data $PROSODY_RUN)"
