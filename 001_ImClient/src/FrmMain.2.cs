@@ -413,7 +413,7 @@ namespace ImClient
             mythread = new System.Threading.Thread(this.connect);
             mythread.Start();
 
-            this.Location = new System.Drawing.Point(Screen.PrimaryScreen.WorkingArea.Width / 2 + 370, Screen.PrimaryScreen.WorkingArea.Height / 2 - 265);
+            this.Location = new System.Drawing.Point(Math.Min(Screen.PrimaryScreen.WorkingArea.Width / 2 + 370, Screen.PrimaryScreen.WorkingArea.Width - this.Width), Screen.PrimaryScreen.WorkingArea.Height / 2 - 265);
             contextMenuServer = new ContextMenuServer(ISVERSION2 ? norsarelFileProgram.GetMainForm() : this);
             contextMenuServer.SyncPersonalRequestEvent += SyncPersonalRequestEvent;
             contextMenuServer.SyncOtherRequestEvent += SyncOtherRequestEvent;
@@ -430,10 +430,14 @@ namespace ImClient
             externalServer.Start();
 
             labelPause.Tag = 0;
+            // 状态栏随窗体大小定位
+            FrmMain_Resize(this, EventArgs.Empty);
             this.skinTabControl.Focus();
 
             ///定时器初始化,定时检查消息队列
             this.message.Start();
+            //通知数定时刷新
+            StartAllTimer();
 
             System.Windows.Forms.Timer backgroundTimer = new System.Windows.Forms.Timer();
             backgroundTimer.Enabled = true;

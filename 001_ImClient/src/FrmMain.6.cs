@@ -148,6 +148,7 @@ namespace ImClient
                 else
                 {
                     UpdateSyncUI();
+                    norsarelFileProgram.GetMainController().UpdateSyncUI();
                 }
             }
             else if (requestType == 1)
@@ -160,6 +161,7 @@ namespace ImClient
                 else
                 {
                     syncFileListView.RequestAllFileShare(0);
+                    norsarelFileProgram.GetMainController().UpdateSyncControl(0);
                 }
             }
             else if (requestType == 2)
@@ -651,9 +653,8 @@ namespace ImClient
             }
             foreach (string path in _fileList)
             {
-                int lastIndex = path.LastIndexOf("\\");
-                String folder = path.Substring(0, lastIndex);
-                String file = path.Substring(lastIndex + 1);
+                String folder = Path.GetDirectoryName(path);
+                String file = Path.GetFileName(path);
                 if (file.Contains(key))
                 {
                     ObjectFileInfo oFile = new ObjectFileInfo(folder, file, "文件");

@@ -24,7 +24,7 @@ namespace MobileCloud.Com {
             get { return this.fileInfoList; }
         }
 
-        private List<SyncFileItem> syncFileItemList;
+        private List<SyncFileItem> syncFileItemList = new List<SyncFileItem>();
 
         public StatusPanel() {
             InitializeComponent();
@@ -32,6 +32,8 @@ namespace MobileCloud.Com {
             // The designer leaves Tag as an empty string, and labelPause_Click casts it to int, so
             // it must be set here. 0 means the next click pauses and 1 means it resumes.
             labelPause.Tag = 0;
+            // The designer adds the icon and the text to one cell; its layout shows the text in the wide second column.
+            tableLayoutPanel1.SetColumn(syncText, 1);
         }
 
         private void labelTransfer_Click(object sender, EventArgs e) {
@@ -115,6 +117,12 @@ namespace MobileCloud.Com {
         }
 
         public void ActionCallback(int requestType, params object[] results) {
+            // 0: the pointer entered or clicked an item; its share, sync and group-chat buttons show until it leaves.
+            SyncFileItem item = requestType == 0 && results.Length > 0 ? results[0] as SyncFileItem : null;
+            if (item != null) {
+                item.SetButtonVisible(true);
+                item.SetChatButtonVisible(true);
+            }
         }
 
         public void NetCallback(int requestType, params object[] param) {

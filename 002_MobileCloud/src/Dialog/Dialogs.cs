@@ -228,21 +228,13 @@ namespace MobileCloud.Dialog
     /// <summary>History of a sync or backup folder (/syncFileInfo/getSyncHistory).</summary>
     public class SyncHistoryDlg : SimpleDialog
     {
-        private readonly ListView list = new ListView { View = View.Details, Width = 540, Height = 300, FullRowSelect = true };
-
         public SyncHistoryDlg(string id, bool fromServer, bool isUser = false) : base(isUser ? "备份历史" : "同步历史", 580, 400)
         {
-            list.Columns.Add("文件名", 220); list.Columns.Add("操作人", 100); list.Columns.Add("时间", 160);
-            Body.Controls.Add(list);
             BtnCancel.Visible = false;
             if (!fromServer) return;
             JObject o = Get(Program.UI.BasicUrl + "/syncFileInfo/getSyncHistory?" + (isUser ? "userId=" : "fileId=") + id + Ids());
             if (o != null && o["data"] is JArray)
-                foreach (JToken t in (JArray)o["data"])
-                {
-                    SyncfileInfo f = t.ToObject<SyncfileInfo>();
-                    list.Items.Add(new ListViewItem(new[] { f.fileName, f.userName, f.ctime }));
-                }
+                foreach (JToken t in (JArray)o["data"]) Body.Controls.Add(new SyncFile.syncHistoryItem(t.ToObject<SyncfileInfo>()));
         }
     }
 
@@ -274,10 +266,21 @@ namespace MobileCloud.Dialog
                     Program.MainController.FileTransferManage.AddTransferFoldTask(task, true, true);
                     continue;
                 }
+                // Received files (a relation id with the sent file's FileID) come from the received-file path.
+                WorkSpaceEnum ws = Program.MainController.CurrentWorkspace;
+                string url = ws == WorkSpaceEnum.MYRECEIVE_FILE || ws == WorkSpaceEnum.MYRECEIVE_FILE_LIST
+                    ? "/FFTShare/download?fileId=" + f.FileID + "&fftRelationId=" + f.Id + "&versionType=0"
+                    : "/personalcontrol/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=0&fileId=" + f.Id;
                 try
                 {
                     using (System.Net.WebClient c = new System.Net.WebClient())
-                        c.DownloadFile(Program.UI.BasicUrl + "/personalcontrol/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=0&fileId=" + f.Id + Ids(), target);
+                    {
+                        byte[] data = c.DownloadData(Program.UI.BasicUrl + url + Ids());
+                        // A JSON content type is the server's status reply instead of the file (as DownloadFileTask reads it).
+                        if (c.ResponseHeaders["contentType"] == "application/json;charset=UTF-8")
+                            error = "\"" + f.FileName + "\"下载失败：" + Util.GetJsonValue(JObject.Parse(System.Text.Encoding.UTF8.GetString(data)).Children(), "msg");
+                        else File.WriteAllBytes(target, data);
+                    }
                 }
                 catch (Exception e) { error = "\"" + f.FileName + "\"下载失败：" + e.Message; }
             }
@@ -454,34 +457,30 @@ namespace MobileCloud
 {
     using MobileCloud.Dialog;
 
-    /// <summary>Users and departments to pick from (/userManage/userListOfDepartment): ShowDialog, then GetSelectUserInfo.</summary>
+    /// <summary>Users to pick from the department tree (UserTreeview, /userManage/userTree): ShowDialog, then GetSelectUserInfo.</summary>
     public class SelectUserDialog : SimpleDialog
     {
-        private readonly CheckedListBox users = new CheckedListBox { Width = 320, Height = 260, CheckOnClick = true };
+        private readonly UserTreeview tree = new UserTreeview { Width = 320, Height = 300 };
 
-        public SelectUserDialog() : base("选择用户", 360, 380)
+        public SelectUserDialog() : base("选择用户", 400, 420)
         {
-            Body.Controls.Add(users);
-            JObject o = Get(Program.UI.BasicUrl + "/userManage/userListOfDepartment?isRemoveOwn=true" + Ids());
-            if (o != null && o["data"] is JArray)
-                foreach (JToken t in (JArray)o["data"])
-                    users.Items.Add(new DepartmetnTreeNode { id = Util.objToString(t["userId"]), name = Util.objToString(t["name"] ?? t["userName"]), nodeType = NodeTypeEnum.USER });
-            users.DisplayMember = "name";
+            Body.Controls.Add(tree);
+            tree.RemoveGroupTab();
+            Load += (s, e) => tree.GetUserTreeData();
         }
 
+        /// <summary>The colleagues of the user's own department (/userManage/userListOfDepartment).</summary>
         public List<DepartmetnTreeNode> AllUsers()
         {
             List<DepartmetnTreeNode> r = new List<DepartmetnTreeNode>();
-            foreach (object o in users.Items) r.Add((DepartmetnTreeNode)o);
+            JObject o = Get(Program.UI.BasicUrl + "/userManage/userListOfDepartment?isRemoveOwn=true" + Ids());
+            if (o != null && o["data"] is JArray)
+                foreach (JToken t in (JArray)o["data"])
+                    r.Add(new DepartmetnTreeNode { id = Util.objToString(t["userId"]), name = Util.objToString(t["name"] ?? t["userName"]), nodeType = NodeTypeEnum.USER });
             return r;
         }
 
-        public List<DepartmetnTreeNode> GetSelectUserInfo()
-        {
-            List<DepartmetnTreeNode> r = new List<DepartmetnTreeNode>();
-            foreach (object o in users.CheckedItems) r.Add((DepartmetnTreeNode)o);
-            return r;
-        }
+        public List<DepartmetnTreeNode> GetSelectUserInfo() { return tree.GetSelectUserList(); }
     }
 
     /// <summary>Picks the users whose deletions the recycle bin shows: replies (their names).</summary>
