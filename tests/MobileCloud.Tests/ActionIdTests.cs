@@ -449,8 +449,7 @@ namespace MobileCloud.Tests
             Open();
             string local = Path.Combine(Path.GetTempPath(), "文库" + Tag() + ".txt");
             File.WriteAllText(local, "制度");
-            Program.DoChange_NewVersion(99);
-            Assert.True(Web.Pump(() => Program.MainController.CurrentWorkspace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST));
+            DialogsAndUploadsTests.EnterTheCompanyLibrary();
             Program.MainController.DoAction((int)ActType.ACTION_UPLOAD_FILE);   // 上传文件 (MenuEpLibFile)
             Pick(local);
             Item(Path.GetFileName(local));

@@ -34,7 +34,7 @@ namespace MobileCloud.Tests
         }
 
         /// 电子文库 lists the seed's two libraries; a click on the tile of 公司制度库 (zhangsan manages it) opens it.
-        static void EnterTheCompanyLibrary()
+        internal static void EnterTheCompanyLibrary()
         {
             Program.Instance.DoAction(ActionConstant.BTN_ENTERPRISEFLIE);
             var tiles = (GalroFen.ComView.NorsarelFlowPanel)typeof(EnterpriseLibrary.EpLibListView).GetField("flowLayoutPanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
