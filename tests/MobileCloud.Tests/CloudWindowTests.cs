@@ -23,6 +23,8 @@ namespace MobileCloud.Tests
             Directory.CreateDirectory(settings);
             File.WriteAllText(Path.Combine(settings, "setting.ini"), "[web]\nhost=127.0.0.1\nport=" + new Uri(Base).Port + "\nwebcontext=cloudservice\n");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
+            // Mono's file dialog opens on the desktop folder and stops on a message box where there is none (a fresh HOME).
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         }
 
         public static JObject Call(string path, string body = null)
