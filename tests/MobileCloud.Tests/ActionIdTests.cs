@@ -114,8 +114,9 @@ namespace MobileCloud.Tests
         static void Pick(string path)
         {
             Form d = null;
-            Assert.True(Web.Pump(() => (d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null, 10000));
-            d.Invoke(new MethodInvoker(() =>
+            // An earlier dialog's form may still be listed, its thread gone: only a shown one is answered, and without waiting.
+            Assert.True(Web.Pump(() => (d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible)) != null, 10000));
+            d.BeginInvoke(new MethodInvoker(() =>
             {
                 d.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = path;
                 d.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
@@ -393,9 +394,10 @@ namespace MobileCloud.Tests
             Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, Item(name));   // double-click
             string cache = me.UserDefaultFilePath, copy = null;
             Assert.True(Web.Pump(() => (copy = Directory.Exists(cache) ? Directory.GetFiles(cache, name, SearchOption.AllDirectories).FirstOrDefault() : null) != null));
-            Web.Pump(() => false, 1500);
-            File.WriteAllText(copy, "改后的内容");
-            Assert.True(Web.Pump(() => ((JArray)Data("/personalcontrol/showVersions?fileId=" + fileId)).Count > 1, 30000), "the edit is a new version");
+            // The copy is watched once its download and open have ended: the user saves again until the watcher has it.
+            int saves = 0;
+            Assert.True(Web.Pump(() => { if (saves++ % 100 == 0) File.WriteAllText(copy, "改后的内容" + saves); return ((JArray)Data("/personalcontrol/showVersions?fileId=" + fileId)).Count > 1; }, 30000),
+                "the edit is a new version");
         }
 
         [Fact]
