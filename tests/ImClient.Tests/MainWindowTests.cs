@@ -65,8 +65,9 @@ namespace ImClient.Tests
         private static bool Pump(Func<bool> done, int ms = 20000)
         {
             Stopwatch w = Stopwatch.StartNew();
-            while (!done() && w.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(20); }
-            return done();
+            bool held;                                  // the answer seen, not a second look that may differ
+            while (!(held = done()) && w.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(20); }
+            return held;
         }
 
         /// <summary>
