@@ -129,15 +129,21 @@ namespace MobileCloud.Tests
 
             // 下载 (action 3) saves the selected file into the chosen folder; the "文件另存成功" box is closed by a timer.
             string saveDir = Path.Combine(Path.GetTempPath(), "download-" + Guid.NewGuid().ToString("N"));
-            Program.CACHE_LOCATION = saveDir;
-            list.SelectedItems.Clear();
-            list.Items.Cast<ListViewItem>().First(i => i.Text == Path.GetFileName(file)).Selected = true;
-            Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
-            Timer closer = new Timer { Interval = 200 };
-            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "提示").ToList()) f.Close(); };
-            closer.Start();
-            Application.OpenForms.OfType<MobileCloud.Dialog.FileSaveDialog>().Last().AcceptButton.PerformClick();
-            closer.Stop();
+            // The save dialog offers the cache folder; the other tests keep the user's own.
+            string cache = Program.CACHE_LOCATION;
+            try
+            {
+                Program.CACHE_LOCATION = saveDir;
+                list.SelectedItems.Clear();
+                list.Items.Cast<ListViewItem>().First(i => i.Text == Path.GetFileName(file)).Selected = true;
+                Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+                Timer closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "提示").ToList()) f.Close(); };
+                closer.Start();
+                Application.OpenForms.OfType<MobileCloud.Dialog.FileSaveDialog>().Last().AcceptButton.PerformClick();
+                closer.Stop();
+            }
+            finally { Program.CACHE_LOCATION = cache; }
             Assert.Equal("云盘内容", File.ReadAllText(Path.Combine(saveDir, Path.GetFileName(file))));
         }
 

@@ -109,22 +109,28 @@ namespace MobileCloud.Tests
 
             Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
             string saveDir = Path.Combine(Path.GetTempPath(), "received-" + Tag());
-            Program.CACHE_LOCATION = saveDir;
-            ListViewItem item = Listed(name);
-            item.Selected = true;
-            Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
-            AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
-            Assert.Equal("发送的内容", File.ReadAllText(Path.Combine(saveDir, name)));
+            // The save dialog offers the cache folder; the other tests keep the user's own.
+            string cache = Program.CACHE_LOCATION;
+            try
+            {
+                Program.CACHE_LOCATION = saveDir;
+                ListViewItem item = Listed(name);
+                item.Selected = true;
+                Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+                AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
+                Assert.Equal("发送的内容", File.ReadAllText(Path.Combine(saveDir, name)));
 
-            // The list is reloaded after the save; the sender then deletes the transfer.
-            Web.Pump(() => Listed(name) != item);
-            Listed(name).Selected = true;
-            Web.Call("/FFTShare/deleteFFTShare?outerIds=" + fftId + Ids(lisi));
-            File.Delete(Path.Combine(saveDir, name));
-            Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
-            List<string> said = AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
-            Assert.Contains(said, t => t.Contains("下载失败"));
-            Assert.False(File.Exists(Path.Combine(saveDir, name)));
+                // The list is reloaded after the save; the sender then deletes the transfer.
+                Web.Pump(() => Listed(name) != item);
+                Listed(name).Selected = true;
+                Web.Call("/FFTShare/deleteFFTShare?outerIds=" + fftId + Ids(lisi));
+                File.Delete(Path.Combine(saveDir, name));
+                Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+                List<string> said = AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
+                Assert.Contains(said, t => t.Contains("下载失败"));
+                Assert.False(File.Exists(Path.Combine(saveDir, name)));
+            }
+            finally { Program.CACHE_LOCATION = cache; }
         }
 
         /// A folder with a subfolder dropped on the enterprise library (the manager's) is created and uploaded there, and opens there.
