@@ -20,21 +20,10 @@ namespace MobileCloud.Tests
         static ListView List { get { return Program.UI.MainForm.FileListView; } }
         static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 6); }
 
-        /// The cloud window as 001 opens it after its login (or the one another test class opened).
+        /// The cloud window as 001 opens it after its login (once for all test classes), with 001's callback.
         static void Open()
         {
-            // Replies and BeginInvoke'd work come back through the window's message queue, which Web.Pump runs.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            if (Program.MainController == null || string.IsNullOrEmpty(Program.MainController.UserInfo.SessionId))
-            {
-                JObject u = Web.Login("zhangsan");
-                Program p = Program.Instance;
-                p.SetVersionFlag(2); p.SetLoginType(0); p.SetDomainFlag(false); p.SetDoaminFre(""); p.SetPreAdress(""); p.SetVersion2(true);
-                p.SetVersionNumber("1.0.0.0");
-                p.SetUserInfo((string)u["userId"], "zhangsan", (string)u["sessionId"], (string)u["userName"], 0, "", "", "");
-                p.SetMainTitle("云盘"); p.SetOAVersionFlag(false); p.SetSimplifiedVersion(false);
-                p.ShowCloudMainForm();
-            }
+            CloudWindowTests.OpenAsImClient();
             if (Program.IMFormCallback == null) Program.Instance.SetIMFormCallback(new ImWindow());
             me = Program.MainController.UserInfo;
             if (notes != null) return;
