@@ -383,10 +383,9 @@ namespace MobileCloud.Tests
             Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, Item(name));   // double-click
             string cache = me.UserDefaultFilePath, copy = null;
             Assert.True(Web.Pump(() => (copy = Directory.Exists(cache) ? Directory.GetFiles(cache, name, SearchOption.AllDirectories).FirstOrDefault() : null) != null));
-            // The copy is watched once its download and open have ended: the user saves again until the watcher has it.
-            int saves = 0;
-            Assert.True(Web.Pump(() => { if (saves++ % 100 == 0) File.WriteAllText(copy, "改后的内容" + saves); return ((JArray)Data("/personalcontrol/showVersions?fileId=" + fileId)).Count > 1; }, 30000),
-                "the edit is a new version");
+            Web.Pump(() => false, 1500);
+            File.WriteAllText(copy, "改后的内容");
+            Assert.True(Web.Pump(() => ((JArray)Data("/personalcontrol/showVersions?fileId=" + fileId)).Count > 1, 30000), "the edit is a new version");
         }
 
         [Fact]
