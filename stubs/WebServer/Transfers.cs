@@ -69,9 +69,7 @@ namespace WebServer
             { "/FFTShare/download", c => Received(c, c["fftRelationId"], (r, x, f) => Within(Db.FileById(c["fileId"]), f) ? Download(c) : Fail("文件不存在")) },
             { "/share/downloadShareFile", c => {
                 var f = Db.FileById(c["fileId"]);
-                bool reach = MaySend(c, f) || Db.Rows("ffts").Any(x => Within(f, Db.FileById((string)x["fileId"])) && ((string)x["ownerId"] == c.User.userId
-                    || Db.Rows("relations").Any(r => (string)r["outerLinkId"] == (string)x["id"] && (string)r["targetId"] == c.User.userId && (int)r["status"] == 0)));
-                return reach ? Download(c, f) : Fail("文件不存在"); } },
+                return MaySend(c, f) ? Download(c, f) : Fail("文件不存在"); } },
             { "/FFTShare/userfilelist", c => Received(c, c["fftRelationId"], (r, x, f) => {
                 FileNode parent = c["parentId"] == "" ? null : Db.FileById(c["parentId"]);
                 if (parent != null && !Within(parent, f)) return Fail("文件不存在");
@@ -134,11 +132,13 @@ namespace WebServer
                 return c["email"].Trim(';', ' ') == "" ? Fail("请输入邮箱地址") : bad != null ? Fail("邮箱地址格式错误：" + bad) : Ok(null); } },
         };
 
-        /// The caller may send files he owns or can download from a share he sees.
+        /// The caller may send files he owns, can download from a share he sees or that reached him through an FFT.
         static bool MaySend(Call c, FileNode f)
         {
             if (f == null || f.deleteTime != null) return false;
             if (f.ownerId == c.User.userId) return true;
+            if (Db.Rows("ffts").Any(x => Within(f, Db.FileById((string)x["fileId"]))
+                && Db.Rows("relations").Any(r => (string)r["outerLinkId"] == (string)x["id"] && (string)r["targetId"] == c.User.userId && (int)r["status"] == 0))) return true;
             if (f.ownerType == "1" && Lib(f.ownerId) is JObject l) return LibPerm(l, f, c)[1] == '1';
             if (f.ownerType == "7" && Row("coops", f.ownerId) is JObject p) return Role(p, c) != "";
             JObject s = ShareHolding(f);

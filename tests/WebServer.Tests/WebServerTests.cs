@@ -241,6 +241,20 @@ namespace WebServer.Tests
             Assert.Equal("该FFT已被删除", (string)server.Get(receive + other)["msg"]);
         }
 
+        /// The receiver forwards a received file she has not saved (FrmChat.forwardFile sends the FFT's file id); only a receiver may.
+        [Fact]
+        public void ReceivedFileIsForwardedUnsavedWithItsBytes()
+        {
+            string sender = Auth(Login("zhangsan", "123456")), receiver = Auth(Login("lisi", "123456")), third = Auth(Login("wangfang", "123456"));
+            byte[] content = Encoding.UTF8.GetBytes("转发的正文");
+            string id = (string)Upload(sender, "转发.txt", content, 0, content.Length)["data"]["id"];
+            string sent = (string)server.Get("/FFTShare/createFFTForFileIds?ownerId=1001&fileIds=" + id + sender + "&userIds=1002@localhost")["data"]["fileId"];
+            Assert.False((bool)server.Get("/FFTShare/createFFTForFileIds?ownerId=1003&fileIds=" + sent + third + "&userIds=1002@localhost")["success"]);
+            JObject forward = (JObject)server.Get("/FFTShare/createFFTForFileIds?ownerId=1002&fileIds=" + sent + receiver + "&userIds=1003@localhost")["data"];
+            string relation = (string)forward["fftRelationInfos"].Single()["id"];
+            Assert.Equal(content, new WebClient().DownloadData(server.Base + "/FFTShare/receiveFileForUser?fftRelationId=" + relation + "&isDownLoad=True&path=" + third));
+        }
+
         [Fact]
         public void SafeBoxAnswersLockUntilThisSessionGivesItsPassword()
         {
