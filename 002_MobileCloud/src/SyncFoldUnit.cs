@@ -239,6 +239,8 @@ namespace MobileCloud
             if (file == null) return SyncResult.FileNotExists;
             if (!DownloadPermission) return SyncResult.NoPermission;
             if (file.IsFold()) { Directory.CreateDirectory(file.LocalPath); return SyncScanFold(file.LocalPath); }
+            // The push of this folder's own upload: the local file already holds what the cloud does.
+            if (File.Exists(file.LocalPath) && Util.GetMD5HashFromFile(file.LocalPath) == file.Hash) return SyncResult.Success;
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(file.LocalPath));

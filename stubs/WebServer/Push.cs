@@ -4,7 +4,7 @@
 // App.config's xmppServer, xmppPort (default localhost:5222), as the seed's "server" account (registered in-band
 // on its first login), and sends each user a chat message whose
 // body 001 acts on (FrmMain.XmppCon_OnMessage). Each request is compared before and after, and every user but
-// the caller whose view changed is told:
+// the caller whose view changed is told (of a share's files the caller too, for his other clients and sync folders):
 //   share seen or no longer seen (created, members changed, closed, opened, deleted),
 //   or its folder renamed or its discussion group made                               -> "[fileshare];<shareId>"
 //   rights on a share he still sees changed                                          -> "[system];[permission];<shareId>"
@@ -77,7 +77,7 @@ namespace WebServer
 
     static partial class Routes
     {
-        /// Runs a request and pushes to each other user what it changed for him.
+        /// Runs a request and pushes to each other user what it changed for him, and a share's file changes to the caller too.
         public static object Pushing(Call c, Func<Call, object> route)
         {
             var shares = ShareViews();
@@ -107,6 +107,8 @@ namespace WebServer
                     if (now == null) Push.To(u, "[system];[talk];[dismiss];" + was.id);
                     else if (!now.members.Contains(u)) Push.To(u, "[system];[talk];[memberDel];" + was.id);
                 }
+            }
+            foreach (var u in Db.Seed.users.Select(u => u.userId))
                 foreach (var id in files.Keys.Union(nowFiles.Keys))
                 {
                     Tuple<string, JObject> was, now;
@@ -115,7 +117,6 @@ namespace WebServer
                     string push = FilePush(id, was?.Item1, now?.Item1);
                     if (push != null && SharePerm((now ?? was).Item2, u) != null) Push.To(u, push);
                 }
-            }
             return reply;
         }
 

@@ -106,6 +106,18 @@ namespace MobileCloud.Tests
             Assert.True(Until(() => seen.Contains("[system];[talk];[groupAdd];" + group) && seen.Contains("[system];[talk];[dismiss];" + group)), "the group list is re-read, then the group dropped");
         }
 
+        /// A file zhangsan uploads into his own share is pushed to his account too, for his sync folders.
+        [Fact]
+        public void OwnUploadIntoHisShareIsPushedToHimToo()
+        {
+            Open();
+            string ids = "userId=1001&sessionId=" + Program.MainController.UserInfo.SessionId, file = Path.Combine(Path.GetTempPath(), "own" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt");
+            string folder = (string)Web.Call("/fileShare/createSyncFileShare?fileName=" + Path.GetFileNameWithoutExtension(file) + "&fileShares=[]&" + ids)["data"]["fileId"];
+            File.WriteAllText(file, "his own");
+            JObject up = JObject.Parse(FileSyncUtil.UploadData(Web.Base + "/fileShare/upload?" + ids + "&parentId=" + folder + "&fileName=" + Path.GetFileName(file) + "&size=" + new FileInfo(file).Length + "&hash=" + Util.GetMD5HashFromFile(file), file, ""));
+            Assert.True(Until(() => seen.Contains("[system];[file];[created];" + folder + ";" + up["data"]["id"])));
+        }
+
         [Fact]
         public void SharedFolderShowsItsDiscussionGroupAndOpensItsChat()
         {

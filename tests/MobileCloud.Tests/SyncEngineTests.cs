@@ -104,6 +104,20 @@ namespace MobileCloud.Tests
             Assert.True(Web.Pump(() => { try { return File.ReadAllText(local) == "from the server"; } catch (IOException) { return false; } }, 20000));
         }
 
+        /// A local file is uploaded once; the server's push of that upload back to this account brings nothing down.
+        [Fact]
+        public void PushOfTheFoldersOwnUploadDownloadsNothing()
+        {
+            Started();
+            string own = Path.Combine(dir, "own.txt");
+            File.WriteAllText(own, "written here");
+            Assert.True(Web.Pump(() => CloudId(rootId, "own.txt") != null, 30000));
+            DateTime written = File.GetLastWriteTimeUtc(own);
+            Program.Instance.SetSystemMessageByWeb("[system];[file];[created];" + rootId + ";" + CloudId(rootId, "own.txt"));
+            Web.Pump(() => false, 4000);
+            Assert.Equal(written, File.GetLastWriteTimeUtc(own));
+        }
+
         /// 暂停同步 in the status bar stops the folder, 恢复同步 starts it again; the engine reports both for the bar.
         [Fact]
         public void PauseStopsAndResumeRestartsWithTheStatusBarSayingSo()
