@@ -800,6 +800,15 @@ namespace MobileCloud
                         }
                         break;
                     }
+                case ActionConstant.ACTION_EPLIB_AUTHORITY_MANAGE:
+                    {
+                        if (SelectedOnlyOneFile("请选择一个文件!"))
+                        {
+                            string nodeId = GetSeleteFileInfoList()[0].GetStringValueOfJson("nodeId");
+                            new AuthorityManageDialog(nodeId).ShowOnScreenCenter(Program.UI.MainForm);
+                        }
+                        break;
+                    }
                 case LocalCode.COM_OPEN_BROWSER_BANNER:
                     {
                         try

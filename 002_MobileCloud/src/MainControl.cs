@@ -956,6 +956,7 @@ namespace MobileCloud
                 case (int)ClientMessage.ActionType.ADD_COMPANY_LIB_FILE://添加文件
                 case (int)ClientMessage.ActionType.EPLIB_FILE_ADD_FOLDER://添加文件夹
                 case (int)ClientMessage.ActionType.EPLIB_FILE_RENAME://重命名
+                case ActionConstant.ACTION_EPLIB_AUTHORITY_MANAGE://权限管理
                     fileViewModel.DoActionAboutEnterpriseLib(actionType, param);
                     break;
                 case (int)ClientMessage.ActionType.GETCOMPANYPEND://审批中

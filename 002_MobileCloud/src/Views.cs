@@ -206,28 +206,28 @@ namespace MobileCloud.Notice
 
 namespace MobileCloud.EnterpriseLibrary
 {
-    /// <summary>One user row of the node-permission editor: info, visit and the eight lockable rights.</summary>
+    /// <summary>One user row of the node-permission editor, in its header's columns: the row's own box, the user, 阅读, 上传,
+    /// 下载 (out-lib) and 删除.</summary>
     public class AuthorityItem : UserControl
     {
-        private static readonly string[] names = { "通知", "访问", "阅读", "编辑", "上传", "重命名", "删除", "出库", "历史版本", "日志" };
-        private readonly CheckBox[] boxes = new CheckBox[names.Length];
-        private readonly Label label = new Label { Width = 100, TextAlign = ContentAlignment.MiddleLeft };
+        // Each box's index in AuthorityItemData, and the left edge and width of its header column.
+        private static readonly int[] indexes = { 0, 2, 4, 7, 6 }, lefts = { 0, 102, 149, 195, 241 }, widths = { 20, 46, 45, 45, 49 };
+        private readonly CheckBox[] boxes = new CheckBox[indexes.Length];
+        private readonly Label label = new Label { Location = new Point(21, 0), Size = new Size(80, 30), TextAlign = ContentAlignment.MiddleCenter };
 
         public AuthorityItemData AuthorityItemData { get; private set; }
 
         public AuthorityItem(AuthorityItemData data)
         {
             Height = 30;
-            FlowLayoutPanel p = new FlowLayoutPanel { Dock = DockStyle.Fill };
-            p.Controls.Add(label);
-            for (int i = 0; i < names.Length; i++)
+            Controls.Add(label);
+            for (int i = 0; i < indexes.Length; i++)
             {
-                int index = i;
-                boxes[i] = new CheckBox { Text = names[i], AutoSize = true };
-                boxes[i].Click += (s, e) => AuthorityItemData.SetCheckedState(index, boxes[index].Checked);
-                p.Controls.Add(boxes[i]);
+                int index = indexes[i];
+                CheckBox box = boxes[i] = new CheckBox { Location = new Point(lefts[i] + (widths[i] - 14) / 2, 8), Size = new Size(14, 14) };
+                box.Click += (s, e) => AuthorityItemData.SetCheckedState(index, box.Checked);
+                Controls.Add(box);
             }
-            Controls.Add(p);
             ResetView(data);
         }
 
@@ -236,13 +236,14 @@ namespace MobileCloud.EnterpriseLibrary
             AuthorityItemData = data;
             data.View = this;
             label.Text = data.CompanyLibPermission == null ? "" : data.CompanyLibPermission.userName;
-            bool[] c = { data.checkInfoChecked, data.checkVisitChecked, data.checkReadChecked, data.checkWriteChecked, data.checkUploadChecked, data.checkRenameChecked, data.checkDeleteChecked, data.checkOutLibChecked, data.checkHistoryChecked, data.checkLogChecked };
+            bool[] c = { data.checkInfoChecked, data.checkReadChecked, data.checkUploadChecked, data.checkOutLibChecked, data.checkDeleteChecked };
             for (int i = 0; i < c.Length; i++) boxes[i].Checked = c[i];
         }
 
         public void SetCheckedState(int index, bool isChecked)
         {
-            if (index >= 0 && index < boxes.Length) boxes[index].Checked = isChecked;
+            int i = Array.IndexOf(indexes, index);
+            if (i >= 0) boxes[i].Checked = isChecked;
         }
     }
 
@@ -271,19 +272,25 @@ namespace MobileCloud.EnterpriseLibrary
     public class EpLibManageView : UserControl, INetCallback
     {
         private readonly ListView list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, CheckBoxes = true };
+        // In the order of ApplicationDetailDialog's view types: 0 audits, 1 shows the audit result, 2 is the applicant's own.
+        private static readonly string[] paths = { "/company/getCompanyPend", "/company/getCompanyChecked", "/company/getCompanyUserApply" };
         private string lastPath;
 
         public EpLibManageView()
         {
             list.Columns.Add("申请人", 120); list.Columns.Add("申请原因", 260); list.Columns.Add("申请时间", 160); list.Columns.Add("状态", 80);
-            list.DoubleClick += (s, e) => { if (list.SelectedItems.Count > 0) new ApplicationDetailDialog(0, list.SelectedItems[0].Tag as CompanyApproval).Show(); };
+            // An audited or cancelled request closes its dialog with OK, and the list is asked again.
+            list.DoubleClick += (s, e) =>
+            {
+                if (list.SelectedItems.Count > 0 && new ApplicationDetailDialog(Array.IndexOf(paths, lastPath), list.SelectedItems[0].Tag as CompanyApproval).ShowDialog(Program.UI.MainForm) == DialogResult.OK) UpdateData();
+            };
             Controls.Add(list);
         }
 
         public void UpdateData() { if (lastPath != null) Request(lastPath); }
-        public void GetCompanyPend() { Request("/company/getCompanyPend"); }
-        public void GetCompanyChecked() { Request("/company/getCompanyChecked"); }
-        public void GetCompanyUserApply() { Request("/company/getCompanyUserApply"); }
+        public void GetCompanyPend() { Request(paths[0]); }
+        public void GetCompanyChecked() { Request(paths[1]); }
+        public void GetCompanyUserApply() { Request(paths[2]); }
 
         public void DeleteCompanyApproval()
         {

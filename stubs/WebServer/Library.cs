@@ -1,8 +1,10 @@
 // Enterprise library (电子文库) and cooperation (协作撰文) of the stand-in. Libraries come from the seed;
 // their nodes, folders and files are FileNodes of ownerType 1 owned by the library id, the root being
 // "<libId>-root". A user's 9-place permission (visit, read, write, upload, rename, delete, out-lib,
-// history, log) at a node is the manager's all, else the nearest own row of table "libPerms" up the tree,
-// else the library's defaultPermission. Out-of-library requests (table "approvals") go to the manager.
+// history, log) at a node is the manager's all, else the nearest own row (else a member group's, type 1)
+// of table "libPerms" up the tree, else the library's defaultPermission. Out-of-library requests (table
+// "approvals") go to the manager (targetUserId); an audited one names itself as its audit result
+// (approvalId), and both its users see it as checked.
 // A cooperation (table "coops") holds copies of its files (ownerType 7, owned by the cooperation id).
 using System;
 using System.Collections.Generic;
@@ -70,8 +72,9 @@ namespace WebServer
                 Db.Rows("libPerms").RemoveAll(p => (string)p["libNodeId"] == n.id);
                 foreach (JObject p in JArray.Parse(c["companyLibPermStr"] == "" ? "[]" : c["companyLibPermStr"]))
                 {
-                    if (Db.UserById((string)p["userId"]) == null) continue;
-                    p["id"] = Store.NewId(); p["libNodeId"] = n.id; p["userName"] = Db.UserById((string)p["userId"]).name; p["permission"] = ((string)p["permission"] ?? "").PadRight(9, '0').Substring(0, 9);
+                    User u = Db.UserById((string)p["userId"]);
+                    if (u == null && ((int?)p["type"] != 1 || Row("memberGroups", (string)p["userId"]) == null)) continue;
+                    p["id"] = Store.NewId(); p["libNodeId"] = n.id; p["userName"] = u?.name ?? (string)p["userName"]; p["permission"] = ((string)p["permission"] ?? "").PadRight(9, '0').Substring(0, 9);
                     Db.Rows("libPerms").Add(p);
                 }
                 Db.Save();
@@ -105,23 +108,23 @@ namespace WebServer
                 if (l == null || files.Any(f => LibPerm(l, f, c)[1] != '1')) return Fail("文件不存在");
                 if (c["reason"].Length > 500) return Fail("申请理由不能超过500字");
                 Db.Rows("approvals").Add(new JObject { { "id", Store.NewId() }, { "reason", c["reason"] }, { "cTime", Store.Now() }, { "status", "0" }, { "stopReason", "" },
-                    { "applyUserId", c.User.userId }, { "applyUserName", c.User.name }, { "targetUserId", c["targetUserId"] != "" ? c["targetUserId"] : (string)l["managerId"] },
-                    { "approvalId", l["managerId"] }, { "approvalType", "0" }, { "fileIds", new JArray(files.Select(f => f.id)) } });
+                    { "applyUserId", c.User.userId }, { "applyUserName", c.User.name }, { "targetUserId", l["managerId"] },
+                    { "approvalId", "" }, { "approvalType", "0" }, { "fileIds", new JArray(files.Select(f => f.id)) } });
                 Db.Save();
                 return Ok(null); } },
-            { "/company/getCompanyPend", c => Ok(new JArray(Db.Rows("approvals").Where(a => (string)a["approvalId"] == c.User.userId && (string)a["status"] == "0").Select(ApprovalJson))) },
-            { "/company/getCompanyChecked", c => Ok(new JArray(Db.Rows("approvals").Where(a => (string)a["approvalId"] == c.User.userId && (string)a["status"] != "0").Select(ApprovalJson))) },
+            { "/company/getCompanyPend", c => Ok(new JArray(Db.Rows("approvals").Where(a => (string)a["targetUserId"] == c.User.userId && (string)a["status"] == "0").Select(ApprovalJson))) },
+            { "/company/getCompanyChecked", c => Ok(new JArray(Db.Rows("approvals").Where(a => (string)a["status"] != "0" && ((string)a["targetUserId"] == c.User.userId || (string)a["applyUserId"] == c.User.userId)).Select(ApprovalJson))) },
             { "/company/getCompanyUserApply", c => Ok(new JArray(Db.Rows("approvals").Where(a => (string)a["applyUserId"] == c.User.userId).Select(ApprovalJson))) },
             { "/company/getApplyInfo", c => Approval(c, c["applyId"], a => Ok(ApprovalJson(a))) },
             { "/company/auditApply", c => Approval(c, c["applyId"], a => {
-                if ((string)a["approvalId"] != c.User.userId || (string)a["status"] != "0") return Fail("该申请不能审批");
-                a["status"] = c["status"] == "1" ? "1" : "2"; a["stopReason"] = c["reason"];
+                if ((string)a["targetUserId"] != c.User.userId || (string)a["status"] != "0") return Fail("该申请不能审批");
+                a["status"] = c["status"] == "1" ? "1" : "2"; a["stopReason"] = c["reason"]; a["approvalId"] = a["id"];
                 Db.State.letters.Add(new Letter { id = Store.NewId(), userId = (string)a["applyUserId"], type = "4", createTime = Store.Now(), title = "出库审批", content = "您的出库申请已" + (c["status"] == "1" ? "通过" : "被拒绝") });
                 Db.Save();
                 return Ok(null); }) },
             { "/company/deleteCompanyApproval", c => {
                 var found = Split(c["ids"] + "," + c["approvalIds"]).Select(id => Row("approvals", id)).ToList();
-                if (found.Count == 0 || found.Any(a => a == null || (string)a["applyUserId"] != c.User.userId && (string)a["approvalId"] != c.User.userId)) return Fail("申请不存在");
+                if (found.Count == 0 || found.Any(a => a == null || (string)a["applyUserId"] != c.User.userId && (string)a["targetUserId"] != c.User.userId)) return Fail("申请不存在");
                 found.ForEach(a => Db.Rows("approvals").Remove(a));
                 Db.Save();
                 return Ok(null); } },
@@ -219,7 +222,8 @@ namespace WebServer
             if (Manages(l, c)) return AllLibRights;
             for (var f = n; f != null; f = Db.FileById(f.parentId))
             {
-                var row = Db.Rows("libPerms").FirstOrDefault(p => (string)p["libNodeId"] == f.id && (string)p["userId"] == c.User.userId);
+                var rows = Db.Rows("libPerms").Where(p => (string)p["libNodeId"] == f.id).ToList();
+                var row = rows.FirstOrDefault(p => (string)p["userId"] == c.User.userId) ?? rows.FirstOrDefault(p => (int?)p["type"] == 1 && InMemberGroup((string)p["userId"], c.User.userId, 0));
                 if (row != null) return (string)row["permission"];
                 if (f.id == LibRoot(l).id) break;
             }
@@ -300,7 +304,7 @@ namespace WebServer
         static object Approval(Call c, string id, Func<JObject, object> work)
         {
             JObject a = Row("approvals", id);
-            return a == null || (string)a["applyUserId"] != c.User.userId && (string)a["approvalId"] != c.User.userId ? Fail("申请不存在") : work(a);
+            return a == null || (string)a["applyUserId"] != c.User.userId && (string)a["targetUserId"] != c.User.userId ? Fail("申请不存在") : work(a);
         }
 
         /// The caller's role in a cooperation: 1 creator, 2 integrator, 3 editor, 4 reader, "" none.

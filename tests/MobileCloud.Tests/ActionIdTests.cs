@@ -446,5 +446,36 @@ namespace MobileCloud.Tests
             Program.MainController.DoAction((int)ActType.ACTION_ATTACHMENT);    // 附件管理
             Shown<MobileCloud.EnterpriseLibrary.AttachmentManageDialog>().Close();
         }
+
+        /// 权限管理 on a library node opens its permission editor; lisi, added from its user tree with 下载 checked, may then
+        /// take the node's files out (the out-lib right that enables her 下载) and still read them.
+        [Fact]
+        public void LibraryNodePermissionGivesAUserTheOutLibRight()
+        {
+            Open();
+            string name = "节点" + Tag(), root = (string)((JArray)Data("/company/showLib")).First(l => (string)l["libName"] == "公司制度库")["libNodeId"];
+            string node = (string)Data("/company/createFile?fileName=" + Uri.EscapeDataString(name), "&type=0&parentNodeId=" + root + "&path=&ownerType=1")["id"];
+            Call("/company/foldChangeNode?nodeIds=" + node);
+            DialogsAndUploadsTests.EnterTheCompanyLibrary();
+            Item(name);
+            Program.MainController.DoAction((int)ActType.ACTION_DATA_AUTHORITY_MANAGE);     // 权限管理 (MenuEpLibFile)
+            var dialog = Shown<MobileCloud.EnterpriseLibrary.AuthorityManageDialog>();
+            TreeView tree = (TreeView)Find(dialog, "treeView_user");
+            TreeNode dept = null, lisi = null;
+            Assert.True(Web.Pump(() => (dept = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).FirstOrDefault(n => n.Text == "研发部")) != null));
+            dept.Expand();
+            Assert.True(Web.Pump(() => (lisi = dept.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "李四")) != null));
+            lisi.Checked = true;
+            ((Button)Find(dialog, "btnRight")).PerformClick();
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Find(dialog, "checkOutLib"), new object[] { EventArgs.Empty });
+            ((Button)Find(dialog, "btnOK")).PerformClick();
+            Assert.True(Web.Pump(() => dialog.IsDisposed), "saved, the editor closes");
+
+            JObject user = Web.Login("lisi");
+            string right = (string)Web.Call("/company/getEnterNewParentFile?nodeId=" + root + "&permissions=&start=0&limit=0&asc=ASC&order=fileName&managerId=&useStatus=0&userId="
+                + user["userId"] + "&sessionId=" + user["sessionId"])["data"]["companyLibViews"].Single(v => (string)v["nodeId"] == node)["permission"];
+            Assert.True(MobileCloud.EnterpriseLibrary.MenuEpLibFile.GetPermission(right, MobileCloud.EnterpriseLibrary.PermissonIndex.PermissonOutLib), right);
+            Assert.True(MobileCloud.EnterpriseLibrary.MenuEpLibFile.GetPermission(right, MobileCloud.EnterpriseLibrary.PermissonIndex.PermissonRead), right);
+        }
     }
 }

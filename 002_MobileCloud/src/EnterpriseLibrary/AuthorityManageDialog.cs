@@ -205,7 +205,7 @@ namespace MobileCloud.EnterpriseLibrary
         }
         private void checkBoxAllUser_CheckedChanged(object sender, EventArgs e)
         {
-            // Index 0 is the same slot that AddItem sets to true for every new entry.
+            // Index 0 is the row's own check box, which marks it for removal.
             SetCheckedState(0, checkBoxAllUser.Checked);
         }
         private void checkVisit_CheckedChanged(object sender, EventArgs e)
@@ -262,7 +262,7 @@ namespace MobileCloud.EnterpriseLibrary
 
         /// <summary>
         /// Index numbers are positions in AuthorityItemData. The headers use 2 to 10, and AddItem
-        /// sets 0 and 1 for new entries.
+        /// sets 1 and 2 (visit and read) for new entries.
         /// </summary>
         private void SetCheckedState(int index, bool isChecked)
         {
@@ -343,10 +343,10 @@ namespace MobileCloud.EnterpriseLibrary
                         AuthorityItemData newItem = new AuthorityItemData(new CompanyLibPermission() { id = user.id, userId = user.id, userName = user.name, libNodeId = this.libNodeId, type = 0, inheritStatus = (int)ReverseState.NOREVERSE });
 
                         //设置访问权限
-                        newItem.SetCheckedState(0, true);
+                        newItem.SetCheckedState(1, true);
 
                         //设置只读权限
-                        newItem.SetCheckedState(1, true);
+                        newItem.SetCheckedState(2, true);
 
                         flowLayoutPermission.Add(newItem, false);
                     }
@@ -388,10 +388,10 @@ namespace MobileCloud.EnterpriseLibrary
                         AuthorityItemData newItem = new AuthorityItemData(new CompanyLibPermission() { id = group.Id, userId = group.Id, userName = group.Name, libNodeId = this.libNodeId, type = 1, inheritStatus = (int)ReverseState.NOREVERSE });
 
                         //设置访问权限
-                        newItem.SetCheckedState(0, true);
+                        newItem.SetCheckedState(1, true);
 
                         //设置只读权限
-                        newItem.SetCheckedState(1, true);
+                        newItem.SetCheckedState(2, true);
 
 
                         flowLayoutPermission.Add(newItem, false);
@@ -567,10 +567,10 @@ namespace MobileCloud.EnterpriseLibrary
                         AuthorityItemData item = new AuthorityItemData(new CompanyLibPermission() { id = user.id, userId = user.id, userName = user.name, libNodeId = this.libNodeId, type = 0, inheritStatus = (int)ReverseState.NOREVERSE });
 
                         //设置访问权限
-                        item.SetCheckedState(0, true);
+                        item.SetCheckedState(1, true);
 
                         //设置只读权限
-                        item.SetCheckedState(1, true);
+                        item.SetCheckedState(2, true);
 
                         flowLayoutPermission.Add(item, false);
                     }
