@@ -590,6 +590,7 @@ namespace ImClient
                                 {
                                     pictureBox1.LoadAsync(tempUrl);
                                 }
+                                GetDiscussList();
                             }
                             break;
 

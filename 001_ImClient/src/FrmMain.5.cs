@@ -716,6 +716,24 @@ namespace ImClient
             this.norsarelFileProgram.DoAction(86, new object[0]);
         }
 
+        private void tool_ftp_Click(object sender, EventArgs e)
+        {
+            this.norsarelFileProgram.DoAction(85, new object[] { "", -1, -1, "" });
+        }
+
+        private void tool_receiveFile_Click(object sender, EventArgs e)
+        {
+            this.norsarelFileProgram.DoAction(102, new object[] { "", -1, -1, "" });
+        }
+
+        private void tool_FileManager_Click(object sender, EventArgs e)
+        {
+            if (this.norsarelFileProgram.GetMainController().FileTransferManage.IsShow() == false)
+            {
+                this.norsarelFileProgram.GetMainController().FileTransferManage.ShowView();
+            }
+        }
+
         private void toolGroupManage_Click(object sender, EventArgs e)
         {
             this.norsarelFileProgram.DoAction(87, new object[0]);

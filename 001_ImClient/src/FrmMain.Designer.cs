@@ -276,10 +276,15 @@ namespace ImClient
             this.skinToolStrip2.Items.AddRange(new ToolStripItem[] { this.toolCloudFile, this.toolFileLink, this.toolSafeFile, this.toolTransfer, this.toolGroupManage, this.toolNotice, this.toolMyBackup, this.toolRecycleBin, this.toolCooperation, this.toolEnterpriseFile, this.toolStripManager });
             this.skinToolStrip2.MouseEnter += new System.EventHandler(this.skinToolStrip2_MouseEnter);
             this.tool_linkShare.Text = "外链分享";
+            this.tool_linkShare.Click += new System.EventHandler(this.toolFileLink_Click);
             this.tool_shareManager.Text = "分享管理";
+            this.tool_shareManager.Click += new System.EventHandler(this.toolShareCenter_Click);
             this.tool_ftp.Text = "文件快传";
+            this.tool_ftp.Click += new System.EventHandler(this.tool_ftp_Click);
             this.tool_receiveFile.Text = "我收到的文件";
+            this.tool_receiveFile.Click += new System.EventHandler(this.tool_receiveFile_Click);
             this.tool_FileManager.Text = "传输管理";
+            this.tool_FileManager.Click += new System.EventHandler(this.tool_FileManager_Click);
             this.toolFilechansfer.Text = "文件传输";
             this.FileContextMenuStrip.Items.AddRange(new ToolStripItem[] { this.tool_linkShare, this.tool_shareManager, this.tool_ftp, this.tool_receiveFile, this.tool_FileManager });
             // 

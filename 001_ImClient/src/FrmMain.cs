@@ -116,7 +116,7 @@ namespace ImClient
         /// </summary>
         private int oldCount = 0;
         private bool msgUpdate = false;
-        private int showTime = 1;
+        private int showTime = 0;
         /// <summary>
         /// Container the designer fills with components such as the timers, so that Dispose can
         /// release them together.

@@ -150,7 +150,66 @@ namespace ImClient.Tests
                 Assert.Equal("你好", ((MessageHistory)messageMap["g1"]).message);
                 Assert.True(((HashSet<string>)Field(main, "chatId")).SetEquals(new[] { "1002", "g1" }));
                 Assert.True(g1.IsTwinkle);
+
+                Call(main, "tuopan_MouseMove", null, null);
+                Call(main, "tuopan_MouseMove", null, null);         // a second hover while the list is shown opens no second one
+                FrmInformation unread = Application.OpenForms.OfType<FrmInformation>().Single();
+                Assert.Contains(unread.Controls.OfType<Label>(), l => l.Text == "李四：你好");
+                unread.Close();
                 main.Dispose();
+            });
+        }
+
+        [Fact]
+        public void FileTransferMenuOpensItsViewsInTheCloudWindow()
+        {
+            OnOwnThread(() =>
+            {
+                string lisi = "&userId=1002&sessionId=" + Login("lisi").sessionId, name = "快传菜单" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                string folder = (string)Web("/personalcontrol/create?fileName=" + HttpUtility.UrlEncode(name) + "&ownerId=1002&ownerType=0&type=0&parentId=&path=" + lisi)["data"]["id"];
+                string fft = (string)Web("/FFTShare/createFFTForFileIds?fileIds=" + folder + lisi)["data"]["id"];
+                Web("/FFTShare/addFFTUserGroup?outerLinkId=" + fft + "&userIds=1001" + lisi);
+                FrmMain main = new FrmMain(Login("zhangsan"), false);
+                MobileCloud.Program.UI.BasicUrl = Base;                 // the program reads it from setting.ini; Login does so for 001
+                main.Show();
+                Func<string, MobileCloud.WorkSpaceEnum> open = item => { ((ToolStripItem)Field(main, item)).PerformClick(); return MobileCloud.Program.MainController.CurrentWorkspace; };
+
+                Assert.Equal(MobileCloud.WorkSpaceEnum.MYRECEIVE_FILE, open("tool_receiveFile"));    // first: a later view's list may come after the next click
+                Assert.True(Pump(() => MobileCloud.Program.UI.MainForm.FileListView.Items.Cast<ListViewItem>().Any(i => i.Text == name)), "lisi's FFT is in the received files");
+                Assert.Equal(MobileCloud.WorkSpaceEnum.FILE_LINK, open("tool_linkShare"));
+                Assert.Equal(MobileCloud.WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER, open("tool_shareManager"));
+                Assert.Equal(MobileCloud.WorkSpaceEnum.TRANSFER_FFT, open("tool_ftp"));
+                open("tool_FileManager");
+                Form transfers = Application.OpenForms.OfType<MobileCloud.FileTransfer.DownUploadFile>().Single();
+                Assert.True(transfers.Visible);
+                transfers.Close();
+                MobileCloud.Program.UI.MainForm.Dispose();
+                main.Hide();
+            });
+        }
+
+        [Fact]
+        public void GroupRenamedByItsOwnerShowsTheNewNameInHisList()
+        {
+            OnOwnThread(() =>
+            {
+                User_Param zhangsan = Login("zhangsan");
+                string owner = "&userId=1001&sessionId=" + zhangsan.sessionId, name = "改名前" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                string group = (string)Web("/talk/createDisGroup?name=" + HttpUtility.UrlEncode(name) + owner)["data"]["id"];
+                FrmMain main = new FrmMain(zhangsan, false);
+                main.Show();
+                ChatListBox list = (ChatListBox)Field(main, "chatListBox1");
+                Func<string, ChatListSubItem> listed = n => list.Items.SelectMany(i => i.SubItems).FirstOrDefault(s => s.DisplayName == n);
+                Assert.True(Pump(() => listed(name) != null));
+
+                list.SelectSubItem = listed(name);
+                Call(main, "renameDisGroupItem_Click", null, EventArgs.Empty);
+                CreateDisFirst rename = Application.OpenForms.OfType<CreateDisFirst>().Single();
+                rename.Controls.OfType<TextBox>().Single().Text = name + "新";
+                rename.Controls.OfType<Button>().Single().PerformClick();
+                Assert.True(Pump(() => listed(name + "新") != null), "the owner's list shows the new name");
+                Web("/talk/dismissDisGroup?discussGroupId=" + group + owner);
+                main.Hide();
             });
         }
 
