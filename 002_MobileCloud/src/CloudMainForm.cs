@@ -703,7 +703,7 @@ namespace MobileCloud
                 }
 
                 //添加transferpercent
-                if (e.Item.Tag != null)
+                if (e.Item.Tag is NorsarelFileInfo)
                 {
                     NorsarelFileInfo info = e.Item.Tag as NorsarelFileInfo;
                     if (info.TransferPercent >= 0 && info.TransferPercent <= 100)

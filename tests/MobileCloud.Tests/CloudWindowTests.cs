@@ -258,9 +258,21 @@ namespace MobileCloud.Tests
             Assert.True(Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == name)));
             ListViewItem group = list.Items.Cast<ListViewItem>().First(i => i.Text == name);
             Assert.Equal(0, group.ImageIndex);
+            Paint(list);
             group.Selected = true;
             Program.MainController.DoAction(ActionConstant.ACTION_GROUP_MEMBER_LIST);
             Assert.True(Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == "李四")), "the member is listed");
+            Paint(list);
+        }
+
+        /// Draws each item as the list's paint does, through the window's owner draw (fileListView_DrawItem), which must draw items that hold no file.
+        static void Paint(ListView list)
+        {
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(list.Width, list.Height))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
+                foreach (ListViewItem i in list.Items)
+                    typeof(ListView).GetMethod("OnDrawItem", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(list, new object[] { new DrawListViewItemEventArgs(g, i, i.Bounds, i.Index, 0) });
         }
 
         /// Opening a file (action 6) downloads it into the cache folder of the user.
@@ -304,7 +316,7 @@ namespace MobileCloud.Tests
             Assert.Equal(WorkSpaceEnum.HOME_NOTICE, Program.MainController.CurrentWorkspace);
         }
 
-        static void Click(Control root, string name)
+        internal static void Click(Control root, string name)
         {
             Control c = root.Controls.Find(name, true).Single();
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });

@@ -195,6 +195,72 @@ namespace MobileCloud.Tests
             picker.Close();
         }
 
+        /// 快传FFT (action 34) → 高级选项 → 文件转发: a click on 李四's box ticks him, and 确定 sends the file into lisi's received files.
+        [Fact]
+        public void FftToATickedUserArrivesInTheirReceivedFiles()
+        {
+            CloudWindowTests.OpenAsImClient();
+            JObject lisi = Web.Login("lisi");
+            string name = "转发" + Tag() + ".txt";
+            CreateMine(name, 1);
+            Program.Instance.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
+            Listed(name).Selected = true;
+            Program.MainController.DoAction(34);
+            ftpSetDialog settings = Application.OpenForms.OfType<ftpSetDialog>().Last();
+            // The picker is modal: a timer clicks 李四's box there as the mouse does, then 确定 (or closes it when 李四 is not listed in 20 s).
+            Timer picker = new Timer { Interval = 200 };
+            int waits = 0;
+            picker.Tick += (s, e) =>
+            {
+                SendFFTFileDlg send = Application.OpenForms.OfType<SendFFTFileDlg>().LastOrDefault();
+                DataGridView grid = send == null ? null : Find<DataGridView>(send, "dgv");
+                if (grid == null || !grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells["userName"].Value == "李四")) { if (send != null && ++waits > 100) send.Close(); return; }
+                picker.Stop();
+                System.Drawing.Rectangle box = grid.GetCellDisplayRectangle(0, grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["userName"].Value == "李四").Index, false);
+                foreach (string on in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    typeof(DataGridView).GetMethod(on, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                Find<Button>(send, "btnOk").PerformClick();
+            };
+            picker.Start();
+            Func<bool> received = () => ((JArray)Web.Call("/FFTShare/getReceiveFFT?start=0&limit=0&order=receiveTime&asc=desc" + Ids(lisi))["data"]).Any(r => (string)r["fileName"] == name);
+            AnsweringPrompts(() => { Find<Button>(settings, "btnOk").PerformClick(); Web.Pump(received); });
+            picker.Stop();
+            Assert.True(received(), "lisi received the file");
+        }
+
+        /// Two uploads and a download (an opened file) go through the transfer queue; the window opened from the status bar lists all three under 传输完成.
+        [Fact]
+        public void FinishedTransfersAreListedInTheTransferWindow()
+        {
+            CloudWindowTests.OpenAsImClient();
+            // A second after its transfers end the manager closes whichever transfer window is open (CloseView): earlier transfers and that close pass first.
+            Web.Pump(() => Program.MainController.FileTransferManage.TransferTaskList.Count == 0);
+            Web.Pump(() => false, 1500);
+            Program.Instance.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
+            string tag = Tag();
+            string[] files = { Path.Combine(Path.GetTempPath(), "传一" + tag + ".txt"), Path.Combine(Path.GetTempPath(), "传二" + tag + ".txt") };
+            foreach (string f in files) File.WriteAllText(f, tag);
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_FLODER_DARGUPLOAD, files);
+            Listed(Path.GetFileName(files[1]));
+            ListViewItem opened = Listed(Path.GetFileName(files[0]));
+            Program.UI.MainForm.FileListView.SelectedItems.Clear();
+            opened.Selected = true;
+            Func<IEnumerable<FileTransfer.CompleteTask>, int> ours = tasks => tasks.Count(t => t.FileName.Contains(tag));
+            // No program opens a .txt here: its "提示" box is answered.
+            AnsweringPrompts(() => { Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, opened.Tag); Web.Pump(() => ours(Program.MainController.FileTransferManage.CompleteTaskList) == 3); });
+            // The window that the transfers showed closes by itself; the status bar opens a new one.
+            Web.Pump(() => false, 1500);
+            foreach (Form f in Application.OpenForms.OfType<FileTransfer.DownUploadFile>().ToList()) f.Close();
+            CloudWindowTests.Click(Program.UI.MainForm.StatusPanel, "labelTransfer");
+            FileTransfer.DownUploadFile window = Application.OpenForms.OfType<FileTransfer.DownUploadFile>().Single();
+            TabControl tabs = window.Controls.OfType<TabControl>().Single();
+            tabs.SelectedIndex = 1;
+            Com.NorsarelFlowObjectView done = tabs.TabPages[1].Controls.OfType<Com.NorsarelFlowObjectView>().Single();
+            Assert.True(Web.Pump(() => ours(done.Datalist.OfType<FileTransfer.CompleteTask>()) == 3), "both uploads and the download are listed");
+            window.Close();
+        }
+
         static IEnumerable<TreeNode> All(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes))); }
     }
 }

@@ -43,6 +43,7 @@ namespace MobileCloud.Com
         /// 2 and 3 are handled like 1 throughout, and 4 selects the company library layout.
         /// </summary>
         private int callType = 0;//调用类型  sendmail : 1    fileShare:0
+        private bool isEndingEdit;//dgv_CellValueChanged 正在结束编辑
         private IActionCallback callback;
         private List<MemberInfo> memList;//全部用户
         /// <summary>
@@ -1707,7 +1708,14 @@ namespace MobileCloud.Com
                 }
             }
 
-            dgv.EndEdit();
+            // Mono's EndEdit raises CellValueChanged again while it commits the cell in edit mode;
+            // the handler run from that commit does not end the edit once more.
+            if (!isEndingEdit)
+            {
+                isEndingEdit = true;
+                dgv.EndEdit();
+                isEndingEdit = false;
+            }
         }
 
         /// <summary>

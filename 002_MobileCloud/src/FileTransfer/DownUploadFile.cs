@@ -36,6 +36,9 @@ namespace MobileCloud.FileTransfer
             btnAllPause.Click += (s, e) => manager.ActionCallback((int)(allPause ? TransferCallbackActionEnum.PAUSE_ALL_CLICKED : TransferCallbackActionEnum.START_ALL_CLICKED));
             btnAllCancel.Click += (s, e) => manager.ActionCallback((int)TransferCallbackActionEnum.CANCELALL_CLICKED);
             btnClear.Click += (s, e) => manager.ActionCallback((int)TransferCallbackActionEnum.CLEARCOMPLETE_CLICKED);
+            // The finished list is filled from the manager's records when the window opens and when its tab is chosen.
+            Shown += (s, e) => manager.ActionCallback((int)TransferCallbackActionEnum.UPDATE_COMPLETEVIEW);
+            tabs.SelectedIndexChanged += (s, e) => { if (tabs.SelectedIndex == 1) manager.ActionCallback((int)TransferCallbackActionEnum.UPDATE_COMPLETEVIEW); };
             Controls.Add(tabs);
             Controls.Add(bar);
         }
