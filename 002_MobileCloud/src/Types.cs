@@ -22,7 +22,7 @@ namespace MobileCloud
         }
         public const int RECYCLE_SELECT_DELETER = 3001;
         public static class TreeType { public const int branch = 2, dutter = 0, group = 1; }
-        public static class CallConstant { public const int SELECT_CHANGE_ACTION = 3002; }
+        public static class CallConstant { public const int SELECT_CHANGE_ACTION = 1; }
         public static class DataGridViewCompanyPermission { public const int READ_INDEX = 1, UPLOAD_INDEX = 3, DELETE_INDEX = 5, DOWNLOAD_INDEX = 6; }
         public static class NetConstant { public const int GET_ALL_USERS = 3003, GET_GROUP_LIST = 3004, DEL_GROUP_INFO = 3005; }
         public static class Title { public const string SettingDialogTitle = "设置"; }

@@ -210,6 +210,7 @@ namespace MobileCloud.Tests
             // The picker is modal: a timer clicks 李四's box there as the mouse does, then 确定 (or closes it when 李四 is not listed in 20 s).
             Timer picker = new Timer { Interval = 200 };
             int waits = 0;
+            string counted = null;
             picker.Tick += (s, e) =>
             {
                 SendFFTFileDlg send = Application.OpenForms.OfType<SendFFTFileDlg>().LastOrDefault();
@@ -220,6 +221,7 @@ namespace MobileCloud.Tests
                 foreach (string on in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
                     typeof(DataGridView).GetMethod(on, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                counted = Find<Control>(send, "cbSelectUser").Text;
                 Find<Button>(send, "btnOk").PerformClick();
             };
             picker.Start();
@@ -227,6 +229,7 @@ namespace MobileCloud.Tests
             AnsweringPrompts(() => { Find<Button>(settings, "btnOk").PerformClick(); Web.Pump(received); });
             picker.Stop();
             Assert.True(received(), "lisi received the file");
+            Assert.Equal("只显示已勾选用户(1)", counted);
         }
 
         /// Two uploads and a download (an opened file) go through the transfer queue; the window opened from the status bar lists all three under 传输完成.
@@ -234,9 +237,6 @@ namespace MobileCloud.Tests
         public void FinishedTransfersAreListedInTheTransferWindow()
         {
             CloudWindowTests.OpenAsImClient();
-            // A second after its transfers end the manager closes whichever transfer window is open (CloseView): earlier transfers and that close pass first.
-            Web.Pump(() => Program.MainController.FileTransferManage.TransferTaskList.Count == 0);
-            Web.Pump(() => false, 1500);
             Program.Instance.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
             string tag = Tag();
             string[] files = { Path.Combine(Path.GetTempPath(), "传一" + tag + ".txt"), Path.Combine(Path.GetTempPath(), "传二" + tag + ".txt") };
