@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
+// Sandbox sets an environment variable (setenv) while it starts: no other test reads the environment (getenv) on another thread then.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GalroFen.Tests
 {
     /// Points the user's settings folder (~/.config) at a temporary one before DirectoryUtils first runs.
