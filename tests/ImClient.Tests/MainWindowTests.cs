@@ -170,7 +170,6 @@ namespace ImClient.Tests
                 string fft = (string)Web("/FFTShare/createFFTForFileIds?fileIds=" + folder + lisi)["data"]["id"];
                 Web("/FFTShare/addFFTUserGroup?outerLinkId=" + fft + "&userIds=1001" + lisi);
                 FrmMain main = new FrmMain(Login("zhangsan"), false);
-                MobileCloud.Program.UI.BasicUrl = Base;                 // the program reads it from setting.ini; Login does so for 001
                 main.Show();
                 Func<string, MobileCloud.WorkSpaceEnum> open = item => { ((ToolStripItem)Field(main, item)).PerformClick(); return MobileCloud.Program.MainController.CurrentWorkspace; };
 
