@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Runtime.CompilerServices;
 
 namespace System.Runtime.CompilerServices
@@ -23,6 +24,9 @@ namespace ImClient.Tests
             Directory.CreateDirectory(settings);
             File.WriteAllText(Path.Combine(settings, "setting.ini"), "[web]\nhost=127.0.0.1\nport=" + (Environment.GetEnvironmentVariable("WEB_PORT") ?? "18080") + "\nwebcontext=cloudservice\n");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            // A test's windows live on a thread that ends (MainWindowTests.OnOwnThread): a download whose reply is posted
+            // there is never read and keeps its connection, so the later tests get more than the two per host.
+            ServicePointManager.DefaultConnectionLimit = 64;
         }
     }
 }
