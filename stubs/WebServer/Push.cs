@@ -108,15 +108,15 @@ namespace WebServer
                     else if (!now.members.Contains(u)) Push.To(u, "[system];[talk];[memberDel];" + was.id);
                 }
             }
-            foreach (var u in Db.Seed.users.Select(u => u.userId))
-                foreach (var id in files.Keys.Union(nowFiles.Keys))
-                {
-                    Tuple<string, JObject> was, now;
-                    files.TryGetValue(id, out was);
-                    nowFiles.TryGetValue(id, out now);
-                    string push = FilePush(id, was?.Item1, now?.Item1);
-                    if (push != null && SharePerm((now ?? was).Item2, u) != null) Push.To(u, push);
-                }
+            foreach (var id in files.Keys.Union(nowFiles.Keys))
+            {
+                Tuple<string, JObject> was, now;
+                files.TryGetValue(id, out was);
+                nowFiles.TryGetValue(id, out now);
+                string push = FilePush(id, was?.Item1, now?.Item1);
+                if (push != null)
+                    foreach (var u in Db.Seed.users.Select(u => u.userId).Where(u => SharePerm((now ?? was).Item2, u) != null)) Push.To(u, push);
+            }
             return reply;
         }
 
