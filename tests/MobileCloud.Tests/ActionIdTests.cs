@@ -12,8 +12,9 @@ namespace MobileCloud.Tests
     /// the control says: the id goes in through the window's dispatch, the handler's request shows at the web stand-in.
     public class ActionIdTests : IDisposable
     {
-        /// Each test leaves the window on 工作云盘, where the next one (of any class) starts.
-        public void Dispose() { Program.Instance.DoAction(79); Web.Pump(() => false, 1000); }
+        /// Each test leaves the window on 工作云盘, where the next one (of any class) starts. xunit disposes with no sync
+        /// context: the window's is set again, so that the list's reply comes back on the window's thread.
+        public void Dispose() { CloudWindowTests.OpenAsImClient(); Program.Instance.DoAction(79); Web.Pump(() => false, 1000); }
 
         static UserInfo me;
         static string Ids { get { return "userId=" + me.UserId + "&sessionId=" + me.SessionId; } }
