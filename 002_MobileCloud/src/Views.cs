@@ -318,7 +318,7 @@ namespace MobileCloud.EnterpriseLibrary
             foreach (JToken r in rows)
             {
                 CompanyApproval c = r.ToObject<CompanyApproval>();
-                ListViewItem item = new ListViewItem(new[] { c.applyUserName, c.reason, c.cTime, c.status }) { Tag = c };
+                ListViewItem item = new ListViewItem(new[] { c.applyUserName, c.reason, c.cTime, AuditDetailDialog.StatusText(c.status) }) { Tag = c };
                 list.Items.Add(item);
             }
         }

@@ -4,7 +4,7 @@
 // App.config's xmppServer, xmppPort (default localhost:5222), as the seed's "server" account (registered in-band
 // on its first login), and sends each user a chat message whose
 // body 001 acts on (FrmMain.XmppCon_OnMessage). Each request is compared before and after, and every user but
-// the caller whose view changed is told (of a share's files the caller too, for his other clients and sync folders):
+// the caller whose view changed is told (of shares and their files the caller too, for his other clients and lists):
 //   share seen or no longer seen (created, members changed, closed, opened, deleted),
 //   or its folder renamed or its discussion group made                               -> "[fileshare];<shareId>"
 //   rights on a share he still sees changed                                          -> "[system];[permission];<shareId>"
@@ -77,7 +77,7 @@ namespace WebServer
 
     static partial class Routes
     {
-        /// Runs a request and pushes to each other user what it changed for him, and a share's file changes to the caller too.
+        /// Runs a request and pushes to each other user what it changed for him, and share and share-file changes to the caller too.
         public static object Pushing(Call c, Func<Call, object> route)
         {
             var shares = ShareViews();
@@ -86,16 +86,16 @@ namespace WebServer
             object reply = route(c);
             var nowShares = ShareViews();
             var nowFiles = FileViews();
+            foreach (var s in shares.Keys.Union(nowShares.Keys))
+            {
+                string was, now, u = s.Substring(s.LastIndexOf('|') + 1);
+                shares.TryGetValue(s, out was);
+                nowShares.TryGetValue(s, out now);
+                if (was != now)
+                    Push.To(u, (was != null && now != null && was.Split('|')[0] != now.Split('|')[0] ? "[system];[permission];" : "[fileshare];") + s.Split('|')[0]);
+            }
             foreach (var u in Db.Seed.users.Where(u => u != c.User).Select(u => u.userId))
             {
-                foreach (var s in shares.Keys.Union(nowShares.Keys).Where(k => k.EndsWith("|" + u)))
-                {
-                    string was, now;
-                    shares.TryGetValue(s, out was);
-                    nowShares.TryGetValue(s, out now);
-                    if (was != now)
-                        Push.To(u, (was != null && now != null && was.Split('|')[0] != now.Split('|')[0] ? "[system];[permission];" : "[fileshare];") + s.Split('|')[0]);
-                }
                 foreach (var now in Db.State.groups.Where(g => g.members.Contains(u)))
                 {
                     Group was = groups.FirstOrDefault(g => g.id == now.id);

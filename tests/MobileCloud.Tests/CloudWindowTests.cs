@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -127,24 +128,27 @@ namespace MobileCloud.Tests
                 + user["userId"] + "&sessionId=" + user["sessionId"])["data"];
             Assert.Contains(files, f => (string)f["fileName"] == Path.GetFileName(file) && (long)f["size"] == new FileInfo(file).Length);
 
-            // 下载 (action 3) saves the selected file into the chosen folder; the "文件另存成功" box is closed by a timer.
-            string saveDir = Path.Combine(Path.GetTempPath(), "download-" + Guid.NewGuid().ToString("N"));
+            // 下载 (action 3) queues the selected file for the chosen folder; "文件另存成功" comes once it is saved (a timer closes the box).
+            string saveDir = Path.Combine(Path.GetTempPath(), "download-" + Guid.NewGuid().ToString("N")), saved = Path.Combine(saveDir, Path.GetFileName(file));
             // The save dialog offers the cache folder; the other tests keep the user's own.
             string cache = Program.CACHE_LOCATION;
+            List<string> said = new List<string>();
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "提示").ToList()) { said.AddRange(f.Controls.OfType<Label>().Select(l => l.Text)); f.Close(); } };
             try
             {
                 Program.CACHE_LOCATION = saveDir;
                 list.SelectedItems.Clear();
                 list.Items.Cast<ListViewItem>().First(i => i.Text == Path.GetFileName(file)).Selected = true;
                 Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
-                Timer closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "提示").ToList()) f.Close(); };
                 closer.Start();
                 Application.OpenForms.OfType<MobileCloud.Dialog.FileSaveDialog>().Last().AcceptButton.PerformClick();
-                closer.Stop();
+                Assert.Contains(Program.MainController.FileTransferManage.TransferTaskList, t => t is MobileCloud.FileTransfer.DownloadFileTask && t.LocalPath == saved);
+                Assert.True(Web.Pump(() => said.Any(t => t.Contains("文件另存成功")), 20000), "the save is reported once done");
             }
-            finally { Program.CACHE_LOCATION = cache; }
-            Assert.Equal("云盘内容", File.ReadAllText(Path.Combine(saveDir, Path.GetFileName(file))));
+            finally { closer.Stop(); Program.CACHE_LOCATION = cache; }
+            Assert.Equal("云盘内容", File.ReadAllText(saved));
+            Assert.True(Web.Pump(() => Program.MainController.FileTransferManage.CompleteTaskList.Any(t => t.IsDownloadFile() && t.FileName == saved)), "it is listed under 传输完成");
         }
 
         /// The blank-area menu's 新建 → 文件夹 (action 12 with type 4) asks for a name and creates the folder.

@@ -90,7 +90,7 @@ namespace MobileCloud.Tests
                 .SequenceEqual(new[] { "文件" + tag + ".txt", "文件夹" + tag }.OrderBy(n => n))), "both are copied on the server");
         }
 
-        /// 接收文件 → 下载 saves a file sent by lisi with its content from the received-file path; once the sender deleted it, the download says it failed.
+        /// 接收文件 → 下载 saves a file sent by lisi with its content from the received-file path; once the sender deleted it, its transfer row says it failed.
         [Fact]
         public void ReceivedFileIsSavedWithItsContentAndAFailedOneSaysSo()
         {
@@ -117,8 +117,9 @@ namespace MobileCloud.Tests
                 ListViewItem item = Listed(name);
                 item.Selected = true;
                 Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
-                AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
+                List<string> said = AnsweringPrompts(() => { Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick(); Web.Pump(() => File.Exists(Path.Combine(saveDir, name)), 20000); Web.Pump(() => false, 1000); });
                 Assert.Equal("发送的内容", File.ReadAllText(Path.Combine(saveDir, name)));
+                Assert.Contains(said, t => t.Contains("文件另存成功"));
 
                 // The list is reloaded after the save; the sender then deletes the transfer.
                 Web.Pump(() => Listed(name) != item);
@@ -126,8 +127,10 @@ namespace MobileCloud.Tests
                 Web.Call("/FFTShare/deleteFFTShare?outerIds=" + fftId + Ids(lisi));
                 File.Delete(Path.Combine(saveDir, name));
                 Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
-                List<string> said = AnsweringPrompts(() => Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick());
-                Assert.Contains(said, t => t.Contains("下载失败"));
+                Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick();
+                FileTransfer.TransferTask task = Program.MainController.FileTransferManage.TransferTaskList.Last(t => t.LocalPath == Path.Combine(saveDir, name));
+                Assert.True(Web.Pump(() => task.RusultType == FileTransfer.RusultTypeEnum.FailedUnknowReason, 20000));
+                Assert.StartsWith("传输失败", task.TaskView.Controls.Find("labelFailed", true)[0].Text);
                 Assert.False(File.Exists(Path.Combine(saveDir, name)));
             }
             finally { Program.CACHE_LOCATION = cache; }

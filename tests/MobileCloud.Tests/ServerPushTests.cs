@@ -118,6 +118,27 @@ namespace MobileCloud.Tests
             Assert.True(Until(() => seen.Contains("[system];[file];[created];" + folder + ";" + up["data"]["id"])));
         }
 
+        /// A share zhangsan makes of his own folder is pushed to him too, so his share list knows it and 同步到本地 on it opens 创建新同步.
+        [Fact]
+        public void OwnNewShareIsPushedToHimAndSyncsToLocal()
+        {
+            Open();
+            string ids = "&userId=1001&sessionId=" + Program.MainController.UserInfo.SessionId;
+            string folder = (string)Web.Call("/personalcontrol/create?fileName=" + Uri.EscapeDataString("同步" + Guid.NewGuid().ToString("N").Substring(0, 6)) + ids, "&ownerId=1001&ownerType=0&type=0&parentId=&path=")["data"]["id"];
+            Web.Call("/fileShare/createFileShare?fileId=" + folder + "&fileShares=" + Uri.EscapeDataString("[{\"targetId\":\"1002\",\"type\":\"0\",\"permission\":\"11111\"}]") + ids);
+            Assert.True(Until(() => Item(folder) != null), "his share list is read again");
+            Program.MainController.DoAction(ActionConstant.BTN_SHARE_CENTER);
+            ListView list = Program.UI.MainForm.FileListView;
+            Assert.True(Until(() => list.Items.Cast<ListViewItem>().Any(i => ((NorsarelFileInfo)i.Tag).Id == folder)));
+            list.SelectedItems.Clear();
+            list.Items.Cast<ListViewItem>().First(i => ((NorsarelFileInfo)i.Tag).Id == folder).Selected = true;
+            Program.UI.MainForm.MainMenubar.MenuShare.SetPopmenuStatus();
+            Program.UI.MainForm.MainMenubar.MenuShare.SyncPopmenu.Items["toolSyncToLocal"].PerformClick();
+            CreateSyncDialog dialog = Application.OpenForms.OfType<CreateSyncDialog>().Single();
+            Assert.Equal("创建新同步", dialog.Text);
+            dialog.Close();
+        }
+
         [Fact]
         public void SharedFolderShowsItsDiscussionGroupAndOpensItsChat()
         {

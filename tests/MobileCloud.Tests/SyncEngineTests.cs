@@ -118,6 +118,19 @@ namespace MobileCloud.Tests
             Assert.Equal(written, File.GetLastWriteTimeUtc(own));
         }
 
+        /// A large file written piece by piece raises a change for each piece; the queue keeps one, so the file goes up once and one written after it follows at once.
+        [Fact]
+        public void LargeFileWrittenInPiecesDoesNotHoldTheNextFile()
+        {
+            Started();
+            byte[] piece = new byte[4096];
+            using (FileStream big = File.Create(Path.Combine(dir, "big.bin")))
+                for (int i = 0; i < 4096; i++) { big.Write(piece, 0, piece.Length); big.Flush(); }
+            File.WriteAllText(Path.Combine(dir, "after.txt"), "after");
+            Assert.True(Web.Pump(() => Cloud(rootId).Contains("after.txt"), 30000));
+            Assert.Contains("big.bin", Cloud(rootId));
+        }
+
         /// 暂停同步 in the status bar stops the folder, 恢复同步 starts it again; the engine reports both for the bar.
         [Fact]
         public void PauseStopsAndResumeRestartsWithTheStatusBarSayingSo()

@@ -238,11 +238,12 @@ namespace MobileCloud.Dialog
         }
     }
 
-    /// <summary>Downloads the chosen cloud files into a local folder (folders go to the transfer queue); replies OK, or Cancel with the error.</summary>
-    public class FileSaveDialog : SimpleDialog
+    /// <summary>Downloads the chosen cloud files into a local folder through the transfer queue; replies OK once the last file is saved.</summary>
+    public class FileSaveDialog : SimpleDialog, INetCallback
     {
         private readonly List<NorsarelFileInfo> files;
         private readonly TextBox path = new TextBox { Width = 260, Text = Program.CACHE_LOCATION };
+        private int downloading;
 
         public FileSaveDialog(NorsarelFileInfo file) : this(new List<NorsarelFileInfo> { file }, DlgType.Download) { }
         public FileSaveDialog(List<NorsarelFileInfo> files, int type) : base("保存到本地", 400, 170)
@@ -256,7 +257,6 @@ namespace MobileCloud.Dialog
         protected override bool OnOk()
         {
             if (!Util.CreateDirectory(path.Text)) { Util.ShowMessageBox("保存位置无效！", MyMessageBoxIcon.Warning, this); return false; }
-            string error = null;
             foreach (NorsarelFileInfo f in files)
             {
                 string target = Path.Combine(path.Text, f.FileName);
@@ -271,21 +271,20 @@ namespace MobileCloud.Dialog
                 string url = ws == WorkSpaceEnum.MYRECEIVE_FILE || ws == WorkSpaceEnum.MYRECEIVE_FILE_LIST
                     ? "/FFTShare/download?fileId=" + f.FileID + "&fftRelationId=" + f.Id + "&versionType=0"
                     : "/personalcontrol/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=0&fileId=" + f.Id;
-                try
-                {
-                    using (System.Net.WebClient c = new System.Net.WebClient())
-                    {
-                        byte[] data = c.DownloadData(Program.UI.BasicUrl + url + Ids());
-                        // A JSON content type is the server's status reply instead of the file (as DownloadFileTask reads it).
-                        if (c.ResponseHeaders["contentType"] == "application/json;charset=UTF-8")
-                            error = "\"" + f.FileName + "\"下载失败：" + Util.GetJsonValue(JObject.Parse(System.Text.Encoding.UTF8.GetString(data)).Children(), "msg");
-                        else File.WriteAllBytes(target, data);
-                    }
-                }
-                catch (Exception e) { error = "\"" + f.FileName + "\"下载失败：" + e.Message; }
+                // As the batch download does: a resumable task, which fails with the server's message; it calls NetCallback once the file is saved.
+                FileTransfer.DownloadFileTask download = new FileTransfer.DownloadFileTask(3, this) { NorsarelFileInfo = f, DownloadWorkSpace = ws };
+                download.Execute(Program.UI.BasicUrl + url + Ids(), target, f.FileSize, "", true, "");
+                downloading++;
+                Program.MainController.FileTransferManage.AddDownloadTask(download, true, true, false);
             }
-            if (DlgCallback != null) DlgCallback.DialogCallback(DialogType, error == null ? DialogResult.OK : DialogResult.Cancel, error ?? path.Text, files);
+            if (downloading > 0) Program.MainController.FileTransferManage.ShowView();
+            else if (DlgCallback != null) DlgCallback.DialogCallback(DialogType, DialogResult.OK, path.Text, files);
             return true;
+        }
+
+        public void NetCallback(int requestType, params object[] param)
+        {
+            if (--downloading == 0 && DlgCallback != null) DlgCallback.DialogCallback(DialogType, DialogResult.OK, path.Text, files);
         }
     }
 

@@ -180,8 +180,14 @@ namespace MobileCloud.EnterpriseLibrary
     {
         public AuditDetailDialog(CompanyApproval c) : base("审批详情", 380, 200)
         {
-            Body.Controls.Add(new Label { Text = "申请人：" + c.applyUserName + "\n申请时间：" + c.cTime + "\n状态：" + c.status + "\n意见：" + c.stopReason, AutoSize = true });
+            Body.Controls.Add(new Label { Text = "申请人：" + c.applyUserName + "\n申请时间：" + c.cTime + "\n状态：" + StatusText(c.status) + "\n意见：" + c.stopReason, AutoSize = true });
             BtnCancel.Visible = false;
+        }
+
+        /// <summary>The words of an approval's status code, as the audit dialog offers them; another code stays as it is.</summary>
+        public static string StatusText(string status)
+        {
+            return status == "0" ? "待审批" : status == "1" ? "同意" : status == "2" ? "拒绝" : status;
         }
     }
 }

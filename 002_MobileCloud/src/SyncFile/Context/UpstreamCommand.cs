@@ -115,5 +115,17 @@ namespace MobileCloud.SyncFile.Context {
             // changing this comparison, not the counter.
             return failedRetryCount < 1;
         }
+
+        /// <summary>
+        /// The same type, action and paths: the queue's set of queued commands drops such a repeat.
+        /// </summary>
+        public override bool Equals(object obj) {
+            UpstreamCommand other = obj as UpstreamCommand;
+            return other != null && type == other.type && actionType == other.actionType && oldPath == other.oldPath && path == other.path;
+        }
+
+        public override int GetHashCode() {
+            return (path ?? "").GetHashCode() ^ (int)type ^ (int)actionType;
+        }
     }
 }
