@@ -273,7 +273,7 @@ namespace MobileCloud.Dialog
                     : "/personalcontrol/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=0&fileId=" + f.Id;
                 // As the batch download does: a resumable task, which fails with the server's message; it calls NetCallback once the file is saved.
                 FileTransfer.DownloadFileTask download = new FileTransfer.DownloadFileTask(3, this) { NorsarelFileInfo = f, DownloadWorkSpace = ws };
-                download.Execute(Program.UI.BasicUrl + url + Ids(), target, f.FileSize, "", true, "");
+                download.Execute(Program.UI.BasicUrl + url + Ids(), target, f.FileSize, f.Hash, true, "");
                 downloading++;
                 Program.MainController.FileTransferManage.AddDownloadTask(download, true, true, false);
             }
