@@ -132,21 +132,22 @@ namespace MobileCloud.Tests
             string saveDir = Path.Combine(Path.GetTempPath(), "download-" + Guid.NewGuid().ToString("N")), saved = Path.Combine(saveDir, Path.GetFileName(file));
             // The save dialog offers the cache folder; the other tests keep the user's own.
             string cache = Program.CACHE_LOCATION;
-            List<string> said = new List<string>();
-            Timer closer = new Timer { Interval = 200 };
-            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "提示").ToList()) { said.AddRange(f.Controls.OfType<Label>().Select(l => l.Text)); f.Close(); } };
             try
             {
                 Program.CACHE_LOCATION = saveDir;
                 list.SelectedItems.Clear();
                 list.Items.Cast<ListViewItem>().First(i => i.Text == Path.GetFileName(file)).Selected = true;
                 Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
-                closer.Start();
-                Application.OpenForms.OfType<MobileCloud.Dialog.FileSaveDialog>().Last().AcceptButton.PerformClick();
-                Assert.Contains(Program.MainController.FileTransferManage.TransferTaskList, t => t is MobileCloud.FileTransfer.DownloadFileTask && t.LocalPath == saved);
-                Assert.True(Web.Pump(() => said.Any(t => t.Contains("文件另存成功")), 20000), "the save is reported once done");
+                List<string> said = DialogsAndUploadsTests.AnsweringPrompts(() =>
+                {
+                    Application.OpenForms.OfType<MobileCloud.Dialog.FileSaveDialog>().Last().AcceptButton.PerformClick();
+                    Assert.Contains(Program.MainController.FileTransferManage.TransferTaskList, t => t is MobileCloud.FileTransfer.DownloadFileTask && t.LocalPath == saved);
+                    Web.Pump(() => File.Exists(saved), 20000);
+                    Web.Pump(() => false, 1000);
+                });
+                Assert.Contains(said, t => t.Contains("文件另存成功"));
             }
-            finally { closer.Stop(); Program.CACHE_LOCATION = cache; }
+            finally { Program.CACHE_LOCATION = cache; }
             Assert.Equal("云盘内容", File.ReadAllText(saved));
             Assert.True(Web.Pump(() => Program.MainController.FileTransferManage.CompleteTaskList.Any(t => t.IsDownloadFile() && t.FileName == saved)), "it is listed under 传输完成");
         }

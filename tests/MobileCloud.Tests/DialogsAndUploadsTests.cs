@@ -48,7 +48,7 @@ namespace MobileCloud.Tests
         static T Find<T>(Control root, string name) where T : Control { return (T)root.Controls.Find(name, true).Single(); }
 
         /// Runs the action while a timer answers the "提示" boxes it opens; returns their texts.
-        static List<string> AnsweringPrompts(Action action)
+        internal static List<string> AnsweringPrompts(Action action)
         {
             List<string> texts = new List<string>();
             Timer closer = new Timer { Interval = 200 };
