@@ -260,7 +260,7 @@ namespace MobileCloud
         public const int RENAME_GROUP = 1136;
         public const int RenameFile = UITag.DIALOGTYPE_RENAMEDIALOG;
         public const int Save = UITag.DLG_FFT_FILE_SAVE;
-        public const int SaveAs = 1137;
+        public const int SaveAs = UITag.DLG_FFT_FILE_SAVE;
         public const int SendFFT = UITag.DLG_SEND_FFT_FILE_RESULT;
         public const int ShareAddUser = 1138;
         public const int ShareLink = UITag.DIALOGTYPE_SHARELINKDIALOG;

@@ -117,8 +117,8 @@ namespace MobileCloud
             if (Program.IMFormCallback != null) Program.IMFormCallback.ActionCallback(11);
         }
 
-        // Pushes from the server (001 forwards them): the share list is read again and the folders rescanned.
-        public void SetShareMessageByWeb(string message) { Program.MainController.UpdateSyncControl(0); Program.IMFormCallback.ActionCallback(6); }
+        // Pushes from the server (001 forwards them): 001's 同步 tab, the status panel, the notice count and a shown 共享云库 are read again.
+        public void SetShareMessageByWeb(string message) { Program.IMFormCallback.ActionCallback(1); Program.IMFormCallback.ActionCallback(6); Program.MainController.FileViewModel.UpdateShareCenter(); }
 
         /// <summary>"[system];[file];[created|changed|deleted];parentId;fileId" or "…;[renamed|moved];parentId;fileId;newName|targetParentId":
         /// the sync folder holding the parent applies the change; any other file push rescans all.</summary>

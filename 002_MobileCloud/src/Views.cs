@@ -116,11 +116,11 @@ namespace MobileCloud.CloudFile
             }
         }
 
-        /// <summary>Character i of the mask shows ("1") or hides menu item i; short masks leave the rest visible.</summary>
+        /// <summary>The mask's first three characters show ("1") or hide 打开/移动/删除, its last three 属性/存为新文件夹/置顶; 转发/另存/下载 stay as they are.</summary>
         public void FilePoupShow(string mask)
         {
-            for (int i = 0; i < FilePopmenu.Items.Count; i++)
-                FilePopmenu.Items[i].Visible = !(i < mask.Length && mask[i] == '0');
+            for (int i = 0; i < mask.Length && i < 6; i++)
+                FilePopmenu.Items[i < 3 ? i : i + 3].Visible = mask[i] != '0';
         }
 
         public void SetButtonEnabled(bool open, bool download, bool delete)

@@ -187,6 +187,32 @@ namespace ImClient.Tests
             });
         }
 
+        /// <summary>lisi has 共享云库 and the 同步 tab on screen: zhangsan's new share and its closing reach both with no click.</summary>
+        [Fact]
+        public void SharePushReachesTheShownShareListAndTheSyncTab()
+        {
+            OnOwnThread(() =>
+            {
+                string zhangsan = "&userId=1001&sessionId=" + Login("zhangsan").sessionId, name = "推送共享" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                string folder = (string)Web("/personalcontrol/create?fileName=" + HttpUtility.UrlEncode(name) + "&ownerId=1001&ownerType=0&type=0&parentId=&path=" + zhangsan)["data"]["id"];
+                FrmMain main = new FrmMain(Login("lisi"), false);
+                main.Show();
+                Assert.True(Pump(() => ((XmppClientConnection)Field(main, "XmppCon")).XmppConnectionState == XmppConnectionState.SessionStarted), "lisi is online");
+                Pump(() => false, 1000);                    // his presence, sent on the window thread after the login
+                ((ToolStripItem)Field(main, "tool_shareManager")).PerformClick();
+                ListView shares = MobileCloud.Program.UI.MainForm.FileListView;
+                List<MobileCloud.SyncFile.SyncFileItem> tab = (List<MobileCloud.SyncFile.SyncFileItem>)Field(Field(main, "syncFileListView"), "items");
+                Func<bool> shown = () => shares.Items.Cast<ListViewItem>().Any(i => i.Text == name) && tab.Any(i => i.NorsarelFileInfo.Id == folder);
+
+                string share = (string)Web("/fileShare/createFileShare?fileId=" + folder + "&fileShares=" + HttpUtility.UrlEncode("[{\"targetId\":\"1002\",\"type\":\"0\",\"permission\":\"11111\"}]") + zhangsan)["data"]["shareId"];
+                Assert.True(Pump(shown), "the new share is listed in both");
+                Web("/fileShare/closeFileShare?shareId=" + share + zhangsan);
+                Assert.True(Pump(() => !shares.Items.Cast<ListViewItem>().Any(i => i.Text == name) && !tab.Any(i => i.NorsarelFileInfo.Id == folder)), "the closed share leaves both");
+                MobileCloud.Program.UI.MainForm.Dispose();
+                main.Hide();
+            });
+        }
+
         [Fact]
         public void GroupRenamedByItsOwnerShowsTheNewNameInHisList()
         {

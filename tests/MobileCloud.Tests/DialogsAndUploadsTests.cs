@@ -90,7 +90,8 @@ namespace MobileCloud.Tests
                 .SequenceEqual(new[] { "文件" + tag + ".txt", "文件夹" + tag }.OrderBy(n => n))), "both are copied on the server");
         }
 
-        /// 接收文件 → 下载 saves a file sent by lisi with its content from the received-file path; once the sender deleted it, its transfer row says it failed.
+        /// 接收文件 → the item menu's 另存 (offered for a received file, 存为新文件夹 is not) saves a file sent by lisi with its content from the
+        /// received-file path; once the sender deleted it, 下载 of it fails and its transfer row says so.
         [Fact]
         public void ReceivedFileIsSavedWithItsContentAndAFailedOneSaysSo()
         {
@@ -116,7 +117,12 @@ namespace MobileCloud.Tests
                 Program.CACHE_LOCATION = saveDir;
                 ListViewItem item = Listed(name);
                 item.Selected = true;
-                Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(item.ListView, new object[] { new MouseEventArgs(MouseButtons.Right, 1, item.Bounds.X + 5, item.Bounds.Y + 5, 0) });
+                ToolStripItem[] menu = Program.UI.MainForm.MainMenubar.MenuRecieve.FilePopmenu.Items.Cast<ToolStripItem>().ToArray();
+                Assert.True(menu.Single(i => i.Text == "另存").Visible);
+                Assert.False(menu.Single(i => i.Text == "存为新文件夹").Visible);
+                menu.Single(i => i.Text == "另存").PerformClick();
                 List<string> said = AnsweringPrompts(() => { Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick(); Web.Pump(() => File.Exists(Path.Combine(saveDir, name)), 20000); Web.Pump(() => false, 1000); });
                 Assert.Equal("发送的内容", File.ReadAllText(Path.Combine(saveDir, name)));
                 Assert.Contains(said, t => t.Contains("文件另存成功"));

@@ -22,7 +22,12 @@ namespace MobileCloud.Tests
         readonly List<object[]> calls = new List<object[]>();
         readonly JObject lisi = Web.Login("lisi");
 
-        void IActionCallback.ActionCallback(int requestType, params object[] results) { calls.Add(new object[] { requestType }.Concat(results).ToArray()); }
+        /// Request 1 (a share push) re-reads the share list as FrmMain does.
+        void IActionCallback.ActionCallback(int requestType, params object[] results)
+        {
+            calls.Add(new object[] { requestType }.Concat(results).ToArray());
+            if (requestType == 1) Program.MainController.UpdateSyncControl(0);
+        }
 
         System.Drawing.Image ISyncListView.GetImage(NorsarelFileInfo info, object tag) { return null; }
 

@@ -238,7 +238,7 @@ namespace MobileCloud.Dialog
         }
     }
 
-    /// <summary>Downloads the chosen cloud files into a local folder through the transfer queue; replies OK once the last file is saved.</summary>
+    /// <summary>Downloads the chosen cloud files and folders into a local folder through the transfer queue; replies OK once the last one is saved.</summary>
     public class FileSaveDialog : SimpleDialog, INetCallback
     {
         private readonly List<NorsarelFileInfo> files;
@@ -262,7 +262,8 @@ namespace MobileCloud.Dialog
                 string target = Path.Combine(path.Text, f.FileName);
                 if (f.IsFold())
                 {
-                    FileTransfer.TransferFoldTask task = new FileTransfer.TransferFoldTask(3, 0, f.ParentId, target, Program.MainController.FileViewModel) { FileId = f.Id, WorkSpace = Program.MainController.CurrentWorkspace };
+                    FileTransfer.TransferFoldTask task = new FileTransfer.TransferFoldTask(3, 0, f.ParentId, target, this) { FileId = f.Id, WorkSpace = Program.MainController.CurrentWorkspace };
+                    downloading++;
                     Program.MainController.FileTransferManage.AddTransferFoldTask(task, true, true);
                     continue;
                 }
