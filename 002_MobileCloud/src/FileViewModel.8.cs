@@ -714,6 +714,70 @@ namespace MobileCloud
             }
         }
 
+        /// <summary>The download task of a folder, with the fields its workspace lists and fetches it by.</summary>
+        internal TransferFoldTask NewFoldDownloadTask(NorsarelFileInfo item, string localPath, INetCallback callback)
+        {
+            TransferFoldTask tft = new TransferFoldTask(3, 0, CurrentParentId, localPath, callback);
+
+            tft.FileId = item.Id;
+            tft.WorkSpace = Program.MainController.CurrentWorkspace;
+            if (Program.MainController.CurrentWorkspace
+                == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE)
+            {
+                tft.OtherType = item.GetIntValueOfJson("otherType");
+
+                tft.OwnerId = item.GetStringValueOfJson("sourceId");
+
+                tft.ShareId = item.GetStringValueOfJson("shareId");
+
+                tft.OtherSiteId = item.GetStringValueOfJson("otherSiteId");
+              
+                tft.OtherSiteURL = item.GetStringValueOfJson("otherSiteURL");
+
+                tft.OtherSiteManager = item.GetStringValueOfJson("otherSiteManager");
+
+                tft.OtherSitePassWd = item.GetStringValueOfJson("otherSitePassWd");
+
+                tft.Permission = item.GetStringValueOfJson("otherPermisson");
+
+
+            }
+            else if (Program.MainController.CurrentWorkspace
+                == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST)
+            {
+                tft.AuditType = item.GetStringValueOfJson("auditType");
+
+                tft.ManagerId = item.GetStringValueOfJson("managerId");
+
+                tft.NodeId = item.GetStringValueOfJson("nodeId");
+
+                tft.Permission = item.GetStringValueOfJson("permission");
+
+                // When the current parent has no Id, we are at the root of the library, so
+                // the library's own node id stands in as the parent. Below the root, the
+                // parent's "nodeId" is used.
+                if (currentParentFile != null)
+                {
+                    if (string.IsNullOrEmpty(currentParentFile.Id))
+                    {
+                        tft.ParentId = Program.UI.MainForm.MainMenubar.MenuEpLibFile.EpLibData.libNodeId;
+                    }
+                    else
+                    {
+                        tft.ParentId = currentParentFile.GetStringValueOfJson("nodeId");
+                    }
+                }
+
+            }
+            else if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.MYRECEIVE_FILE
+                || Program.MainController.CurrentWorkspace == WorkSpaceEnum.MYRECEIVE_FILE_LIST)
+            {
+                // A received item's Id is its relation id; the folder itself is its FileID.
+                tft.NodeId = item.FileID;
+            }
+            return tft;
+        }
+
         private void PrepareData4Download(List<NorsarelFileInfo> downloadList, String path, WorkSpaceEnum ws)
         {
 
@@ -741,58 +805,7 @@ namespace MobileCloud
                 // like a file and skips the per-file URL logic below.
                 if (item.IsFold())//对文件夹进行处理
                 {
-                    TransferFoldTask tft = new TransferFoldTask(3, 0, CurrentParentId, path + "\\" + localName, this);
-
-                    tft.FileId = item.Id;
-                    tft.WorkSpace = Program.MainController.CurrentWorkspace;
-                    if (Program.MainController.CurrentWorkspace
-                        == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE)
-                    {
-                        tft.OtherType = item.GetIntValueOfJson("otherType");
-
-                        tft.OwnerId = item.GetStringValueOfJson("sourceId");
-
-                        tft.ShareId = item.GetStringValueOfJson("shareId");
-
-                        tft.OtherSiteId = item.GetStringValueOfJson("otherSiteId");
-                      
-                        tft.OtherSiteURL = item.GetStringValueOfJson("otherSiteURL");
-
-                        tft.OtherSiteManager = item.GetStringValueOfJson("otherSiteManager");
-
-                        tft.OtherSitePassWd = item.GetStringValueOfJson("otherSitePassWd");
-
-                        tft.Permission = item.GetStringValueOfJson("otherPermisson");
-
-
-                    }
-                    else if (Program.MainController.CurrentWorkspace
-                        == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST)
-                    {
-                        tft.AuditType = item.GetStringValueOfJson("auditType");
-
-                        tft.ManagerId = item.GetStringValueOfJson("managerId");
-
-                        tft.NodeId = item.GetStringValueOfJson("nodeId");
-
-                        tft.Permission = item.GetStringValueOfJson("permission");
-
-                        // When the current parent has no Id, we are at the root of the library, so
-                        // the library's own node id stands in as the parent. Below the root, the
-                        // parent's "nodeId" is used.
-                        if (currentParentFile != null)
-                        {
-                            if (string.IsNullOrEmpty(currentParentFile.Id))
-                            {
-                                tft.ParentId = Program.UI.MainForm.MainMenubar.MenuEpLibFile.EpLibData.libNodeId;
-                            }
-                            else
-                            {
-                                tft.ParentId = currentParentFile.GetStringValueOfJson("nodeId");
-                            }
-                        }
-
-                    }
+                    TransferFoldTask tft = NewFoldDownloadTask(item, path + "\\" + localName, this);
                     Program.MainController.FileTransferManage.AddTransferFoldTask(tft, false, true);
                     downFileCnt++;
                     continue;

@@ -345,6 +345,16 @@ namespace MobileCloud
                         new FileSaveDialog(fileInfoEx) { DlgCallback = this, DialogType = DialogType.SaveAs }.ShowOnScreenCenter(Program.UI.MainForm);
                     }
                     break;
+                case MsgType.FILE_SAVE_NEW_FOLDER:
+                    if (SelectedOnlyOneFile("请选择一个文件!"))
+                    {
+                        // 存为新文件夹: the server copies the received folder, with its files, into the user's 工作云盘 as a
+                        // new folder (as the chat's save does); the list is then shown again.
+                        NorsarelFileInfo fileInfoEx = fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
+                        new NetRequestTask(NetRequestTask.ECM_PERSONALCENTER_MYFILES_NEWFOLDER, this).Execute(Program.UI.BasicUrl
+                            + "/FFTShare/receiveFileForUser?fftRelationId=" + fileInfoEx.Id + "&isDownLoad=false&toId=&ownerType=0" + Util.GetUserMustIds(userInfo));
+                    }
+                    break;
                 case MsgType.FILE_FWD:
                     if (SelectedOnlyOneFile("请选择一个文件!"))
                     {

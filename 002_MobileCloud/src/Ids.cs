@@ -91,6 +91,7 @@ namespace MobileCloud
         public const int FILE_REFRESH_ROOT = 1017;
         public const int FILE_RENAME = 9;
         public const int FILE_SAVEAS = 1063;
+        public const int FILE_SAVE_NEW_FOLDER = 1065;
         public const int FILE_SEND_INFO = 1064;
         public const int FILE_SHARE_BY_CLOUD = 14;
         public const int FILE_SHARE_BY_LAN = 34;

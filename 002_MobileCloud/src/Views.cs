@@ -105,13 +105,12 @@ namespace MobileCloud.CloudFile
             bar.Items.Add(btnDelete = Button("删除", MsgType.FILE_DELETE));
             Controls.Add(bar);
             string[] names = { "打开", "移动", "删除", "转发", "另存", "下载", "属性", "存为新文件夹", "置顶" };
-            int[] actions = { MsgType.FILE_OPEN, MsgType.FILE_MOVE, MsgType.FILE_DELETE, MsgType.FILE_FWD, MsgType.FILE_SAVEAS, MsgType.FILE_DOWNLOAD, MsgType.OPEN_FOLDER_BY_ID, MsgType.FILE_NEW_FOLDER, MsgType.UI_REFRESH };
+            int[] actions = { MsgType.FILE_OPEN, MsgType.FILE_MOVE, MsgType.FILE_DELETE, MsgType.FILE_FWD, MsgType.FILE_SAVEAS, MsgType.FILE_DOWNLOAD, MsgType.OPEN_FOLDER_BY_ID, MsgType.FILE_SAVE_NEW_FOLDER, MsgType.UI_REFRESH };
             for (int i = 0; i < names.Length; i++)
             {
                 int a = actions[i];
-                object[] p = a == MsgType.FILE_NEW_FOLDER ? new object[] { 2 } : new object[0];
                 ToolStripMenuItem m = new ToolStripMenuItem(names[i]);
-                m.Click += (s, e) => Program.MainController.FileViewModel.DoActionAboutFile(a, p);
+                m.Click += (s, e) => Program.MainController.FileViewModel.DoActionAboutFile(a);
                 FilePopmenu.Items.Add(m);
             }
         }

@@ -421,20 +421,6 @@ namespace MobileCloud.Tests
         }
 
         [Fact]
-        public void ReceivedListSavesANewFolder()
-        {
-            Open();
-            string name = "收件" + Tag();
-            Program.DoChange_NewVersion(102, "", -1, -1, "");         // 接收文件 on the transfer bar
-            Program.UI.MainForm.MainMenubar.MenuRecieve.FilePopmenu.Items.Cast<ToolStripItem>().First(i => i.Text == "存为新文件夹").PerformClick();
-            MobileCloud.Dialog.InputDialog input = Shown<MobileCloud.Dialog.InputDialog>();
-            input.InputContent = name;
-            input.AcceptButton.PerformClick();
-            Assert.True(Web.Pump(() => ((JArray)Data("/personalcontrol/userfilelist?ownerId=" + me.UserId + "&ownerType=6&parentId=&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc"))
-                .Any(f => (string)f["fileName"] == name)), "the folder is made in the transfer space");
-        }
-
-        [Fact]
         public void EnterpriseLibraryTakesAnUploadAndOpensItsAttachments()
         {
             Open();

@@ -20,9 +20,10 @@ namespace MobileCloud.Tests
 
         static string Ids(JObject u) { return "&userId=" + u["userId"] + "&sessionId=" + u["sessionId"]; }
 
-        static string CreateMine(string name, int type)
+        static string CreateMine(string name, int type) { return CreateIn(CloudWindowTests.user, name, type); }
+
+        static string CreateIn(JObject u, string name, int type = 0)
         {
-            JObject u = CloudWindowTests.user;
             return (string)Web.Call("/personalcontrol/create?fileName=" + Uri.EscapeDataString(name) + Ids(u), "&ownerId=" + u["userId"] + "&ownerType=0&type=" + type + "&parentId=&path=")["data"]["id"];
         }
 
@@ -116,10 +117,7 @@ namespace MobileCloud.Tests
             {
                 Program.CACHE_LOCATION = saveDir;
                 ListViewItem item = Listed(name);
-                item.Selected = true;
-                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(item.ListView, new object[] { new MouseEventArgs(MouseButtons.Right, 1, item.Bounds.X + 5, item.Bounds.Y + 5, 0) });
-                ToolStripItem[] menu = Program.UI.MainForm.MainMenubar.MenuRecieve.FilePopmenu.Items.Cast<ToolStripItem>().ToArray();
+                ToolStripItem[] menu = ReceivedItemMenu(item);
                 Assert.True(menu.Single(i => i.Text == "另存").Visible);
                 Assert.False(menu.Single(i => i.Text == "存为新文件夹").Visible);
                 menu.Single(i => i.Text == "另存").PerformClick();
@@ -140,6 +138,122 @@ namespace MobileCloud.Tests
                 Assert.False(File.Exists(Path.Combine(saveDir, name)));
             }
             finally { Program.CACHE_LOCATION = cache; }
+        }
+
+        /// The received item's menu, as a right click on the selected item shows it.
+        static ToolStripItem[] ReceivedItemMenu(ListViewItem item)
+        {
+            item.Selected = true;
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(item.ListView, new object[] { new MouseEventArgs(MouseButtons.Right, 1, item.Bounds.X + 5, item.Bounds.Y + 5, 0) });
+            return Program.UI.MainForm.MainMenubar.MenuRecieve.FilePopmenu.Items.Cast<ToolStripItem>().ToArray();
+        }
+
+        /// A folder `name` under `parent` holding a.txt and 子/b.txt (each file's text names it), made by a section's own create and
+        /// upload calls; `key` names the parent there (parentId, or the library's parentNodeId).
+        static string FolderOfTwo(JObject u, string create, string upload, string key, string ownerType, string parent, string name)
+        {
+            Func<string, string, string> folder = (n, p) => (string)Web.Call(create + "fileName=" + Uri.EscapeDataString(n) + Ids(u), "&ownerId=" + u["userId"] + "&ownerType=" + ownerType + "&type=0&path=&" + key + "=" + p)["data"]["id"];
+            Action<string, string> file = (n, p) =>
+            {
+                string local = Path.Combine(Path.GetTempPath(), Tag() + n);
+                File.WriteAllText(local, name + "/" + n);
+                using (WebClient c = new WebClient())
+                    c.UploadFile(Web.Base + upload + key + "=" + p + "&ownerId=" + u["userId"] + "&ownerType=" + ownerType + "&path=system:root:normal&fileName=" + n
+                        + "&size=" + new FileInfo(local).Length + "&breakpos=0&hash=" + Util.GetMD5HashFromFile(local) + "&needReplace=true" + Ids(u), local);
+            };
+            string top = folder(name, parent);
+            file("a.txt", top);
+            file("b.txt", folder("子", top));
+            return top;
+        }
+
+        static bool HoldsBoth(string dir, string name)
+        {
+            string a = Path.Combine(dir, name, "a.txt"), b = Path.Combine(dir, name, "子", "b.txt");
+            return File.Exists(a) && File.Exists(b) && File.ReadAllText(a) == name + "/a.txt" && File.ReadAllText(b) == name + "/b.txt";
+        }
+
+        /// 下载 of a folder outside 工作云盘 lists and fetches it by its section's own calls, so every file arrives, the subfolder's too:
+        /// a folder lisi sent, a folder in lisi's share and one in the safe box through the save dialog (文件另存成功 once the folder
+        /// is saved), and a library folder through the library's 下载, which asks for the folder to save into.
+        [Fact]
+        public void FoldersOutsideTheWorkDriveAreDownloadedWithEveryFile()
+        {
+            CloudWindowTests.OpenAsImClient();
+            JObject me = CloudWindowTests.user, lisi = Web.Login("lisi");
+            string tag = Tag(), saveDir = Path.Combine(Path.GetTempPath(), "folders-" + tag), cache = Program.CACHE_LOCATION;
+            Func<string, ListViewItem> pick = name =>
+            {
+                Web.Pump(() => false, 300);                              // a second reply of the same list may still come
+                ListViewItem item = Listed(name);
+                item.Selected = true;
+                return item;
+            };
+            Action<string> save = name =>
+            {
+                pick(name);
+                Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+                List<string> said = AnsweringPrompts(() => { Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick(); Web.Pump(() => HoldsBoth(saveDir, name)); Web.Pump(() => false, 1000); });
+                Assert.True(HoldsBoth(saveDir, name), name + " is saved with both files");
+                Assert.Contains(said, t => t.Contains("文件另存成功"));
+            };
+            try
+            {
+                Program.CACHE_LOCATION = saveDir;
+                string sent = FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", "收夹" + tag);
+                Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + sent + "&userIds=" + me["userId"] + Ids(lisi));
+                Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
+                save("收夹" + tag);
+
+                string shared = CreateIn(lisi, "共享" + tag);
+                FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", shared, "享夹" + tag);
+                Web.Call("/fileShare/createFileShare?fileId=" + shared + "&fileShares=" + Uri.EscapeDataString("[{\"targetId\":\"" + me["userId"] + "\",\"permission\":\"11111\"}]") + Ids(lisi));
+                Program.MainController.DoAction(ActionConstant.BTN_SHARE_CENTER);
+                Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, pick("共享" + tag).Tag);
+                save("享夹" + tag);
+
+                Web.Call("/secretCabDeploy/loginSafeBox?passWd=" + Util.GetMd5Hash("888888") + Ids(me));
+                FolderOfTwo(me, "/secretCabFile/createFile?", "/personalcontrol/uploadByBreakPos?", "parentId", "3", "", "柜夹" + tag);
+                Program.MainController.DoAction((int)ClientMessage.ActionType.SAFEBOX_MY_FILE);
+                save("柜夹" + tag);
+            }
+            finally { Program.CACHE_LOCATION = cache; }
+
+            string root = (string)Web.Call("/company/getCompanyTree?nodeId=" + Ids(me))["data"].First(l => (string)l["fileName"] == "公司制度库")["nodeId"];
+            FolderOfTwo(me, "/company/createFile?", "/company/uploadCompanyFile?", "parentNodeId", "1", root, "库夹" + tag);
+            EnterTheCompanyLibrary();
+            pick("库夹" + tag);
+            Program.MainController.DoAction((int)ActType.ACTION_DOWNLOAD);
+            // The folder dialog runs on its own thread; its first node is the desktop folder.
+            Form browse = null;
+            Assert.True(Web.Pump(() => (browse = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Browse For Folder")) != null));
+            browse.Invoke((MethodInvoker)(() => { TreeView tree = browse.Controls.OfType<TreeView>().Single(); tree.SelectedNode = tree.Nodes[0]; browse.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick(); }));
+            Assert.True(Web.Pump(() => HoldsBoth(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "库夹" + tag)), "the library folder is saved with both files");
+        }
+
+        /// 存为新文件夹 of a folder lisi sent puts it, with its files, into the user's 工作云盘 as a new folder; the list is then shown again.
+        [Fact]
+        public void ReceivedFolderIsSavedAsANewFolderInTheWorkDrive()
+        {
+            CloudWindowTests.OpenAsImClient();
+            JObject me = CloudWindowTests.user, lisi = Web.Login("lisi");
+            string name = "存为" + Tag();
+            Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", name) + "&userIds=" + me["userId"] + Ids(lisi));
+            Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
+            Web.Pump(() => false, 300);
+            ListViewItem item = Listed(name);
+            ToolStripItem save = ReceivedItemMenu(item).Single(i => i.Text == "存为新文件夹");
+            Assert.True(save.Visible);
+            save.PerformClick();
+
+            Func<string, JArray> list = parent => (JArray)Web.Call("/personalcontrol/userfilelist?ownerId=" + me["userId"] + "&ownerType=0&parentId=" + parent + "&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc" + Ids(me))["data"];
+            JToken copy = null;
+            Assert.True(Web.Pump(() => (copy = list("").FirstOrDefault(f => (string)f["fileName"] == name)) != null), "the folder is in 工作云盘");
+            JArray inside = list((string)copy["id"]);
+            Assert.Contains(inside, f => (string)f["fileName"] == "a.txt");
+            Assert.Contains(list((string)inside.First(f => (string)f["fileName"] == "子")["id"]), f => (string)f["fileName"] == "b.txt");
+            Assert.True(Web.Pump(() => Listed(name) != item), "the received list is shown again");
         }
 
         /// A folder with a subfolder dropped on the enterprise library (the manager's) is created and uploaded there, and opens there.

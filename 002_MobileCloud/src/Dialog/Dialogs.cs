@@ -262,7 +262,7 @@ namespace MobileCloud.Dialog
                 string target = Path.Combine(path.Text, f.FileName);
                 if (f.IsFold())
                 {
-                    FileTransfer.TransferFoldTask task = new FileTransfer.TransferFoldTask(3, 0, f.ParentId, target, this) { FileId = f.Id, WorkSpace = Program.MainController.CurrentWorkspace };
+                    FileTransfer.TransferFoldTask task = Program.MainController.FileViewModel.NewFoldDownloadTask(f, target, this);
                     downloading++;
                     Program.MainController.FileTransferManage.AddTransferFoldTask(task, true, true);
                     continue;

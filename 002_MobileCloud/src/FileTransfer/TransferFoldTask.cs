@@ -91,17 +91,24 @@ namespace MobileCloud.FileTransfer
             return true;
         }
 
+        // The workspace's own calls, as browsing and a file's download there use them: the library lists by node,
+        // a received folder by its FileID (NodeId) under the relation id (FileId).
+        private bool Lib() { return WorkSpace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST; }
+        private bool Received() { return WorkSpace == WorkSpaceEnum.MYRECEIVE_FILE || WorkSpace == WorkSpaceEnum.MYRECEIVE_FILE_LIST; }
+
         private bool Download()
         {
             List<KeyValuePair<string, string>> files = new List<KeyValuePair<string, string>>();
-            if (!ListFold(FileId, LocalPath, files)) return false;
+            if (!ListFold(string.IsNullOrEmpty(NodeId) ? FileId : NodeId, LocalPath, files)) return false;
             FileCount = files.Count;
             using (WebClient client = new WebClient())
                 foreach (KeyValuePair<string, string> f in files)
                 {
                     if (worker.CancellationPending) return false;
                     worker.ReportProgress(0, Path.GetFileName(f.Value));
-                    client.DownloadFile(Program.UI.BasicUrl + "/personalcontrol/download?ownerId=" + OwnerId + "&ownerType=0&fileId=" + f.Key + Ids(), f.Value);
+                    client.DownloadFile(Program.UI.BasicUrl + (Lib() ? "/company/download?ownerId=" + Program.MainController.UserInfo.UserId + "&ownerType=1&fileId=" + f.Key
+                        : Received() ? "/FFTShare/download?fileId=" + f.Key + "&fftRelationId=" + FileId + "&versionType=0"
+                        : "/personalcontrol/download?ownerId=" + OwnerId + "&ownerType=0&fileId=" + f.Key) + Ids(), f.Value);
                     CompleteCount++;
                 }
             return true;
@@ -111,14 +118,20 @@ namespace MobileCloud.FileTransfer
         private bool ListFold(string foldId, string dir, List<KeyValuePair<string, string>> files)
         {
             Directory.CreateDirectory(dir);
-            JObject r = Parse(WebToolkit.GetWebRequest(Program.UI.BasicUrl + "/personalcontrol/userfilelist?ownerId=" + OwnerId + "&ownerType=0&parentId=" + foldId
-                + "&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc" + Ids()));
-            if (r == null || !Util.objToBool(r["success"]) || !(r["data"] is JArray)) return false;
-            foreach (JToken t in (JArray)r["data"])
+            string list = WorkSpace == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE
+                ? "/fileShare/getEnterFileShare?otherType=" + OtherType + "&parentId=" + foldId + "&start=0&limit=0&order=fileName&asc=asc&setPermissionStatus=0&shareId=" + ShareId + "&permission=" + Permission
+                : Lib() ? "/company/getEnterNewParentFile?nodeId=" + foldId + "&permission=" + Permission + "&auditType=" + AuditType + "&start=0&limit=0&asc=asc&order=fileName&managerId=" + ManagerId
+                : Received() ? "/FFTShare/userfilelist?parentId=" + foldId + "&start=-1&limit=-1&order=fileName&asc=asc&fftRelationId=" + FileId
+                : (WorkSpace == WorkSpaceEnum.SAFE_BOX_MY_DOCUMENT ? "/secretCabDeploy/getSecretFile?ownerId=" + OwnerId + "&ownerType=3" : "/personalcontrol/userfilelist?ownerId=" + OwnerId + "&ownerType=0")
+                    + "&parentId=" + foldId + "&path=system:root:normal&start=-1&limit=-1&order=fileName&asc=asc";
+            JObject r = Parse(WebToolkit.GetWebRequest(Program.UI.BasicUrl + list + Ids()));
+            JToken rows = r == null ? null : r["data"] is JObject ? r["data"]["companyLibViews"] : r["data"];
+            if (r == null || !Util.objToBool(r["success"]) || !(rows is JArray)) return false;
+            foreach (JToken t in (JArray)rows)
             {
                 string path = Path.Combine(dir, Util.objToString(t["fileName"]));
-                if (Util.ObjToInt32(t["fileType"]) == 0) { if (!ListFold(Util.objToString(t["id"]), path, files)) return false; }
-                else files.Add(new KeyValuePair<string, string>(Util.objToString(t["id"]), path));
+                if (Util.ObjToInt32(t["fileType"]) == 0) { if (!ListFold(Util.objToString(t[Lib() ? "nodeId" : "id"]), path, files)) return false; }
+                else files.Add(new KeyValuePair<string, string>(Util.objToString(t[Lib() ? "fileId" : "id"]), path));
             }
             return true;
         }
