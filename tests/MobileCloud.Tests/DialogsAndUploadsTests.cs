@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Windows.Forms;
 using MobileCloud;
 using MobileCloud.Dialog;
@@ -100,13 +99,7 @@ namespace MobileCloud.Tests
             JObject lisi = Web.Login("lisi");
             string name = "收到" + Tag() + ".txt", local = Path.Combine(Path.GetTempPath(), name);
             File.WriteAllText(local, "发送的内容");
-            string md5;
-            using (MD5 m = MD5.Create()) md5 = string.Concat(m.ComputeHash(File.ReadAllBytes(local)).Select(b => b.ToString("x2")));
-            string fileId;
-            using (WebClient c = new WebClient())
-                fileId = (string)JObject.Parse(System.Text.Encoding.UTF8.GetString(c.UploadFile(Web.Base + "/personalcontrol/uploadByBreakPos?ownerId=" + lisi["userId"]
-                    + "&ownerType=0&parentId=&path=system:root:normal&fileName=" + Uri.EscapeDataString(name) + "&size=" + new FileInfo(local).Length + "&breakpos=0&hash=" + md5
-                    + "&needReplace=true" + Ids(lisi), local)))["data"]["id"];
+            string fileId = Upload(lisi, "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", local);
             string fftId = (string)Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + fileId + "&userIds=" + CloudWindowTests.user["userId"] + Ids(lisi))["data"]["id"];
 
             Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
@@ -156,16 +149,24 @@ namespace MobileCloud.Tests
             Func<string, string, string> folder = (n, p) => (string)Web.Call(create + "fileName=" + Uri.EscapeDataString(n) + Ids(u), "&ownerId=" + u["userId"] + "&ownerType=" + ownerType + "&type=0&path=&" + key + "=" + p)["data"]["id"];
             Action<string, string> file = (n, p) =>
             {
-                string local = Path.Combine(Path.GetTempPath(), Tag() + n);
+                string local = Path.Combine(Path.GetTempPath(), Tag(), n);
+                Directory.CreateDirectory(Path.GetDirectoryName(local));
                 File.WriteAllText(local, name + "/" + n);
-                using (WebClient c = new WebClient())
-                    c.UploadFile(Web.Base + upload + key + "=" + p + "&ownerId=" + u["userId"] + "&ownerType=" + ownerType + "&path=system:root:normal&fileName=" + n
-                        + "&size=" + new FileInfo(local).Length + "&breakpos=0&hash=" + Util.GetMD5HashFromFile(local) + "&needReplace=true" + Ids(u), local);
+                Upload(u, upload, key, ownerType, p, local);
             };
             string top = folder(name, parent);
             file("a.txt", top);
             file("b.txt", folder("子", top));
             return top;
+        }
+
+        /// Uploads the local file under `parent` by a section's upload call (`key` names the parent there); returns its id.
+        static string Upload(JObject u, string upload, string key, string ownerType, string parent, string local)
+        {
+            using (WebClient c = new WebClient())
+                return (string)JObject.Parse(System.Text.Encoding.UTF8.GetString(c.UploadFile(Web.Base + upload + key + "=" + parent + "&ownerId=" + u["userId"] + "&ownerType=" + ownerType
+                    + "&path=system:root:normal&fileName=" + Uri.EscapeDataString(Path.GetFileName(local)) + "&size=" + new FileInfo(local).Length + "&breakpos=0&hash="
+                    + Util.GetMD5HashFromFile(local) + "&needReplace=true" + Ids(u), local)))["data"]["id"];
         }
 
         static bool HoldsBoth(string dir, string name)
