@@ -172,7 +172,8 @@ namespace MobileCloud.Tests
         static bool HoldsBoth(string dir, string name)
         {
             string a = Path.Combine(dir, name, "a.txt"), b = Path.Combine(dir, name, "子", "b.txt");
-            return File.Exists(a) && File.Exists(b) && File.ReadAllText(a) == name + "/a.txt" && File.ReadAllText(b) == name + "/b.txt";
+            try { return File.Exists(a) && File.Exists(b) && File.ReadAllText(a) == name + "/a.txt" && File.ReadAllText(b) == name + "/b.txt"; }
+            catch (IOException) { return false; }                       // a file still being written
         }
 
         /// 下载 of a folder outside 工作云盘 lists and fetches it by its section's own calls, so every file arrives, the subfolder's too:
