@@ -50,11 +50,11 @@ namespace MobileCloud
         public const int GROUP_DETAILS_DEL = 151;
         public const int GROUP_REFRESH = 152;
         public const int GROUP_RENAME = 150;
-        public const int MEMU_EXIT_FILE_GROUP = 1044;
-        public const int MEMU_FFT_FILE_EXIT = 1045;
-        public const int MEMU_SHARE_EXIT = 1046;
-        public const int PCENTER_CLOUD_DOC = 1047;
-        public const int PCENTER_SHARE_FILE = 1048;
+        public const int MEMU_EXIT_FILE_GROUP = 102;
+        public const int MEMU_FFT_FILE_EXIT = 85;
+        public const int MEMU_SHARE_EXIT = 81;
+        public const int PCENTER_CLOUD_DOC = 78;
+        public const int PCENTER_SHARE_FILE = 120;
         public const int SHOWGROUP = 87;
         public const int SHOW_PATH = 1016;
         public const int UPDATE_FILELIST_SHOW = 1016;

@@ -443,7 +443,7 @@ namespace MobileCloud
                 case (int)ClientMessage.ActionType.DIRECTORY_MY_FILE://查看文件目录
                     mainForm.SetTitle(Properties.Resources.cloudsave, "接收文件");
                     mainForm.MainToolbar.SetBackNextBtnEnabled(true, false);
-                    Program.UI.MainForm.MainMenubar.SetMenuByActionType((int)ClientMessage.ActionType.MY_RECEIVE_FILE, false);
+                    Program.UI.MainForm.MainMenubar.SetMenuByActionType(103, false);
                     Program.UI.MainForm.SetFileTransferMenuVisiable(true);
                     mainForm.MainFileManger.SetButtonSelected(2, true);
                     // param must hold at least three items. Upload is offered only when param[2]

@@ -112,6 +112,25 @@ namespace MobileCloud.Tests
             Assert.True(Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == parent)), "back shows the parent again");
         }
 
+        /// Back from inside a share (action 74) shows the share list with its own toolbar (MenuShare), not the share's inner one.
+        [Fact]
+        public void BackFromAShareShowsTheShareListToolbar()
+        {
+            OpenAsImClient();
+            string name = "共享" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Web.Call("/fileShare/createSyncFileShare?fileName=" + name + "&fileShares=[]&sourcePath=共享中心&userId=" + user["userId"] + "&sessionId=" + user["sessionId"]);
+            Program.Instance.DoAction(ActionConstant.BTN_SHARE_CENTER);
+            ListView list = Program.UI.MainForm.FileListView;
+            var bar = Program.UI.MainForm.MainMenubar;
+            Assert.True(Web.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == name)));
+            ListViewItem share = list.Items.Cast<ListViewItem>().First(i => i.Text == name);
+            share.Selected = true;
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, share.Tag);
+            Assert.True(Web.Pump(() => bar.MenuCloudCenter.Visible && !bar.MenuShare.Visible), "inside the share");
+            Program.MainController.DoAction(ActionConstant.BTN_TOOLBAR_PREVIOUS);
+            Assert.True(Web.Pump(() => bar.MenuShare.Visible && !bar.MenuCloudCenter.Visible), "the share list's toolbar");
+        }
+
         /// Files dropped on the list (action 24) are uploaded through the transfer queue and the list refreshes; 下载 brings one back.
         [Fact]
         public void DroppedFileIsUploadedListedAndDownloaded()
