@@ -473,6 +473,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
                 + "&order=" + sortType + "&asc=desc" + Util.GetUserMustIds(userInfo);
             if (!string.IsNullOrEmpty(url))
             {
+                this.fftRelationId = fftRelationId;
                 NetRequestTask task = new NetRequestTask(105, this);
                 task.Tag = parentId;
                 task.Execute(url, true);

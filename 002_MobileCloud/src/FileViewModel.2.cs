@@ -130,7 +130,7 @@ namespace MobileCloud
                     }
                     break;
                 case ActionType.ACTION_FFT_TRANSFER_NEW://创建fft
-                    var fftDlg = new CreateFFTDialog("", DlgType.CREATE_FFT_DLG);
+                    var fftDlg = new CreateFFTDialog("", 0);
                     fftDlg.DialogType = DlgType.CREATE_FFT_DLG;
                     fftDlg.DlgCallback = this;
                     fftDlg.ShowOnScreenCenter(Program.UI.MainForm);

@@ -138,6 +138,7 @@ namespace MobileCloud
                                 NorsarelFileInfo info = parseFileObject((JObject)(cur));
                                 info.ObjType = FileObjectType.FileObjectView;
                                 info.FileID = info.Id;
+                                info.Id = fftRelationId;
                                 fileInfoList.Add(info);
                             }
                         }

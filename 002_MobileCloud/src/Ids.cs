@@ -170,7 +170,7 @@ namespace MobileCloud
         public const int ECM_LABEL_QUERY_LIST = 48;
         public const int ECM_MAIN_CHAT_SHOWFILE = 105;
         public const int ECM_MAIN_CREATE_FAV_LABEL = 49;
-        public const int ECM_MAIN_FFT_PASSFILES = 185;
+        public const int ECM_MAIN_FFT_PASSFILES = 104;
         public const int ECM_MAIN_FILESHARE_COOPERATION = 119;
         public const int ECM_MAIN_FILESHARE_MYSHARE = 107;
         public const int ECM_MAIN_FILESHARE_SHAREME_FILE = 120;
@@ -192,7 +192,7 @@ namespace MobileCloud
         public const int FILE_SHARE_DATALIMIT = 45;
         public const int PERSONAL_SPHERE_FILE_FAVCANCEL = 184;
         public const int PERSONAL_SPHERE_MYFILE_LIST = 0;
-        public const int PUBLIC_SPHERE_CURREN_VIEW = 104;
+        public const int PUBLIC_SPHERE_CURREN_VIEW = 185;
         public const int SEARCH_BY_TAG = 214;
         public const int SEARCH_BY_TEXT = 213;
         public const int TRANSFER_INNER_CONFIRM = 188;
@@ -226,7 +226,7 @@ namespace MobileCloud
         public const int DIALOGTYPE_SAVELABELDIALOG = 1107;
         public const int DIALOGTYPE_SENDFILEDIRECTLY = 25;
         public const int DIALOGTYPE_SHARELINKDIALOG = 1109;
-        public const int DIALOGTYPE_SHOWMYAPPLY = 1110;
+        public const int DIALOGTYPE_SHOWMYAPPLY = 27;
         public const int DLG_FFT_FILE_DOWN = 1111;
         public const int DLG_FFT_FILE_FORWARD = 1112;
         public const int DLG_FFT_FILE_SAVE = 1113;
@@ -271,7 +271,7 @@ namespace MobileCloud
     public static class DlgType
     {
         public const int CLOSE_DIALOG_LINK_CALLBACK = UITag.DIALOGTYPE_DIALOGFORM_CLOSE_LINK;
-        public const int CREATE_FFT_DLG = 0;
+        public const int CREATE_FFT_DLG = UITag.DIALOGTYPE_SHOWMYAPPLY;
         public const int CREATE_LABEL_DLG = UITag.DIALOGTYPE_SAVELABELDIALOG;
         public const int DEL_GROUP = 1140;
         public const int Download = 1141;

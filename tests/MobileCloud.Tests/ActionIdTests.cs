@@ -189,8 +189,7 @@ namespace MobileCloud.Tests
             Func<JToken> fft = () => ((JArray)Data("/FFTShare/getShareFFT?order=outerLinkDate&asc=desc")).FirstOrDefault(f => (string)f["floadName"] == name);
             Assert.True(Web.Pump(() => fft() != null), "the FFT is created");
 
-            Program.DoChange_NewVersion(85, "", -1, -1, "");
-            Item(name);
+            Item(name);                                              // the list is reloaded at once
             Program.MainController.DoAction(181);                    // 设置
             MobileCloud.Dialog.CreateFFTDialog set = Shown<MobileCloud.Dialog.CreateFFTDialog>(d => d.Text == "配置FFT");
             ((CheckBox)Find(set, "check_visit_count")).Checked = true;
@@ -213,6 +212,25 @@ namespace MobileCloud.Tests
             Answer("删除FFT");
             Program.MainController.DoAction(184);                    // 删除
             Assert.True(Web.Pump(() => fft() == null));
+        }
+
+        /// An FFT entered from its list (action 6) stays the FFT folder's place: a file dropped there is uploaded into its folder.
+        [Fact]
+        public void FileDroppedInAnEnteredFftGoesIntoItsFolder()
+        {
+            Open();
+            string name = "FFT" + Tag();
+            Program.DoChange_NewVersion(85, "", -1, -1, "");
+            Program.MainController.DoAction(180);
+            MobileCloud.Dialog.CreateFFTDialog create = Shown<MobileCloud.Dialog.CreateFFTDialog>();
+            Find(create, "text_FFT_name").Text = name;
+            ((Button)Find(create, "btnOk")).PerformClick();
+            string folder = Item(name).GetStringValueOfJson("fileId");
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, Item(name));
+            Assert.True(Web.Pump(() => List.Items.Count == 0 && Program.MainController.CurrentWorkspace == WorkSpaceEnum.TRANSFER_FFT_FILE), "inside the FFT");
+            JToken file = Data("/personalcontrol/getFileInfo?fileId=" + NewFile("投入" + Tag() + ".txt", content: "投入的内容"));
+            Assert.Equal(folder, (string)file["parentId"]);
+            Assert.Equal("6", (string)file["ownerType"]);
         }
 
         [Fact]

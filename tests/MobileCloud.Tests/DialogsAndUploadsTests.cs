@@ -234,6 +234,29 @@ namespace MobileCloud.Tests
             Assert.True(Web.Pump(() => HoldsBoth(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "库夹" + tag)), "the library folder is saved with both files");
         }
 
+        /// 查看文件目录 in a chat (001's openFTP: action 105 with the message's FFT folder, relation id and link type) lists the folder
+        /// lisi sent; 下载 of a file there saves it with its content.
+        [Fact]
+        public void FileInAFolderSentInTheChatIsDownloaded()
+        {
+            CloudWindowTests.OpenAsImClient();
+            JObject lisi = Web.Login("lisi");
+            string name = "聊夹" + Tag(), saveDir = Path.Combine(Path.GetTempPath(), "chat-" + Tag()), cache = Program.CACHE_LOCATION;
+            JToken sent = Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", name)
+                + "&userIds=" + CloudWindowTests.user["userId"] + Ids(lisi))["data"]["fftRelationInfos"][0];
+            try
+            {
+                Program.CACHE_LOCATION = saveDir;
+                Program.Instance.DoAction(105, new[] { (string)sent["fileId"], (string)sent["id"], "1" });
+                Listed("a.txt").Selected = true;
+                Program.MainController.DoAction(ActionConstant.ACTION_FILE_DOWNLOAD);
+                List<string> said = AnsweringPrompts(() => { Application.OpenForms.OfType<FileSaveDialog>().Last().AcceptButton.PerformClick(); Web.Pump(() => File.Exists(Path.Combine(saveDir, "a.txt"))); Web.Pump(() => false, 1000); });
+                Assert.Equal(name + "/a.txt", File.ReadAllText(Path.Combine(saveDir, "a.txt")));
+                Assert.Contains(said, t => t.Contains("文件另存成功"));
+            }
+            finally { Program.CACHE_LOCATION = cache; }
+        }
+
         /// 存为新文件夹 of a folder lisi sent puts it, with its files, into the user's 工作云盘 as a new folder; the list is then shown again.
         [Fact]
         public void ReceivedFolderIsSavedAsANewFolderInTheWorkDrive()

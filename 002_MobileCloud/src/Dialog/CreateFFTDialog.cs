@@ -128,9 +128,9 @@ namespace MobileCloud.Dialog
                 if (!string.IsNullOrEmpty(readValidDate))
                 {
                     this.check_limit_visit.Checked = true;
-                    // Setting Text fires the ValueChanged handler, which switches the picker to
+                    // Setting Value fires the ValueChanged handler, which switches the picker to
                     // yyyy-MM-dd and may re-tick the box.
-                    this.dtPicker_limit_visit.Text = readValidDate;
+                    this.dtPicker_limit_visit.Value = DateTime.Parse(readValidDate);
                 }
                 if (!string.IsNullOrEmpty(uploadPassword))
                 {
@@ -140,7 +140,7 @@ namespace MobileCloud.Dialog
                 if (!string.IsNullOrEmpty(uploadValidDate))
                 {
                     this.check_limit_upload.Checked = true;
-                    this.dtPicker_limit_upload.Text = uploadValidDate;
+                    this.dtPicker_limit_upload.Value = DateTime.Parse(uploadValidDate);
                     // Lowering MinDate to the stored expiry lets a date earlier than today, set in
                     // the Load handler, still show without being rejected.
                     this.dtPicker_limit_upload.MinDate = this.dtPicker_limit_upload.Value;
