@@ -79,6 +79,7 @@ namespace MobileCloud
                     {
                         string search = param[0].ToString();
                         string sortFlag = param[1].ToString();
+                        fftLinkType = param[2].ToString();
                         RequestReceiveInfoList(search, sortFlag, "receiveTime");
                     }
                     break;

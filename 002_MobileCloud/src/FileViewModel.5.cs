@@ -139,6 +139,7 @@ namespace MobileCloud
                                 info.ObjType = FileObjectType.FileObjectView;
                                 info.FileID = info.Id;
                                 info.Id = fftRelationId;
+                                info.LinkType = fftLinkType;
                                 fileInfoList.Add(info);
                             }
                         }

@@ -102,6 +102,7 @@ namespace MobileCloud
         //判断文件是否共享需求
         private string fftRelationId = string.Empty;
         private string fftOutlinkId = string.Empty;
+        private string fftLinkType = string.Empty;
 
         private string newFolderId = null;
         #endregion
