@@ -160,6 +160,13 @@ namespace MobileCloud.Tests
             return top;
         }
 
+        /// A FolderOfTwo `name` in lisi's 工作云盘, sent to the user as lisi's client sends it (createFFTForFileIds); returns the reply's data.
+        static JToken SentByLisi(JObject lisi, string name)
+        {
+            return Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", name)
+                + "&userIds=" + CloudWindowTests.user["userId"] + Ids(lisi))["data"];
+        }
+
         /// Uploads the local file under `parent` by a section's upload call (`key` names the parent there); returns its id.
         static string Upload(JObject u, string upload, string key, string ownerType, string parent, string local)
         {
@@ -203,8 +210,7 @@ namespace MobileCloud.Tests
             try
             {
                 Program.CACHE_LOCATION = saveDir;
-                string sent = FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", "收夹" + tag);
-                Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + sent + "&userIds=" + me["userId"] + Ids(lisi));
+                SentByLisi(lisi, "收夹" + tag);
                 Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
                 save("收夹" + tag);
 
@@ -242,8 +248,7 @@ namespace MobileCloud.Tests
             CloudWindowTests.OpenAsImClient();
             JObject lisi = Web.Login("lisi");
             string name = "聊夹" + Tag(), saveDir = Path.Combine(Path.GetTempPath(), "chat-" + Tag()), cache = Program.CACHE_LOCATION;
-            JToken sent = Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", name)
-                + "&userIds=" + CloudWindowTests.user["userId"] + Ids(lisi))["data"]["fftRelationInfos"][0];
+            JToken sent = SentByLisi(lisi, name)["fftRelationInfos"][0];
             try
             {
                 Program.CACHE_LOCATION = saveDir;
@@ -264,7 +269,7 @@ namespace MobileCloud.Tests
             CloudWindowTests.OpenAsImClient();
             JObject me = CloudWindowTests.user, lisi = Web.Login("lisi");
             string name = "存为" + Tag();
-            Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", name) + "&userIds=" + me["userId"] + Ids(lisi));
+            SentByLisi(lisi, name);
             Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
             Web.Pump(() => false, 300);
             ListViewItem item = Listed(name);
