@@ -47,7 +47,9 @@ namespace WebServer
                 var fold = Db.FileById((string)x["fileId"]);
                 foreach (var f in Split(c["fromIds"]).Select(Db.FileById).Where(f => f != null && f.ownerId == c.User.userId && fold.fileType == 0))
                     CopyTree(f, fold.id, fold.ownerId, "6", UniqueName(fold.ownerId, "6", fold.id, f.fileName)); }) },
-            { "/share/enterShareFtp", c => { c.OwnerType = "6"; c.Args["parentId"] = c["fileId"]; return FileList(c); } },
+            { "/share/enterShareFtp", c => { c.OwnerType = "6"; c.Args["parentId"] = c["fileId"]; var list = (JObject)FileList(c);
+                foreach (JObject f in list["data"]) f["ObjData"] = new JObject { { "fileId", f["id"] } };
+                return list; } },
             { "/share/checkHashCode", c => { c.OwnerType = "6"; return CheckHashCode(c); } },
             { "/share/uploadShareFile", c => { c.OwnerType = "6"; return Upload(c); } },
             { "/share/createAssignTypeFile", c => { c.OwnerType = "6"; return CreateFile(c); } },

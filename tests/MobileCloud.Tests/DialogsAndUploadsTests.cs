@@ -262,6 +262,22 @@ namespace MobileCloud.Tests
             finally { Program.CACHE_LOCATION = cache; }
         }
 
+        /// The chat's open-folder for a folder the user sent (001's openFile: action 104 with the FFT folder) lists it, and a
+        /// subfolder double-clicked there lists its own files.
+        [Fact]
+        public void FolderSentInTheChatOpensItsSubfolder()
+        {
+            CloudWindowTests.OpenAsImClient();
+            JObject me = CloudWindowTests.user;
+            string fileId = FolderOfTwo(me, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", "送夹" + Tag());
+            JToken fft = Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + fileId + "&userIds=" + Web.Login("lisi")["userId"] + Ids(me))["data"];
+            Program.Instance.DoAction(104, new object[] { (string)fft["fileId"] });
+            ListViewItem sub = Listed("子");
+            sub.Selected = true;
+            Program.MainController.DoAction(ActionConstant.ACTION_FILE_EDIT, sub.Tag);
+            Assert.True(Web.Pump(() => Program.UI.MainForm.FileListView.Items.Cast<ListViewItem>().Any(i => i.Text == "b.txt")), "the subfolder's file is listed");
+        }
+
         /// 存为新文件夹 of a folder lisi sent puts it, with its files, into the user's 工作云盘 as a new folder; the list is then shown again.
         [Fact]
         public void ReceivedFolderIsSavedAsANewFolderInTheWorkDrive()
