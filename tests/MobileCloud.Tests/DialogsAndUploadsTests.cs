@@ -160,11 +160,11 @@ namespace MobileCloud.Tests
             return top;
         }
 
-        /// A FolderOfTwo `name` in lisi's 工作云盘, sent to the user as lisi's client sends it (createFFTForFileIds); returns the reply's data.
-        static JToken SentByLisi(JObject lisi, string name)
+        /// A FolderOfTwo `name` in from's 工作云盘, sent to `to` as a client sends it (createFFTForFileIds); returns the reply's data.
+        static JToken SentFolder(JObject from, JObject to, string name)
         {
-            return Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + FolderOfTwo(lisi, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", name)
-                + "&userIds=" + CloudWindowTests.user["userId"] + Ids(lisi))["data"];
+            return Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + FolderOfTwo(from, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", name)
+                + "&userIds=" + to["userId"] + Ids(from))["data"];
         }
 
         /// Uploads the local file under `parent` by a section's upload call (`key` names the parent there); returns its id.
@@ -210,7 +210,7 @@ namespace MobileCloud.Tests
             try
             {
                 Program.CACHE_LOCATION = saveDir;
-                SentByLisi(lisi, "收夹" + tag);
+                SentFolder(lisi, me, "收夹" + tag);
                 Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
                 save("收夹" + tag);
 
@@ -248,7 +248,7 @@ namespace MobileCloud.Tests
             CloudWindowTests.OpenAsImClient();
             JObject lisi = Web.Login("lisi");
             string name = "聊夹" + Tag(), saveDir = Path.Combine(Path.GetTempPath(), "chat-" + Tag()), cache = Program.CACHE_LOCATION;
-            JToken sent = SentByLisi(lisi, name)["fftRelationInfos"][0];
+            JToken sent = SentFolder(lisi, CloudWindowTests.user, name)["fftRelationInfos"][0];
             try
             {
                 Program.CACHE_LOCATION = saveDir;
@@ -268,9 +268,7 @@ namespace MobileCloud.Tests
         public void FolderSentInTheChatOpensItsSubfolder()
         {
             CloudWindowTests.OpenAsImClient();
-            JObject me = CloudWindowTests.user;
-            string fileId = FolderOfTwo(me, "/personalcontrol/create?", "/personalcontrol/uploadByBreakPos?", "parentId", "0", "", "送夹" + Tag());
-            JToken fft = Web.Call("/FFTShare/createFFTForFileIds?fileIds=" + fileId + "&userIds=" + Web.Login("lisi")["userId"] + Ids(me))["data"];
+            JToken fft = SentFolder(CloudWindowTests.user, Web.Login("lisi"), "送夹" + Tag());
             Program.Instance.DoAction(104, new object[] { (string)fft["fileId"] });
             ListViewItem sub = Listed("子");
             sub.Selected = true;
@@ -285,7 +283,7 @@ namespace MobileCloud.Tests
             CloudWindowTests.OpenAsImClient();
             JObject me = CloudWindowTests.user, lisi = Web.Login("lisi");
             string name = "存为" + Tag();
-            SentByLisi(lisi, name);
+            SentFolder(lisi, me, name);
             Program.Instance.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, "", -1, -1, "");
             Web.Pump(() => false, 300);
             ListViewItem item = Listed(name);
