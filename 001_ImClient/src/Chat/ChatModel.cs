@@ -212,7 +212,7 @@ namespace ImClient.Chat
             }
             else
             {
-                nm.message = HttpUtility.HtmlEncode(oldMessage);
+                nm.message = HttpUtility.HtmlEncode(message);
 
             }
             return nm;
