@@ -60,12 +60,8 @@ namespace ImClient
                 // isUpload is true only when linkType is 2. openFTP turns it back into "2" or "1".
                 mf.isUpload = (fcf.isUpload == 2);
                 //文件的数据信息
-                DateTime now = DateTime.Now;
-                Random rd = new Random(Convert.ToInt32(now.Second));
-                // The id is userId followed by a number from 0 up to one less than the current
-                // millisecond. For example, userId "u7" at millisecond 437 gives "u7" plus 0..436,
-                // such as "u7215". At millisecond 0 the suffix is always 0.
-                mf.id = userParam.userId + rd.Next(DateTime.Now.Millisecond);
+                // The id is userId followed by a newly generated unique value.
+                mf.id = userParam.userId + Guid.NewGuid().ToString("N");
                 //序列化
                 string jsonStr = JsonConvert.SerializeObject(mf);
                 if (mfList.Count > 0)
@@ -118,7 +114,7 @@ namespace ImClient
                 string url = WebToolkit.BASE_URL +
                        "/FFTShare/createFFTForFileIds?ownerId=" + userParam.userId +
                        "&fileIds=" + sfi.Id + "&readDate="
-                        + fcf.visitMinDt + "&uploadPassWd=" + fcf.uploadPWD
+                        + fcf.visitMinDt + "&uploadPassWd=" + HttpUtility.UrlEncode(fcf.uploadPWD)
                         + "&readCount=" + fcf.visitCount + "&uploadDate="
                         + fcf.uploadMinDt + "&userId="
                         + userParam.userId + "&sessionId=" + userParam.sessionId
@@ -159,9 +155,7 @@ namespace ImClient
                 mf.fileSize = fileInfo.Length + "";
                 mf.isUpload = (fcf.isUpload == 2);
                 //文件的数据信息
-                DateTime now = DateTime.Now;
-                Random rd = new Random(Convert.ToInt32(now.Second));
-                mf.id = userParam.userId + rd.Next(DateTime.Now.Millisecond);
+                mf.id = userParam.userId + Guid.NewGuid().ToString("N");
                 UploadFileTask uft = new UploadFileTask(26, this, fileName);
                 mf.uft = uft;
                 string jsonStr = JsonConvert.SerializeObject(mf);
@@ -216,7 +210,7 @@ namespace ImClient
                 // The token is the machine id followed by the current millisecond, 0 to 999.
                 string token = MobileCloud.Program.MainController.MachineId + DateTime.Now.Millisecond;
                 string url = WebToolkit.BASE_URL + "/personalcontrol/getFileBreakPos?parentId=" + parentId +
-                                   "&fileName=" + fileName + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId+ "&token=" + token;
+                                   "&fileName=" + HttpUtility.UrlEncode(fileName) + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId+ "&token=" + token;
                 // mf.id is passed so that progress reported by the task can be matched to the
                 // entry in mfList.
                 uft.Execute(fcf, m_Jid.User, mf.id, "", userParam, url);
