@@ -373,11 +373,12 @@ namespace ImClient
                                 // which now carries the history record id.
                                 for (int i = 0; i < mfList.Count; i++)
                                 {
-                                    if (mfList[i].outerLinkId != null && mfList[i].outerLinkId.Equals(mf.outerLinkId))
+                                    if (mf != null && mfList[i].outerLinkId != null && mfList[i].outerLinkId.Equals(mf.outerLinkId))
                                     {
                                         mf.messageId = hisMsg.id;
                                         mfList.RemoveAt(i);
                                         mfList.Add(mf);
+                                        break;
                                     }
                                 }
                             }

@@ -249,10 +249,11 @@ namespace ImClient.Tests
                 ((Control)Field(chat, "txtSMsg")).Text = text;
                 Call(chat, "btnSend_Click", null, EventArgs.Empty);
                 Call(chat, "toolVibration_Click", null, EventArgs.Empty);
-                string file = HttpUtility.UrlEncode("[fft:]{\"id\":\"f1\",\"fileName\":\"a.txt\",\"fileSize\":\"3\",\"fileType\":1,\"isLocal\":2}", Encoding.UTF8);
+                string file = HttpUtility.UrlEncode("[fft:]{\"id\":\"f1\",\"fileName\":\"a.txt\",\"fileSize\":\"3\",\"fileType\":1,\"isLocal\":2,\"outerLinkId\":\"o1\"}", Encoding.UTF8);
                 Call(chat, "MessageCallback", null, new Message(new Jid("1001@localhost"), MessageType.chat, file) { From = new Jid("1002@localhost/NorsarelPC") }, null);
 
                 Assert.Equal("a.txt", ((List<MessageFile>)Field(chat, "mfList")).Single().fileName);
+                chat.NetCallback(7, "{\"success\":true,\"msg\":\"\",\"data\":{\"id\":\"m1\",\"message\":\"hello\"}}");   // a text's reply, with a file in the list
                 Assert.True(Pump(() => Web("/talk/getMessageHistory?userId=1001&sessionId=" + zhangsan.sessionId + "&toUserId=1002&isGroupChat=0")["data"]
                     .Any(m => ((string)m["message"]).Contains(text))));
                 chat.Dispose();
