@@ -92,8 +92,8 @@ namespace ImClient
                             model.changeControlId(mf.id, mf.id, mf);
                             hisModel.changeControlId(mf.id, mf.id, mf);
                             string linkTypeName = mf.isUpload ? "上传、下载" : "仅下载";
-                            // Only this branch checks isLocal 4: such a record is shown as
-                            // withdrawn with state -1, and no sent or received state is applied.
+                            // A record with isLocal 4 is shown as withdrawn with state -1, and
+                            // no sent or received state is applied.
                             if (mf.isLocal == 4)
                             {
                                 model.file(mf.id, -1, "已撤回");
@@ -194,7 +194,11 @@ namespace ImClient
                             mf.messageId = mh.id;
                             hisModel.changeControlId(mf.id, mf.id, mf);
                             string linkTypeName = mf.isUpload ? "上传、下载" : "仅下载";
-                            if (mh.fromUserId.Equals(userParam.userId))
+                            if (mf.isLocal == 4)
+                            {
+                                hisModel.file(mf.id, -1, "已撤回");
+                            }
+                            else if (mh.fromUserId.Equals(userParam.userId))
                             {
                                 mf.isLocal = 2;
                                 hisModel.changeControlId(mf.id, mf.id, mf);
@@ -801,13 +805,9 @@ namespace ImClient
                     mf.fileSize = fl.Length + "";
                     // Only linkType 2 allows upload; any other value is download-only.
                     mf.isUpload = fcf.isUpload == 2 ? true : false;
-                    DateTime dt = DateTime.Now;
-                    // Temporary id: the user id followed by a number below the current
-                    // millisecond, drawn from a Random seeded with the current second. For
-                    // example, at millisecond 500 this gives the user id plus 0 to 499. At
-                    // millisecond 0 the suffix is always 0.
-                    Random rd = new Random(Convert.ToInt32(dt.Second));
-                    mf.id = userParam.userId + rd.Next(DateTime.Now.Millisecond);//临时的
+                    // Temporary id: the user id followed by a new GUID, so files shared in
+                    // the same action get distinct ids.
+                    mf.id = userParam.userId + Guid.NewGuid().ToString("N");//临时的
                     UploadFileTask uft = new UploadFileTask(26, this, item);
                     mf.uft = uft;
                     string _send = JsonConvert.SerializeObject(mf);
@@ -854,14 +854,14 @@ namespace ImClient
                     bool needCreateVersion = true;
                     string parentId = "";
                     // The token is the machine id with the file hash appended.
-                    String PRIURL = WebToolkit.BASE_URL + "/otherSiteFileShare/getFileBreakPos?parentId=" + parentId + "&fileName=" + item + "&userId=" + userParam.userId
+                    String PRIURL = WebToolkit.BASE_URL + "/otherSiteFileShare/getFileBreakPos?parentId=" + parentId + "&fileName=" + HttpUtility.UrlEncode(item) + "&userId=" + userParam.userId
                         + "&sessionId=" + userParam.sessionId + "&token=" + MobileCloud.Program.MainController.MachineId + md5;
                     WebToolkit.GetWebRequest(PRIURL, null);
 
                     String PATH = WebToolkit.BASE_URL + "/FFTShare/createFFTForUploadFile"
-                        + "?ownerId=" + userParam.userId + "&fileName=" + fl.Name +
+                        + "?ownerId=" + userParam.userId + "&fileName=" + HttpUtility.UrlEncode(fl.Name) +
                         "&size=" + fl.Length + "&hash=" + md5 + "&needReplace=" + needReplace + "&needCreateVersion="
-                        + needCreateVersion + "&readDate=" + fcf.visitMinDt + "&uploadPassWd=" + fcf.uploadPWD + "&readCount=" + fcf.visitCount + "&uploadDate=" + fcf.uploadMinDt
+                        + needCreateVersion + "&readDate=" + fcf.visitMinDt + "&uploadPassWd=" + HttpUtility.UrlEncode(fcf.uploadPWD) + "&readCount=" + fcf.visitCount + "&uploadDate=" + fcf.uploadMinDt
                         + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId + "&userIds="
                         + userParam.userId + "&linkType=" + fcf.isUpload + "&jsonStr=" + mf.id + "&groupIds=" + roomId
                         + "&token=" + MobileCloud.Program.MainController.MachineId;
@@ -907,9 +907,7 @@ namespace ImClient
                 mf.fileName = sfi.FileName;
                 mf.fileSize = sfi.FileSize + "";
                 mf.isUpload = fcf.isUpload == 2 ? true : false;
-                DateTime dt = DateTime.Now;
-                Random rd = new Random(Convert.ToInt32(dt.Second));
-                mf.id = userParam.userId + rd.Next(DateTime.Now.Millisecond);//临时的
+                mf.id = userParam.userId + Guid.NewGuid().ToString("N");//临时的
                 string _send = JsonConvert.SerializeObject(mf);
                 #region  *同步列表*
                 //上传文件先同步...再创建
@@ -948,7 +946,7 @@ namespace ImClient
                 }
                 string PATH = WebToolkit.BASE_URL + "/FFTShare/createFFTForFileIds"
                     + "?ownerId=" + userParam.userId + "&fileIds=" + sfi.Id +
-                    "&readDate=" + fcf.visitMinDt + "&uploadPassWd=" + fcf.uploadPWD + "&readCount=" + fcf.visitCount + "&uploadDate=" + fcf.uploadMinDt
+                    "&readDate=" + fcf.visitMinDt + "&uploadPassWd=" + HttpUtility.UrlEncode(fcf.uploadPWD) + "&readCount=" + fcf.visitCount + "&uploadDate=" + fcf.uploadMinDt
                     + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId + "&userIds="
                     + userParam.userId + "&linkType=" + fcf.isUpload + "&jsonStr=" + mf.id + "&groupIds=" + roomId;
 
