@@ -381,6 +381,9 @@ namespace ImClient
             String jsonStr = result[0] as String;
 
             if (requestType == 2) {
+                if (String.IsNullOrEmpty(jsonStr)) {
+                    return;
+                }
                 JObject jo = (JObject)JsonConvert.DeserializeObject(jsonStr);
                 String successValue = CommonUtil.GetJsonValue(jo.Children(), "success");
                 bool success = Convert.ToBoolean(successValue);
@@ -475,7 +478,7 @@ namespace ImClient
                                                 userField = userParam.field,
                                                 userId = userId,
                                                 username = this.txtId.Text.Trim(),
-                                                password = this.txtPwd.Text.Trim(),
+                                                password = this.chkMima.Checked ? this.txtPwd.Text.Trim() : "",
                                                 rememberPwd = this.chkMima.Checked,
                                                 autoLogin = this.chkZdLogin.Checked,
                                                 loginTime = DateTime.Now
@@ -530,7 +533,7 @@ namespace ImClient
                                         userField = userParam.field ,
                                         userId = userParam.userId,
                                         username = userParam.userName,
-                                        password = this.password,
+                                        password = this.chkMima.Checked ? this.password : "",
                                         rememberPwd = this.chkMima.Checked,
                                         autoLogin = this.chkZdLogin.Checked,
                                         loginTime = DateTime.Now
