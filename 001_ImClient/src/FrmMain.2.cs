@@ -63,6 +63,7 @@ namespace ImClient
         #endregion
 
         private System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMain));
+        private static Mutex instanceMutex;
         #region 构造器
 
         public FrmMain()
@@ -70,7 +71,7 @@ namespace ImClient
             Control.CheckForIllegalCrossThreadCalls = false;
             InitializeComponent();
             bool ifRun;
-            new Mutex(true, "ImClient", out ifRun);
+            instanceMutex = new Mutex(true, "ImClient", out ifRun);
             if (!ifRun)
                 Environment.Exit(1);
             Helper.eventSend += new SendHandler(ReceiveParam);

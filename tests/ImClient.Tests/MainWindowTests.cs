@@ -29,7 +29,7 @@ namespace ImClient.Tests
     /// 001 as the IM program: main window, incoming messages, chats without the chat page, local search,
     /// login dialogs and the application to join a group. The web stand-in must run on 127.0.0.1:$WEB_PORT.
     /// FrmMain takes the process-wide "ImClient" mutex and exits when it is held, so each FrmMain is built
-    /// on a thread of its own (OnOwnThread) that ends, and lets the mutex go, before the next is built.
+    /// on a thread of its own (OnOwnThread) that ends, and the mutex is let go before the next is built.
     /// </summary>
     public class MainWindowTests
     {
@@ -56,8 +56,7 @@ namespace ImClient.Tests
                 t.SetApartmentState(ApartmentState.STA);
                 t.Start();
                 t.Join();
-                GC.Collect();
-                GC.WaitForPendingFinalizers();
+                ((Mutex)typeof(FrmMain).GetField("instanceMutex", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.Dispose();
                 if (error != null) throw new Exception("on the window thread", error);
             }
         }
