@@ -359,7 +359,7 @@ namespace ImClient
             if (msg.Type == MessageType.groupchat)
             {
                 //low版本目前不处理群消息
-                if (ISVERSION2)
+                if (ISVERSION2 || msg.Body == null)
                 {
                     return;
                 }
@@ -691,9 +691,9 @@ namespace ImClient
                             history.toRelateId = userParam.userId;
 
 
-                            if (!userId.Split('@')[1].Equals(XmppCon.Server))
+                            if (!jid.Server.Equals(XmppCon.Server))
                             {
-                                history.fromServer = userId.Split('@')[1];
+                                history.fromServer = jid.Server;
                             }
 
                             if (messageMap.ContainsKey(userId.Split('@')[0]))
@@ -710,7 +710,7 @@ namespace ImClient
 
                             CommonUtil.playSound();
 
-                            if (!userId.Split('@')[1].Equals(XmppCon.Server))
+                            if (!jid.Server.Equals(XmppCon.Server))
                             {
                                 //上传外域消息记录
                                 String url = WebToolkit.BASE_URL + WebToolkit.ADD_MESSAGE + "?userId=" + userParam.userId + "&sessionId=" + userParam.sessionId +
