@@ -69,7 +69,10 @@ namespace ImClient
                 this.messageMap.Remove(bare.Split(new char[] { '@' })[0]);
                 int imageIndex = -1;
                 string sex = tag.sex;
-                imageIndex = Convert.ToInt32(sex);
+                if (!string.IsNullOrEmpty(sex))
+                {
+                    imageIndex = Convert.ToInt32(sex);
+                }
                 if ((imageIndex == 0) && CommonUtil.isOnline(tag.id))
                 {
                     selectedNode.ImageIndex = 3;
