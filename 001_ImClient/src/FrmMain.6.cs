@@ -429,18 +429,23 @@ namespace ImClient
                         }
                         else
                         {                                                   
-                            mf.ufkvList = mfList;
                             string tempdiscussId = discussId;
                             discussId = fft.discussId;
-                            mfList.Clear();
+                            if (bl)
+                            {
+                                sendMessage(mfo, tempdiscussId);
+                            }
+                            mfList = new List<UserFFTKeyValue>();
+                            bl = false;
                             if (fft.targetId != null)
                             {
                                 ufkv.key = fft.targetId;
                                 ufkv.value = fft.id;
                                 mfList.Add(ufkv);
+                                bl = true;
+                                mfo = mf;
+                                mfo.ufkvList = mfList;
                             }
-                            bl = false;
-                            sendMessage(mf, tempdiscussId);                          
                         }
 
                     }
@@ -663,7 +668,7 @@ namespace ImClient
                 if (folder.Contains(key))
                 {
                     ObjectFileInfo oFolder = new ObjectFileInfo(folder, folder, "目录");
-                    foundFileList.Add(oFolder);
+                    foundFolderList.Add(oFolder);
                 }
             }
         }
@@ -777,7 +782,7 @@ namespace ImClient
                         {
                             DepartmetnTreeNode node = currentNode.Tag as DepartmetnTreeNode;
                             String strsex = node.sex;
-                            sex = Convert.ToInt32(strsex);
+                            if (!string.IsNullOrEmpty(strsex)) sex = Convert.ToInt32(strsex);
                             id = node.id;
 
                         }
@@ -893,7 +898,7 @@ namespace ImClient
                     {
                         DepartmetnTreeNode node = curNode.Tag as DepartmetnTreeNode;
                         string strsex = node.sex;
-                        sex = Convert.ToInt32(strsex);
+                        if (!string.IsNullOrEmpty(strsex)) sex = Convert.ToInt32(strsex);
                         ///显示头像图片  在线
                         if (sex == 0)
                         {
@@ -1052,7 +1057,7 @@ namespace ImClient
                     {
                         DepartmetnTreeNode node = currentNode.Tag as DepartmetnTreeNode;
                         String strsex = node.sex;
-                        sex = Convert.ToInt32(strsex);
+                        if (!string.IsNullOrEmpty(strsex)) sex = Convert.ToInt32(strsex);
                        userid = node.id;
 
                     }
