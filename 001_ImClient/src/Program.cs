@@ -165,7 +165,7 @@ namespace ImClient
             string[] logParmms = temp.Split('&');
             foreach (String str in logParmms)
             {
-                string[] strs = str.Split('=');
+                string[] strs = str.Split(new[] { '=' }, 2);
                 if (strs.Length < 2)
                 {
                     continue;
@@ -194,7 +194,11 @@ namespace ImClient
                 }
                 else if ("sex".Equals(key))
                 {
-                    user_Param.sex = Int32.Parse(value);
+                    int sex;
+                    if (Int32.TryParse(value, out sex))
+                    {
+                        user_Param.sex = sex;
+                    }
                 }
                 else if ("domain".Equals(key))
                 {
