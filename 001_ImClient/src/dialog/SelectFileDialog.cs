@@ -329,6 +329,10 @@ namespace ImClient.dialog
 		private void UpdateFileTreeView(List<NorsarelFileInfo> list)
 		{
 			TreeNodeCollection children = this.treeView1.Nodes;
+			if (list.Count == 0)
+			{
+				return;
+			}
 			_ = string.Empty;
 			bool check = false;
 			if (this.treeView1.SelectedNode != null)
@@ -622,11 +626,17 @@ namespace ImClient.dialog
 
 		private void skinButton2_Click(object sender, EventArgs e)
 		{
-			// Rebuilds fileInfoList from both trees right before acting on it, so it reflects the
-			// current checks or selection and not a stale list from an earlier event.
+			// Rebuilds fileInfoList from the current tab's tree right before acting on it, so it
+			// reflects the current checks or selection and not a stale list from an earlier event.
 			this.fileInfoList.Clear();
-			this.getCheckedNode(this.treeView1.Nodes);
-			this.getCheckedNode(this.treeView2.Nodes);
+			if (this.selectSkinTabControl1.SelectedIndex == 1)
+			{
+				this.getCheckedNode(this.treeView2.Nodes);
+			}
+			else
+			{
+				this.getCheckedNode(this.treeView1.Nodes);
+			}
 			if (this.flag)
 			{
 				// When the advanced options were never opened, a default config is used: isUpload
@@ -851,6 +861,8 @@ namespace ImClient.dialog
 		{
 			// Every tab switch reloads that tab from the server and clears the current selection.
 			// Checks made on the previous tab are therefore not carried over.
+			this.CheckFalseAllNodes(this.treeView1.Nodes);
+			this.CheckFalseAllNodes(this.treeView2.Nodes);
 			this.fileInfoList.Clear();
 			if (this.selectSkinTabControl1.SelectedIndex == 0)
 			{
