@@ -100,13 +100,13 @@ namespace ImClient.util
             // The flags combine to 0x42. Any failure to open returns -1 and is reported as opened,
             // so access-denied or similar errors also count as in use.
             IntPtr vHandle = _lopen(filePath, OF_READWRITE | OF_SHARE_DENY_NONE);
-            if (vHandle == new IntPtr(-1))
+            if ((int)vHandle.ToInt64() == -1)
             {
                 return true;
             }
             else
             {
-                CloseHandle(vHandle);
+                CloseHandle(new IntPtr((int)vHandle.ToInt64()));
                 return false;
             }
         }
