@@ -315,18 +315,18 @@ namespace ImClient.util
                     {
                         DepartmetnTreeNode depTreeNode = new DepartmetnTreeNode();
 
-                        depTreeNode.id = ret.GetString(0);
-                        depTreeNode.name = ret.GetString(1);
-                        depTreeNode.pid =ret.GetString(2);
+                        depTreeNode.id = ret.IsDBNull(0) ? "" : ret.GetString(0);
+                        depTreeNode.name = ret.IsDBNull(1) ? "" : ret.GetString(1);
+                        depTreeNode.pid = ret.IsDBNull(2) ? "" : ret.GetString(2);
                         depTreeNode.nodeType = ret.GetInt16(3);
-                        depTreeNode.loginName = ret.GetString(4);
-                        depTreeNode.email = ret.GetString(5);
-                        depTreeNode.sex = ret.GetString(6);
-                        depTreeNode.siteUrl = ret.GetString(7);
-                        depTreeNode.isCurSite = ret.GetString(8);
-                        depTreeNode.siteId = ret.GetString(9);
-                        depTreeNode.siteManager = ret.GetString(10);
-                        depTreeNode.sitePassword = ret.GetString(11);
+                        depTreeNode.loginName = ret.IsDBNull(4) ? "" : ret.GetString(4);
+                        depTreeNode.email = ret.IsDBNull(5) ? "" : ret.GetString(5);
+                        depTreeNode.sex = ret.IsDBNull(6) ? "" : ret.GetString(6);
+                        depTreeNode.siteUrl = ret.IsDBNull(7) ? "" : ret.GetString(7);
+                        depTreeNode.isCurSite = ret.IsDBNull(8) ? "" : ret.GetString(8);
+                        depTreeNode.siteId = ret.IsDBNull(9) ? "" : ret.GetString(9);
+                        depTreeNode.siteManager = ret.IsDBNull(10) ? "" : ret.GetString(10);
+                        depTreeNode.sitePassword = ret.IsDBNull(11) ? "" : ret.GetString(11);
 
                         list.Add(depTreeNode);
                     }
