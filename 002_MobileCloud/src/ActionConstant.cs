@@ -447,7 +447,7 @@ namespace MobileCloud
 
         public const int ACTION_COOPERATION_FILE_LIST=239;//协同下的上传文件列表
 
-        public const int ACTION_COOPERATION_CLOSE = 239;//关闭协作子文件
+        public const int ACTION_COOPERATION_CLOSE = 275;//关闭协作子文件
 
         public const int ACTION_COOPERATION_CREATE_CHILD = 240;//创建子协作文件
 
@@ -536,8 +536,8 @@ namespace MobileCloud
         public const int ACTION_CALLBACK_SEARCH_BY_TEXT = 273; //回调搜索
 
         /// <summary>
-        /// This is the highest value in the sequence. Give the next new identifier 275 so that no
-        /// earlier number is reused.
+        /// ACTION_COOPERATION_CLOSE (275) is the highest value in the sequence. Give the next
+        /// new identifier 276 so that no earlier number is reused.
         /// </summary>
         public const int ACTION_CALLBACK_SEARCH_BY_NODE = 274; //回调搜索
     }
