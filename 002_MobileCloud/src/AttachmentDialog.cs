@@ -85,7 +85,7 @@ namespace MobileCloud
 
                     }
                 }
-                if (reslut.result == DialogResult.Cancel && choose == false)
+                if (reslut.result == DialogResult.Cancel && choose == false && File.Exists(_path))
                 {
                     item.defaultDownload = false;
                 }
