@@ -60,7 +60,7 @@ namespace MobileCloud
                 {
                     downUrl += Program.UI.BasicUrl;
                 }
-                downUrl += "/notice/downloadAttachment?path=" + attachmentInfo.filePath + "&fileName=" + attachmentInfo.fileName + Util.GetUserMustIds(Program.MainController.UserInfo);
+                downUrl += "/notice/downloadAttachment?path=" + Uri.EscapeDataString(attachmentInfo.filePath ?? string.Empty) + "&fileName=" + Uri.EscapeDataString(attachmentInfo.fileName ?? string.Empty) + Util.GetUserMustIds(Program.MainController.UserInfo);
                 DownloadFileTask newTask = new DownloadFileTask((isOpen ? 4 : 3), this);
                 newTask.Execute(downUrl, destPath, 0, "", false, "");
                 Program.MainController.FileTransferManage.AddDownloadTask(newTask, true, true, false);
