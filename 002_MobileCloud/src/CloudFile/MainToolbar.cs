@@ -197,7 +197,7 @@ namespace MobileCloud.CloudFile
             {
                 if (indexChange > 2)
                 {
-                    if (indexChange < flowLayoutPanel1.Controls.Count)
+                    if (indexChange < flowLayoutPanel1.Controls.Count && flowLayoutPanel1.Controls[indexChange].Text == "...")
                     {
                         for (int i = 2; i < indexChange + 1; ++i)
                         {
