@@ -469,6 +469,7 @@ namespace MobileCloud.Com
 					{
 						return;
 					}
+					return;
 				}
 				for (var i = 0; i < permissionList.Count; i++)
 				{
