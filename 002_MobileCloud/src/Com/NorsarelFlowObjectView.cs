@@ -873,7 +873,14 @@ namespace MobileCloud.Com
                     {
                         page = this.PageCount();
                     }
-                    PageNo = page - 1;
+                    if (isSearchView)
+                    {
+                        PageNo_Search = page - 1;
+                    }
+                    else
+                    {
+                        PageNo = page - 1;
+                    }
                     UpdateView();
                 }
                 catch (Exception)
@@ -886,7 +893,7 @@ namespace MobileCloud.Com
         private void pageText_Leave(object sender, EventArgs e)
         {
             // Leaving the box always restores the "page/count" label.
-            pageText.Text = (PageNo + 1) + "/" + PageCount();
+            pageText.Text = ((isSearchView ? PageNo_Search : PageNo) + 1) + "/" + PageCount();
         }
 
         private void pageText_Enter(object sender, EventArgs e)
