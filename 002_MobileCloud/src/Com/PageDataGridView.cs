@@ -1793,11 +1793,13 @@ namespace MobileCloud.Com
         /// </summary>
         private void toolStripTextBox1_Leave(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(toolStripTextBox1.Text) &&Convert.ToInt16( toolStripTextBox1.Text) < pageCount)
+            int page;
+            if (int.TryParse(toolStripTextBox1.Text, out page) && page <= pageCount && page > 0)
             {
                 this.bindingNavigatorPositionItem.Text = toolStripTextBox1.Text;
                 isFirstPage = false;
-                show(Convert.ToInt32(toolStripTextBox1.Text) - 1);
+                pageCurrent = page - 1;
+                show(pageCurrent++);
                 
             }
             else
@@ -1813,11 +1815,12 @@ namespace MobileCloud.Com
         private void toolStripTextBox1_MouseLeave(object sender, EventArgs e)
         {
             // Acts only when the typed page differs from the one shown.
-            if (!string.IsNullOrEmpty(toolStripTextBox1.Text)&&!bindingNavigatorPositionItem.Text.Equals(toolStripTextBox1.Text)) {
+            int page;
+            if (!string.IsNullOrEmpty(toolStripTextBox1.Text)&&!bindingNavigatorPositionItem.Text.Equals(toolStripTextBox1.Text) && int.TryParse(toolStripTextBox1.Text, out page) && page > 0 && page <= pageCount) {
                 this.bindingNavigatorPositionItem.Text = toolStripTextBox1.Text;
                 isFirstPage = false;
                 // Takes the typed text as a 1-based page number and shows its 0-based index.
-                pageCurrent = Convert.ToInt16(toolStripTextBox1.Text);
+                pageCurrent = page;
                 show(pageCurrent - 1);
             }
         }
@@ -2172,13 +2175,13 @@ namespace MobileCloud.Com
         public void ResetUserData(bool ifSelectChecked,string txtDep, string txtUser, string txtGroup)
         {
             ifSearch = false;
-            userList.Clear();
             if (ifSelectChecked)
             {
                 this.DisplaySelectUser(txtDep, txtUser, txtGroup);
             }
             else
             {
+                userList.Clear();
                 if (treeType == MobileCloud.Constant.TreeType.dutter && memList.Count > 0)
                 {
                     // Restores mList from memList, undoing any department filter.
@@ -2275,6 +2278,8 @@ namespace MobileCloud.Com
                             FileSharePermissionView tempPer = new FileSharePermissionView();
                             tempPer.targetId = userList[i].userId;
                             tempPer.permission = permission;
+                            tempPer.name = userList[i].userName;
+                            tempPer.type = treeType;
                             permissionList.Add(tempPer);
                         }
                     }
