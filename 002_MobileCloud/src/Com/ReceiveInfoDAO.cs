@@ -58,10 +58,10 @@ namespace MobileCloud.Com
                 {
                   cmd.CommandText = "create table if not exists " + QuoteName(tableName)+@"(id VARCHAR(64) primary key,userId VARCHAR(64),localFilePath text default '', localCreationTime text default '')";
                 }
-                // The statement runs twice; "if not exists" makes the second run a no-op. The
-                // returned flag compares that second count with 1.
+                // The statement runs once; "if not exists" makes it a no-op when the table is
+                // already there. Finishing without an exception counts as success.
                 cmd.ExecuteNonQuery();
-                return cmd.ExecuteNonQuery() == 1;
+                return true;
             };
         }
 
@@ -87,11 +87,11 @@ namespace MobileCloud.Com
             }
             return delegate(SQLiteCommand cmd)
             {
-                // DROP IF EXISTS does not fail when the table is missing, so the second run here
-                // is harmless too.
+                // DROP IF EXISTS does not fail when the table is missing; finishing without an
+                // exception counts as success.
                 cmd.CommandText = string.Format("DROP TABLE IF EXISTS {0}", QuoteName(tableName));
                 cmd.ExecuteNonQuery();
-                return cmd.ExecuteNonQuery() == 1;
+                return true;
             };
         }
 
