@@ -183,10 +183,13 @@ namespace MobileCloud.Com {
             try {
                 if (syncFileItemList == null)
                     syncFileItemList = new List<SyncFileItem>();
-                // An empty server list returns here, so existing items are not removed and
-                // LoadSyncListData is not called.
-                if (fileInfoList.Count < 1)
+                // An empty server list removes all existing items and reloads the sync model
+                // with the empty list.
+                if (fileInfoList.Count < 1) {
+                    syncFileItemList.Clear();
+                    Program.MainController.SyncFileModel.LoadSyncListData(syncFileItemList);
                     return;
+                }
 
                 //删除已经不存在的列表项
                 for (int i = syncFileItemList.Count - 1; i >= 0; i--) {
