@@ -57,7 +57,7 @@ namespace MobileCloud.Com
                                                           "(id VARCHAR(64) primary key,parentId VARCHAR(64) default '',fileType short default 1,fileName text default '',fileSize long default 0,hash VARCHAR(64) default '',localPath text default '', localCreationTime text default '', localWriteTime text default '')";
                                                   }
                                                   cmd.ExecuteNonQuery();
-                                                  return cmd.ExecuteNonQuery()==1;
+                                                  return true;
                                               }
 
                 );
@@ -88,7 +88,7 @@ namespace MobileCloud.Com
                 cmd.CommandText = string.Format("DROP TABLE IF EXISTS {0}", tableName);
                 cmd.ExecuteNonQuery();
 
-                return cmd.ExecuteNonQuery() == 1;
+                return true;
             }
 
                 );
@@ -259,7 +259,6 @@ namespace MobileCloud.Com
             {
                 cmd.CommandText = "delete from " + tableName + " where id=@fileId";
                 cmd.Parameters.AddWithValue("@fileId", fileId);
-                cmd.ExecuteNonQuery();
 
                 return cmd.ExecuteNonQuery() == 1;
             }
@@ -278,9 +277,8 @@ namespace MobileCloud.Com
                 // This removes every row whose localPath equals the argument, not just one row.
                 cmd.CommandText = "delete from " + tableName + " where localPath=@filePath";
                 cmd.Parameters.AddWithValue("@filePath", filePath);
-                cmd.ExecuteNonQuery();
 
-                return cmd.ExecuteNonQuery() == 1;
+                return cmd.ExecuteNonQuery() > 0;
             }
 
                 );
