@@ -59,7 +59,7 @@ namespace MobileCloud.Com
                             cmd.CommandText = "create table if not exists \"" + tableName.Replace("\"", "\"\"") + "\"(id VARCHAR(64) primary key,syncId VARCHAR(64) default '',localPath text default '')";
                         }
                         cmd.ExecuteNonQuery();
-                        return cmd.ExecuteNonQuery() == 1;
+                        return true;
                     
                 
             };
@@ -93,7 +93,7 @@ namespace MobileCloud.Com
                     // never dropped by this.
                     cmd.CommandText = String.Format("DROP TABLE IF EXISTS {0}", "SyncOutPath");
                     cmd.ExecuteNonQuery();
-                    return cmd.ExecuteNonQuery() == 1;
+                    return true;
                 };
         }
 
@@ -158,8 +158,8 @@ namespace MobileCloud.Com
             {
                 cmd.CommandText = "delete from SyncOutPath where syncId=@syncId";
                 cmd.Parameters.AddWithValue("@syncId",  syncId);
-                cmd.ExecuteNonQuery();
-                return cmd.ExecuteNonQuery() == 1;
+                int deleted = cmd.ExecuteNonQuery();
+                return deleted > 0;
             };
         }
 
