@@ -879,10 +879,10 @@ namespace MobileCloud.com
                             bool repeat = false;
                             for (var k = 0; k < list.Count; k++)
                             {
-                                if(groupListBox.SelectedItem!=null&&groupListBox.SelectedItem.ToString() == list[k].Name)
+                                if(groupInfoList[j].Name == list[k].Name)
                                 {
-                                    list.RemoveAt(k);
                                     repeat = true;
+                                    break;
                                 }
                             }
                             if(repeat)
@@ -1070,7 +1070,7 @@ namespace MobileCloud.com
                     Util.SyncBeginInvoke(this, new MethodInvoker(() => {
                         // Empty text or no data gives a non-search rebuild, which reattaches the
                         // cached root instead of rebuilding it.
-                        GenerateDepartTree(_list);
+                        if (_list != null || root != null) GenerateDepartTree(_list);
                         if (callback != null) callback.ActionCallback(273, "");
                     }));
                 }
