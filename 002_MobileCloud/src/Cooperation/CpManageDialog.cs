@@ -117,6 +117,7 @@ namespace MobileCloud.Cooperation
 					{
 						return;
 					}
+					fileList = jToken.ToObject<List<NorsarelFileInfo>>();
 					InitData();
 				}
 				else if (requestType == 1 && value)
