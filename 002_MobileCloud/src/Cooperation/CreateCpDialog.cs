@@ -290,9 +290,9 @@ namespace MobileCloud.Cooperation
 
             string url = Program.UI.BasicUrl;
             url += "/cooperation/create?creator=" + Program.MainController.UserInfo.UserId +
-            "&describe=" + textDescription.Text + "&integeration=" + integrationerUser.id +
-            "&name=" + textName.Text + "&editors=" + editorIds + "&reads=" + readerIds + "&files=" + fileIds
-            + "&editorFileNames=" + fileNames + Util.GetUserMustIds(Program.MainController.UserInfo);
+            "&describe=" + Uri.EscapeDataString(textDescription.Text) + "&integeration=" + integrationerUser.id +
+            "&name=" + Uri.EscapeDataString(textName.Text) + "&editors=" + editorIds + "&reads=" + readerIds + "&files=" + fileIds
+            + "&editorFileNames=" + Uri.EscapeDataString(fileNames) + Util.GetUserMustIds(Program.MainController.UserInfo);
             NetRequestTask task = new NetRequestTask(237, this, null);
             task.Execute(url, true);
         }
@@ -343,9 +343,9 @@ namespace MobileCloud.Cooperation
 
             string url = Program.UI.BasicUrl;
             url += "/cooperation/updateCooperationInfo?creator=" + parentCpData.creator.userId +
-            "&describe=" + textDescription.Text + "&integeration=" + parentCpData.integeration.userId +
-            "&name=" + textName.Text + "&editors=" + editorIds + "&reads=" + readerIds + "&files=" + fileIds
-            + "&editorFileNames=" + fileNames + "&coopId=" + parentCpData.id + Util.GetUserMustIds(Program.MainController.UserInfo);
+            "&describe=" + Uri.EscapeDataString(textDescription.Text) + "&integeration=" + parentCpData.integeration.userId +
+            "&name=" + Uri.EscapeDataString(textName.Text) + "&editors=" + editorIds + "&reads=" + readerIds + "&files=" + fileIds
+            + "&editorFileNames=" + Uri.EscapeDataString(fileNames) + "&coopId=" + parentCpData.id + Util.GetUserMustIds(Program.MainController.UserInfo);
             NetRequestTask task = new NetRequestTask(246, this, null);
             task.Execute(url, true);
         }
