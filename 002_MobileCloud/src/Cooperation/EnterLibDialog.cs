@@ -193,8 +193,7 @@ namespace MobileCloud.Cooperation
                     return;
                 }
 
-                // A successful type 1 (submit) response falls through with no further action and
-                // the dialog stays open.
+                // A successful type 1 (submit) response closes the dialog with an OK result.
                 if (requestType == 0)
                 {
                     if (success)
@@ -217,6 +216,11 @@ namespace MobileCloud.Cooperation
                             InitData();
                         }
                     }
+                }
+                else if (requestType == 1)
+                {
+                    DialogResult = DialogResult.OK;
+                    Close();
                 }
             }
             catch (Exception ex)
@@ -294,7 +298,7 @@ namespace MobileCloud.Cooperation
                 url += Program.MainController.UserInfo.UserId;
                 // The archived file's name comes from selectFile, not fileObject, so it matches
                 // whatever the caller passed in.
-                url += "&fileId=" + integrationFileInfo.Id + "&id=" + coopId + "&fromType=" + 2 + "&oldFileId=" + fileObject.Id + "&fileName=" + selectFile.FileName + Util.GetUserMustIds(Program.MainController.UserInfo);
+                url += "&fileId=" + integrationFileInfo.Id + "&id=" + coopId + "&fromType=" + 2 + "&oldFileId=" + fileObject.Id + "&fileName=" + Uri.EscapeDataString(selectFile.FileName ?? string.Empty) + Util.GetUserMustIds(Program.MainController.UserInfo);
 
                 NetRequestTask task = new NetRequestTask(1, this, null);
                 task.Execute(url, true);
