@@ -340,7 +340,10 @@ namespace MobileCloud
                     string url = Program.UI.BasicUrl
                             + "/fileShare/deleteFileShare?shareIds="
                             + fileShareId + Util.GetUserMustIds(Program.MainController.UserInfo);
-                    WebToolkit.GetWebRequest(url, null);
+                    if (createType != 1 && createType != 6)
+                    {
+                        WebToolkit.GetWebRequest(url, null);
+                    }
                     Util.ShowMessageBox("抱歉，由于无法加密文件夹导致同步设置失败", MyMessageBoxIcon.Warning, this);
                     return;
                 }
