@@ -720,8 +720,11 @@ namespace MobileCloud.Dialog
             }
             else
             {
-                this.isLoadShareUser = true;
-                this.SetOkbuttonEnabled();
+                Util.SyncBeginInvoke(this, delegate
+                {
+                    this.isLoadShareUser = true;
+                    this.SetOkbuttonEnabled();
+                });
             }
         }
 
@@ -958,15 +961,15 @@ namespace MobileCloud.Dialog
 					"fileId=",
 					this.shareInfo.GetStringValueOfJson("fileId"),
 					"&fileShares=",
-					text,
+					HttpUtility.UrlEncode(text, Encoding.UTF8),
 					"&oldFileShares=",
-					stringValueOfJson,
+					HttpUtility.UrlEncode(stringValueOfJson, Encoding.UTF8),
 					"&shareId=",
 					text2,
 					"&hasNumberGroup=",
 					this.skinCheckBox1.Checked,
 					"&sourcePath=",
-					this.shareInfo.FileName
+					HttpUtility.UrlEncode(this.shareInfo.FileName, Encoding.UTF8)
 				});
                 NetRequestTask t = new NetRequestTask(1, this, null);
                 t.Execute(url, text3, true);
@@ -979,7 +982,7 @@ namespace MobileCloud.Dialog
 
         private void createFileShare(string fileId, string fileShares)
         {
-            string url = Program.UI.BasicUrl + "/fileShare/createFileShare?fileId=" + fileId + "&fileShares=" + fileShares + Util.GetUserMustIds(Program.MainController.UserInfo);
+            string url = Program.UI.BasicUrl + "/fileShare/createFileShare?fileId=" + fileId + "&fileShares=" + Uri.EscapeDataString(fileShares) + Util.GetUserMustIds(Program.MainController.UserInfo);
             NetRequestTask netRequestTask = new NetRequestTask(0, this, null);
             netRequestTask.Execute(url, true);
         }
