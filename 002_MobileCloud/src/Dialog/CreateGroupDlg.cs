@@ -135,9 +135,9 @@ namespace MobileCloud.Dialog
                             string userSiteIds = results[1].ToString();
                             string groupIds = results[2].ToString();
                             string userIds = results[0].ToString();
-                            string url = Program.UI.BasicUrl + "/groupManage/createNumberGroup?groupName=" + groupName + Util.GetUserMustIds(Program.MainController.UserInfo);
+                            string url = Program.UI.BasicUrl + "/groupManage/createNumberGroup?groupName=" + Uri.EscapeDataString(groupName) + Util.GetUserMustIds(Program.MainController.UserInfo);
                             // Member lists go in the request body, not the URL; the name goes in
-                            // the query string unencoded.
+                            // the query string, escaped.
                             string param = "&hasNumberGroup=false&userSiteIds=" + userSiteIds + "&groupIds=" + groupIds + "&userIds=" + userIds;
                             NetRequestTask tsk = new NetRequestTask((int)EnumNetRequestType.CREATE_NUMBER_GROUP, this, null);
                             tsk.Execute(url, (object)param, true);
@@ -157,7 +157,7 @@ namespace MobileCloud.Dialog
                             string groupIds = results[2].ToString();
                             string userIds = results[0].ToString();
                             string groupName = this.txtGroupName.Text;
-                            string url = Program.UI.BasicUrl + "/groupManage/setNumberGroup?groupId=" + groupId + "&newGroupName=" + groupName + Util.GetUserMustIds(Program.MainController.UserInfo);
+                            string url = Program.UI.BasicUrl + "/groupManage/setNumberGroup?groupId=" + groupId + "&newGroupName=" + Uri.EscapeDataString(groupName) + Util.GetUserMustIds(Program.MainController.UserInfo);
                             string param = "&hasNumberGroup=false&userSiteIds=" + userSiteIds + "&groupIds=" + groupIds + "&userIds=" + userIds;
                             NetRequestTask tsk = new NetRequestTask((int)EnumNetRequestType.EDIT_NUMBER_GROUP, this, null);
                             tsk.Execute(url, (object)param, true);
