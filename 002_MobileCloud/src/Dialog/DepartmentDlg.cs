@@ -152,10 +152,10 @@ namespace MobileCloud.Dialog
 
         private void DepartmentDlg_Load(object sender, EventArgs e)
         {
-            userTreeViewNew1.GetDepartmentData(null);
             // The list exists only once the form has loaded; a check event before this would hit a
             // null list.
             selectCollection = new List<DepartmetnTreeNode>();
+            userTreeViewNew1.GetDepartmentData(departmentList);
          
         }
         private void btnOK_Click(object sender, EventArgs e)
