@@ -447,7 +447,7 @@ namespace MobileCloud.Dialog
 
         private void CreateChildGroup(String name)
         {
-            string url = Program.UI.BasicUrl + "/groupManage/createChildGroup?name=" + name + "&parentGroupId=" + selectGroup.Id
+            string url = Program.UI.BasicUrl + "/groupManage/createChildGroup?name=" + Uri.EscapeDataString(name) + "&parentGroupId=" + selectGroup.Id
                 + Util.GetUserMustIds(Program.MainController.UserInfo);
             NetRequestTask mTask = new NetRequestTask(147, this, null);
             mTask.Execute(url, true);
@@ -472,7 +472,7 @@ namespace MobileCloud.Dialog
 
             // OK from NewGroup carries the new child group's name in results[0] and starts its
             // creation. Abort ends this dialog as OK without creating anything.
-            if (DialogType == 7)
+            if (dialogType == 7)
             {
                 if (dialogResult == DialogResult.OK)
                 {
