@@ -337,6 +337,23 @@ namespace MobileCloud.Dialog
                 string url = Program.UI.BasicUrl + "/personalcontrol/setHistoryNum?fileId=" + fileInfo.Id + "&status="
                    + Convert.ToString(status)
                    + "&num=" + Convert.ToString(status ? num : 0) + Util.GetUserMustIds(Program.MainController.UserInfo);
+                if (workspace == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE) {
+                    string otherSiteId = fileInfo.GetStringValueOfJson("otherSiteId");
+                    if (!string.IsNullOrEmpty(otherSiteId))
+                    {
+                        string shareId = fileInfo.GetStringValueOfJson("shareId");
+                        string otherSiteURL = fileInfo.GetStringValueOfJson("otherSiteURL");
+                        string otherSiteManager = fileInfo.GetStringValueOfJson("otherSiteManager");
+                        string otherSitePassWd = fileInfo.GetStringValueOfJson("otherSitePassWd");
+                        url = otherSiteURL + "/otherSiteFileShare/setHistoryNum?fileId=" + fileInfo.Id + "&status="
+                            + Convert.ToString(status)
+                            + "&num=" + Convert.ToString(status ? num : 0)
+                            + Util.GetUserMustIds(Program.MainController.UserInfo)
+                        + "&siteManager=" + otherSiteManager
+                        + "&sitePassWd=" + otherSitePassWd
+                        + "&shareId=" + shareId;
+                    }
+                }
                 NetRequestTask netRequest = new NetRequestTask(0, this, null);
                 netRequest.Execute(url, true);
             }
