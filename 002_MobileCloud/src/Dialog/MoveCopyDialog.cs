@@ -1526,6 +1526,7 @@ namespace MobileCloud.Dialog
                     {
                         this.treeView_SyncShare.Nodes[0].Nodes.Clear();
                         selectNodeShareFile = rootNodeShareFile;
+                        nodeData = selectNodeShareFile;
                     }
                     //然后添加
                     foreach (NorsarelFileInfo fileInfo in fileInfoList)
@@ -1601,6 +1602,7 @@ namespace MobileCloud.Dialog
                     {
                         this.treeView_SyncShare.Nodes[0].Nodes.Clear();
                         selectNodeShareFile = rootNodeShareFile;
+                        nodeData = selectNodeShareFile;
                     }
                     //然后添加
                     foreach (NorsarelFileInfo fileInfo in fileInfoList)
@@ -2105,6 +2107,10 @@ namespace MobileCloud.Dialog
                 }
                 selectNodeCloudFile = this.treeView_FFT.SelectedNode;
             }
+            else
+            {
+                return;
+            }
             if (selectNodeCloudFile == null)
             {
                 return;
@@ -2402,10 +2408,10 @@ namespace MobileCloud.Dialog
             string fromType = "0";
             //工作云盘
             if (IsCloudFileTab()){
-                fileInfo = ((TreeView)treeView_cloudfile).SelectedNode.Tag as NorsarelFileInfo;
+                fileInfo = ((TreeView)treeView_cloudfile).SelectedNode == null ? null : ((TreeView)treeView_cloudfile).SelectedNode.Tag as NorsarelFileInfo;
             }
             else if (IsSafeFileTab()) {//安全文柜
-                fileInfo = treeView_safefile.SelectedNode.Tag as NorsarelFileInfo;
+                fileInfo = treeView_safefile.SelectedNode == null ? null : treeView_safefile.SelectedNode.Tag as NorsarelFileInfo;
                 fromType = "3";
             }else if (IsLocalFileTab() && flowLayoutPanel1.Controls.Count > 0) //本地文件
             {
@@ -2427,7 +2433,7 @@ namespace MobileCloud.Dialog
 
             string url = Program.UI.BasicUrl + "/cooperation/submitCooperInterDoc?editor=" + Program.MainController.UserInfo.UserId
                 + "&fromType=" + fromType + "&oldFileId=" + selectFileIds + "&coopId=" + sourcePath + "&sourceName="
-                + sourceName + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
+                + Uri.EscapeDataString(sourceName ?? "") + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
 
             this.btnOK.Enabled = false;
             NetRequestTask task = new NetRequestTask(241, this);
@@ -2444,11 +2450,11 @@ namespace MobileCloud.Dialog
             //工作云盘
             if (IsCloudFileTab())
             {
-                fileInfo = ((TreeView)treeView_cloudfile).SelectedNode.Tag as NorsarelFileInfo;
+                fileInfo = ((TreeView)treeView_cloudfile).SelectedNode == null ? null : ((TreeView)treeView_cloudfile).SelectedNode.Tag as NorsarelFileInfo;
             }
             else if (IsSafeFileTab())
             {//安全文柜
-                fileInfo = treeView_safefile.SelectedNode.Tag as NorsarelFileInfo;
+                fileInfo = treeView_safefile.SelectedNode == null ? null : treeView_safefile.SelectedNode.Tag as NorsarelFileInfo;
                 fromType = "3";
             }
             else if (IsLocalFileTab() && flowLayoutPanel1.Controls.Count > 0) //本地文件
@@ -2470,7 +2476,7 @@ namespace MobileCloud.Dialog
 
             string url = Program.UI.BasicUrl + "/cooperation/submitdocbyintegertor?integeration=" + Program.MainController.UserInfo.UserId
                 + "&fromType=" + fromType + "&oldFileId=" + selectFileIds + "&coopId=" + sourcePath + "&sourceName="
-                + sourceName + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
+                + Uri.EscapeDataString(sourceName ?? "") + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
 
             this.btnOK.Enabled = false;
             NetRequestTask task = new NetRequestTask(245, this);
@@ -2557,7 +2563,7 @@ namespace MobileCloud.Dialog
             string fileIds = "";
             for (int i = 0; i < selectedFiles.Count; i++)
             {
-                if(selectedFiles[i].IsFile())
+                if(selectedFiles[i] != null && selectedFiles[i].IsFile())
                     fileIds = fileIds + selectedFiles[i].Id + ",";
             }
             if (string.IsNullOrEmpty(fileIds))
@@ -3056,7 +3062,7 @@ namespace MobileCloud.Dialog
                 if (actionType == 8 || actionType == 7 || actionType == 115) {
                     char[] otherPermisson = fileInfo.GetStringValueOfJson("otherPermisson").ToCharArray();
                     int otherType = fileInfo.GetIntValueOfJson("otherType");
-                    if (fileInfo.FileType != 0 || (otherType == 1 && otherPermisson[3] != '1'))
+                    if (fileInfo.FileType != 0 || (otherType == 1 && (otherPermisson.Length < 4 || otherPermisson[3] != '1')))
                     {
                         Util.ShowMessageBox("您对此节点无此操作权限，请重新选择", MyMessageBoxIcon.OperationFailed, this);
                         mybtn_New.Enabled = false;
