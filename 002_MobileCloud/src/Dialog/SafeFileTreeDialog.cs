@@ -361,7 +361,7 @@ namespace MobileCloud.Dialog
 
         /// <summary>
         /// Double-clicking a node with no children loads its subfolders. Any other double-click
-        /// reloads the root into selectNode.
+        /// reloads the root into the root node.
         /// </summary>
         private void treeView_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
@@ -375,7 +375,10 @@ namespace MobileCloud.Dialog
                 }
             }
             else
-            { RequestSafeFileList(""); }
+            {
+                selectNode = rootNode;
+                RequestSafeFileList("");
+            }
         }
 
         /// <summary>
