@@ -283,13 +283,13 @@ namespace MobileCloud.Dialog
                                     "?ownerId=" + Program.MainController.UserInfo.UserId
                                      + Util.GetUserMustIds(Program.MainController.UserInfo)
                                     + "&linkType=" + ftpInfo.LinkType
-                                    + "&fileName=" + fi.Name
+                                    + "&fileName=" + Uri.EscapeDataString(fi.Name)
                                     + "&size=" + fi.Length
                                     + "&hash=" + hash
                                     + "&needReplace=" + needReplace
                                     + "&needCreateVersion=" + needCreateVersion
                                     + "&readDate=" + ftpInfo.Readdate
-                                    + "&uploadPassWd=" + ftpInfo.Uploadpawd
+                                    + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd)
                                     + "&readCount=" + ftpInfo.Readcount
                                     + "&uploadDate=" + ftpInfo.Uploaddate
                                     + "&numberGroupIds=" + member
@@ -332,7 +332,7 @@ namespace MobileCloud.Dialog
                                         url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + 
                                             Program.MainController.UserInfo.UserId
                                             + "&readDate=" + ftpInfo.Readdate
-                                            + "&uploadPassWd=" + ftpInfo.Uploadpawd
+                                            + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd)
                                             + "&readCount=" + ftpInfo.Readcount
                                             + "&uploadDate=" + ftpInfo.Uploaddate
                                             + "&linkType=" + ftpInfo.LinkType
@@ -356,7 +356,7 @@ namespace MobileCloud.Dialog
                                     {
                                         url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + Program.MainController.UserInfo.UserId
                                             + "&readDate=" + ftpInfo.Readdate
-                                            + "&uploadPassWd=" + ftpInfo.Uploadpawd
+                                            + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd)
                                             + "&readCount=" + ftpInfo.Readcount
                                             + "&uploadDate=" + ftpInfo.Uploaddate
                                             + "&linkType=" + ftpInfo.LinkType
