@@ -913,9 +913,9 @@ namespace MobileCloud.Dialog
                                 text_visit_pwd.Focus();
                                 return;
                             }
-                            // The password is URL-encoded before it goes into the JSON, because
-                            // the whole JSON goes into the query string.
-                            jobj.Add("readPassword", Util.UrlEncodeUTF8(text_visit_pwd.Text));
+                            // The password goes into the JSON as typed, because the whole JSON is
+                            // URL-encoded when it goes into the query string.
+                            jobj.Add("readPassword", text_visit_pwd.Text);
                         }
                         else
                         {
@@ -927,7 +927,7 @@ namespace MobileCloud.Dialog
 
                         ClearLinkSetting(jobj);
 
-                        jobj.Add("downPassword", checkBox_download_pwd.Checked ? Util.UrlEncodeUTF8(textBox_download_pwd.Text) : "");
+                        jobj.Add("downPassword", checkBox_download_pwd.Checked ? textBox_download_pwd.Text : "");
 
                         if (checkBox_download_count.Checked)
                         {
@@ -972,7 +972,7 @@ namespace MobileCloud.Dialog
                                 text_visit_pwd_coop.Focus();
                                 return;
                             }
-                            jobj.Add("readPassword", Util.UrlEncodeUTF8(text_visit_pwd_coop.Text));
+                            jobj.Add("readPassword", text_visit_pwd_coop.Text);
                         }
                         else
                         {
@@ -990,7 +990,7 @@ namespace MobileCloud.Dialog
                                 return;
                             }
 
-                            jobj.Add("uploadPassword", Util.UrlEncodeUTF8(text_upload_pwd_coop.Text));
+                            jobj.Add("uploadPassword", text_upload_pwd_coop.Text);
                         }
                         else
                         {
@@ -1011,7 +1011,7 @@ namespace MobileCloud.Dialog
                                 return;
                             }
 
-                            jobj.Add("uploadPassword", Util.UrlEncodeUTF8(text_upload_pwd.Text));
+                            jobj.Add("uploadPassword", text_upload_pwd.Text);
                         }
                         else
                         {
@@ -1029,13 +1029,12 @@ namespace MobileCloud.Dialog
                 String url = "";
                 if (Program.DOMAIN_FLAG)
                 {
-                    // The JSON text is added to the URL as it is. Only the passwords inside it
-                    // were encoded.
-                    url = Program.Pre_adress + fileId + Program.DOMAIN_FRE + "/share/updateLink?linkInfo=" + linkInfo + Util.GetUserMustIds(Program.MainController.UserInfo);
+                    // The JSON text is URL-encoded as a whole before it is added to the URL.
+                    url = Program.Pre_adress + fileId + Program.DOMAIN_FRE + "/share/updateLink?linkInfo=" + Util.UrlEncodeUTF8(linkInfo) + Util.GetUserMustIds(Program.MainController.UserInfo);
                 }
                 else
                 {
-                    url = Program.UI.BasicUrl + "/share/updateLink?linkInfo=" + linkInfo + Util.GetUserMustIds(Program.MainController.UserInfo);
+                    url = Program.UI.BasicUrl + "/share/updateLink?linkInfo=" + Util.UrlEncodeUTF8(linkInfo) + Util.GetUserMustIds(Program.MainController.UserInfo);
                 }
                 string entityString = "&userList=" + (radioButtonSelectUser.Checked ? Util.SubString(userIds) : "");
                 task.Execute(url, entityString, true);
