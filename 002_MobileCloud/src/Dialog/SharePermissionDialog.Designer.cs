@@ -399,7 +399,7 @@ namespace MobileCloud.Dialog
                 return;
             }
             isLoadShareUser = true;
-            SetOkbuttonEnabled();
+            Util.SyncBeginInvoke(this, new MethodInvoker(SetOkbuttonEnabled));
 
 
         }
@@ -493,7 +493,7 @@ namespace MobileCloud.Dialog
                 }
                 String oldFileShares = this.shareInfo.GetStringValueOfJson("fileSharePermissionViews");
                 string uri = Program.UI.BasicUrl + "/fileShare/addSharePersonGroup?" + Util.GetUserMustIds(Program.MainController.UserInfo);
-                string _params = "fileId=" + this.shareInfo.GetStringValueOfJson("fileId") + "&fileShares=" + item_string + "&oldFileShares=" + oldFileShares + "&shareId=" + relationId + "&hasNumberGroup=false&sourcePath=" + this.shareInfo.FileName;
+                string _params = "fileId=" + System.Web.HttpUtility.UrlEncode(this.shareInfo.GetStringValueOfJson("fileId"), System.Text.Encoding.UTF8) + "&fileShares=" + System.Web.HttpUtility.UrlEncode(item_string, System.Text.Encoding.UTF8) + "&oldFileShares=" + System.Web.HttpUtility.UrlEncode(oldFileShares, System.Text.Encoding.UTF8) + "&shareId=" + System.Web.HttpUtility.UrlEncode(relationId, System.Text.Encoding.UTF8) + "&hasNumberGroup=false&sourcePath=" + System.Web.HttpUtility.UrlEncode(this.shareInfo.FileName, System.Text.Encoding.UTF8);
 
                 NetRequestTask netmodifyShareTask = new NetRequestTask(1, this);
                 netmodifyShareTask.Execute(uri, _params, true);
@@ -510,7 +510,7 @@ namespace MobileCloud.Dialog
         //创建文件共享
         private void createFileShare(String fileId, String fileShares)
         {
-            string uri = Program.UI.BasicUrl + "/fileShare/createFileShare?fileId=" + fileId + "&fileShares=" + fileShares + Util.GetUserMustIds(Program.MainController.UserInfo);
+            string uri = Program.UI.BasicUrl + "/fileShare/createFileShare?fileId=" + fileId + "&fileShares=" + System.Web.HttpUtility.UrlEncode(fileShares, System.Text.Encoding.UTF8) + Util.GetUserMustIds(Program.MainController.UserInfo);
             NetRequestTask netmodifyShareTask = new NetRequestTask(0, this);
             netmodifyShareTask.Execute(uri, true);
            
