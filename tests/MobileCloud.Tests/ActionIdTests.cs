@@ -214,6 +214,20 @@ namespace MobileCloud.Tests
             Assert.True(Web.Pump(() => fft() == null));
         }
 
+        /// A file forwarded from a chat (001's forwardFile: sendFtpFileDlg with request 37) goes out to the chosen user, and the dialog closes.
+        [Fact]
+        public void FileForwardedFromAChatGoesOutAndItsDialogCloses()
+        {
+            Open();
+            string name = "转发" + Tag() + ".txt";
+            var send = new MobileCloud.Dialog.sendFtpFileDlg(NewFile(name), 37, true, false);
+            send.Show();
+            ((ListView)Find(send, "listView_select")).Items.Add(new ListViewItem("李四") { Tag = new MobileCloud.com.DepartmetnTreeNode { id = "1002" } });
+            typeof(MobileCloud.Dialog.sendFtpFileDlg).GetMethod("okbtn_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(send, new object[] { null, EventArgs.Empty });
+            Assert.True(Web.Pump(() => ((JArray)Data("/FFTShare/getShareFFT?order=outerLinkDate&asc=desc")).Any(f => (string)f["floadName"] == name)), "the FFT is created");
+            Assert.True(Web.Pump(() => send.IsDisposed), "the dialog closes");
+        }
+
         /// An FFT entered from its list (action 6) stays the FFT folder's place: a file dropped there is uploaded into its folder.
         [Fact]
         public void FileDroppedInAnEnteredFftGoesIntoItsFolder()
