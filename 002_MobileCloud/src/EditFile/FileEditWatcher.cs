@@ -142,19 +142,22 @@ namespace MobileCloud.EditFile
             if (!isChecking)
             {
                 isChecking = true;
-                // Walks backwards so RemoveAt here, and removals inside DealwithTask, do not skip
-                // entries.
-                for (int i = taskList.Count - 1; i >= 0; i--)
+                lock (taskList)
                 {
-                    FileEditTask task = taskList[i];
-                    if (task == null)
+                    // Walks backwards so RemoveAt here, and removals inside DealwithTask, do not skip
+                    // entries.
+                    for (int i = taskList.Count - 1; i >= 0; i--)
                     {
-                        taskList.RemoveAt(i);
-                        continue;
-                    }
-                    if (task.IsValid)
-                    {
-                        DealwithTask(task);
+                        FileEditTask task = taskList[i];
+                        if (task == null)
+                        {
+                            taskList.RemoveAt(i);
+                            continue;
+                        }
+                        if (task.IsValid)
+                        {
+                            DealwithTask(task);
+                        }
                     }
                 }
                 isChecking = false;
