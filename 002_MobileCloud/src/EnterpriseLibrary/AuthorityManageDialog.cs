@@ -518,8 +518,8 @@ namespace MobileCloud.EnterpriseLibrary
             string companyLibPermissionsStr = JsonConvert.SerializeObject(companyLibPermissions);
 
             string url = Program.UI.BasicUrl + "/company/confNewLibraryNode?libNodeId=" + this.libNodeId + Util.GetUserMustIds(Program.MainController.UserInfo);
-            // The JSON is added to the form body as is, under the companyLibPermStr field.
-            string postData = "&companyLibPermStr=" + companyLibPermissionsStr;
+            // The JSON is URL-encoded and added to the form body under the companyLibPermStr field.
+            string postData = "&companyLibPermStr=" + System.Net.WebUtility.UrlEncode(companyLibPermissionsStr);
 
             // The timeout is 600000 ms, which is 10 minutes. The change is applied to child nodes
             // as well.
