@@ -250,9 +250,9 @@ namespace MobileCloud.EnterpriseLibrary
                 return;
             }
 
-            // The content is appended to the query string exactly as typed.
+            // The content is escaped before being appended to the query string.
             string url = Program.UI.BasicUrl + "/company/createCompanyNotice?" + "libId=" + this.libId +
-                "&libNodeId=" + this.libNodeId + "&content=" + this.waterTextBox.Text + Util.GetUserMustIds(Program.MainController.UserInfo);
+                "&libNodeId=" + this.libNodeId + "&content=" + Uri.EscapeDataString(this.waterTextBox.Text) + Util.GetUserMustIds(Program.MainController.UserInfo);
             NetRequestTask tsk = new NetRequestTask(1, this, null);
             tsk.Execute(url, true);
         }
