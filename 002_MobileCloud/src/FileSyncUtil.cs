@@ -355,7 +355,7 @@ namespace MobileCloud
                 }
                 else
                 {
-                    lastMiss = index;
+                    lastMiss = index + 1;
                     index++;
                 }
                 // A short read means the last window reaches the end of the file. Any pending
@@ -366,10 +366,10 @@ namespace MobileCloud
                     {
                         break;
                     }
-                    byte[] empty = new byte[lastMiss - k_1];
+                    byte[] empty = new byte[(int)(fileLength - k_1)];
                     long p = fileData.Position;
                     fileData.Position = k_1;
-                    int n = fileData.Read(empty, 0, lastMiss - k_1);
+                    int n = fileData.Read(empty, 0, (int)(fileLength - k_1));
                     Checksum checksum1 = new Checksum();
                     checksum1.index = -1;
                     checksum1.size = n;
@@ -953,17 +953,20 @@ namespace MobileCloud
                 // 3000000 ms is 50 minutes.
                 request.Timeout = 3000000; //50分钟
                 HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-                // The header value "true" marks that the body carries zlib-compressed CheckInfo
-                // JSON. Any other value is treated as no check info.
-                string fileCheckInfo = response.Headers[FILE_CHECK_INFO];
-                if (fileCheckInfo != null && string.Equals(fileCheckInfo, "true"))
+                using (response)
                 {
-                    using (Stream stream = response.GetResponseStream())
+                    // The header value "true" marks that the body carries zlib-compressed CheckInfo
+                    // JSON. Any other value is treated as no check info.
+                    string fileCheckInfo = response.Headers[FILE_CHECK_INFO];
+                    if (fileCheckInfo != null && string.Equals(fileCheckInfo, "true"))
                     {
-                        byte[] buffer = Decompress(stream);
+                        using (Stream stream = response.GetResponseStream())
+                        {
+                            byte[] buffer = Decompress(stream);
 
-                        var jsonString = Encoding.UTF8.GetString(buffer);
-                        info = JsonConvert.DeserializeObject<CheckInfo>(jsonString);
+                            var jsonString = Encoding.UTF8.GetString(buffer);
+                            info = JsonConvert.DeserializeObject<CheckInfo>(jsonString);
+                        }
                     }
                 }
                 if (info == null)
