@@ -228,12 +228,13 @@ namespace MobileCloud.FileTransfer
         #region 任务状态
         /// <summary>
         /// Result is the JSON string from DownloadFile; a null or malformed result throws in Parse
-        /// and ends as Failed or Cancelled.
+        /// and ends as Failed.
         /// </summary>
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             bool success = false;
             string msg = "";
+            if (!e.Cancelled)
             try
             {
                 string result = e.Result as string;
@@ -480,6 +481,7 @@ namespace MobileCloud.FileTransfer
                                 bool success = Convert.ToBoolean(Util.GetJsonValue(jobject.Children(), "success"));
                                 if (!success)
                                 {
+                                    fw.Close();
                                    string msg =  Util.GetJsonValue(jobject.Children(), "msg");
                                     JObject ret = new JObject(new JProperty("success", false), new JProperty("msg", msg), new JProperty("data", savePath));
                                     return ret.ToString();
@@ -543,11 +545,6 @@ namespace MobileCloud.FileTransfer
                                 watcherSync.Reset();
                                 watcherSync.Start();
 
-                                if (watcher.IsRunning)
-                                {
-                                    watcher.Stop();
-                                }
-
                                 if (watcherSync.IsRunning)
                                 {
                                     watcherSync.Stop();
@@ -573,6 +570,10 @@ namespace MobileCloud.FileTransfer
                         response.Close();
                         request.Abort();
                     }//end of while
+                    if (watcher.IsRunning)
+                    {
+                        watcher.Stop();
+                    }
                     // Stores the latest hash and timestamp so a later resume sends the same
                     // temporary file name and hash.
                     Program.MainController.FileTransferManage.UpdateDownloadTask(this.Id, newHash, true, timeCount);
@@ -664,15 +665,16 @@ namespace MobileCloud.FileTransfer
                         file2.Delete();
                     }
                 }
-                else if (totalSize == file2.Length && (Util.GetMD5HashFromFile(savePath + timeCount) == newHash || !ifBreakTransfer) || Program.MainController.CurrentWorkspace == WorkSpaceEnum.QRCODE)
+                else if (totalSize == file2.Length && (Util.GetMD5HashFromFile(savePath + timeCount) == newHash || !ifBreakTransfer) || DownloadWorkSpace == WorkSpaceEnum.QRCODE)
                 {
                     try
                     {
-                        if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.QRCODE)
+                        if (DownloadWorkSpace == WorkSpaceEnum.QRCODE)
                         {
-                            // In the QRCODE workspace the final name replaces the extension with a
-                            // fixed suffix, so savePath must contain a '.'.
-                            savePath = savePath.Substring(0, savePath.LastIndexOf('.')) + "二维码.jpg";
+                            // In the QRCODE workspace the final name replaces the file name's
+                            // extension, if it has one, with a fixed suffix.
+                            int dot = savePath.LastIndexOf('.');
+                            savePath = (dot > savePath.LastIndexOfAny(new[] { '\\', '/' }) ? savePath.Substring(0, dot) : savePath) + "二维码.jpg";
                         }
                         // MoveTo fails if the target exists, so any existing file is first made
                         // writable and deleted.
