@@ -916,9 +916,6 @@ namespace MobileCloud.FileTransfer
                                 uploadTask.OtherSiteURL = fileTransferObject.OtherSiteURL;
                                 uploadTask.OtherSiteManager = fileTransferObject.OtherSiteManager;
                                 uploadTask.OtherSitePassWd = fileTransferObject.OtherSitePassWd;
-                                // This also adds the task with saveTask set, and AddUploadTask
-                                // below adds the same task again, so it appears twice in the list.
-                                Program.MainController.FileTransferManage.AddUploadTask(uploadTask, false, true, false);
                             }
                             else
                             {
@@ -1014,8 +1011,14 @@ namespace MobileCloud.FileTransfer
                 }
                 finally
                 {
-                    isRunning = false;
-                    transferTimer.Enabled = false;
+                    lock (needRemoveTaskList)
+                    {
+                        isRunning = false;
+                        if (needRemoveTaskList.Count <= 0)
+                        {
+                            transferTimer.Enabled = false;
+                        }
+                    }
                 }
             };
 
