@@ -165,7 +165,7 @@ namespace MobileCloud.FileTransfer
                     // be bound as parameters.
                     cmd.CommandText = "ALTER TABLE " + tableName + " add  " + colName + " " + colType;
                     int result = cmd.ExecuteNonQuery();
-                    return result == 1;
+                    return true;
                 }
                 catch (Exception ex)
                 {
@@ -280,7 +280,7 @@ namespace MobileCloud.FileTransfer
                 // success.
                 cmd.CommandText = string.Format("DROP TABLE IF EXISTS {0}", tableName);
                 int result = cmd.ExecuteNonQuery();
-                return result == 1;
+                return true;
             };
 
 
