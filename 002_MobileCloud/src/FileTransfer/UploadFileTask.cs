@@ -549,6 +549,7 @@ namespace MobileCloud.FileTransfer
                     e.Result = failJson.ToString();
                 }
             }
+            fileStream.Close();
         }
         void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -713,6 +714,7 @@ namespace MobileCloud.FileTransfer
                                 new JProperty("data", -1)
                                 );
                         e.Result = failJson.ToString();
+                        fileStream.Close();
                         return false;
                     }
                 }
@@ -865,6 +867,7 @@ namespace MobileCloud.FileTransfer
                                     new JProperty("data", -1)
                                     );
                             e.Result = failJson.ToString();
+                            fileStream.Close();
                             return false;
                         }
                     }
@@ -874,7 +877,7 @@ namespace MobileCloud.FileTransfer
             {
                 string result = "";
                 string parmStr = Program.UI.BasicUrl + "/FFTShare/createFFTForCheckCode?ownerId=" + ownerId + "&hash=" + md5
-               + "&fileName=" + fileUrlName + "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + uploadPwd
+               + "&fileName=" + fileUrlName + "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Uri.EscapeDataString(uploadPwd ?? "")
                + "&uploadDate=" + uploadDate + "&readDate=" + readDate + "&readCount=" + readCount + "&linkType=" + linkType
                + Util.GetUserMustIds(Program.MainController.UserInfo);
                 result = WebToolkit.GetWebRequest(parmStr);
@@ -935,7 +938,7 @@ namespace MobileCloud.FileTransfer
                     string pp = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + ownerId + "&fileName=" + fileUrlName
                         + "&hash=" + md5 +
                         "&needReplace=true&needCreateVersion=true&startPos=" + Convert.ToString(breakPos) + "&size=" + Convert.ToString(fileInfo.Length) +
-                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + uploadPwd
+                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Uri.EscapeDataString(uploadPwd ?? "")
                            + "&uploadDate=" + uploadDate + "&readDate=" + readDate + "&readCount=" + readCount + "&linkType=" + linkType
                         + Util.GetUserMustIds(Program.MainController.UserInfo);
                     e.Result = HttpPostData(fileStream, pp, filePath, fileInfo.Length, out uploadSize, sender, e);
@@ -957,7 +960,7 @@ namespace MobileCloud.FileTransfer
                         string pp = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + ownerId + "&fileName=" + fileUrlName
                        + "&hash=" + md5 +
                         "&needReplace=true&needCreateVersion=true&startPos=" + Convert.ToString(breakPos) + "&size=" + Convert.ToString(fileInfo.Length) +
-                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + uploadPwd
+                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Uri.EscapeDataString(uploadPwd ?? "")
                            + "&uploadDate=" + uploadDate + "&readDate=" + readDate + "&readCount=" + readCount + "&linkType=" + linkType
                         + Util.GetUserMustIds(Program.MainController.UserInfo);
                         urlpos = pp;
@@ -1001,6 +1004,7 @@ namespace MobileCloud.FileTransfer
                                 new JProperty("data", -1)
                                 );
                         e.Result = failJson.ToString();
+                        fileStream.Close();
                         return false;
                     }
                 }
@@ -1125,7 +1129,7 @@ namespace MobileCloud.FileTransfer
                     while (thelastpos <= fileSize && breakPos < fileSize)
                     {
                         long uploadSize;
-                        if (this.uploadWorkSpace == WorkSpaceEnum.PERSONAL_CENTER_MY_DOCUMENT)
+                        if (this.uploadWorkSpace == WorkSpaceEnum.PERSONAL_CENTER_MY_DOCUMENT || this.uploadWorkSpace == WorkSpaceEnum.PERSONAL_CENTER_MY_LABEL)
                         {
                             str = Program.UI.BasicUrl + "/personalcontrol/uploadByBreakPos?" +
                          "ownerId=" + ownerId + "&ownerType=0&parentId=" + parentId + "&path=system:root:normal&fileName=" + fileUrlName + "&size=" + Convert.ToString(fileInfo.Length)
@@ -1133,7 +1137,7 @@ namespace MobileCloud.FileTransfer
                          + "&hash=" + md5 + "&needReplace=true&needCreateVersion=true" + Util.GetUserMustIds(Program.MainController.UserInfo) + "&parentPath=" + parentPath +
                          "&token=" + Program.MainController.MachineId + md5;
                         }
-                        else if (this.uploadWorkSpace == WorkSpaceEnum.SAFE_BOX_MY_DOCUMENT)
+                        else if (this.uploadWorkSpace == WorkSpaceEnum.SAFE_BOX_MY_DOCUMENT || this.uploadWorkSpace == WorkSpaceEnum.SAFE_BOX_MY_LABEL)
                         {
                             str = Program.UI.BasicUrl + "/secretCabFile/uploadSafeCab?" +
                        "ownerId=" + ownerId + "&ownerType=" + ownerType + "&parentId=" + parentId + "&path=system:root:normal&fileName=" + fileUrlName + "&size=" + Convert.ToString(fileInfo.Length) +
@@ -1190,6 +1194,7 @@ namespace MobileCloud.FileTransfer
                                 new JProperty("data", -1)
                                 );
                         e.Result = failJson.ToString();
+                        fileStream.Close();
                         return false;
                     }
                 }
