@@ -442,7 +442,10 @@ namespace MobileCloud.FileTransfer
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            e.Graphics.DrawImage(transferTask.IsUploadFile() ? Resources.uploadfile : Resources.downloadfile, new System.Drawing.Rectangle(3, 7, 16, 16));
+            if (transferTask != null)
+            {
+                e.Graphics.DrawImage(transferTask.IsUploadFile() ? Resources.uploadfile : Resources.downloadfile, new System.Drawing.Rectangle(3, 7, 16, 16));
+            }
             e.Graphics.DrawLine(pen, this.p1, this.p2);
 
             if (transferTask != null && !transferTask.IsTaskFailed())
