@@ -136,8 +136,8 @@ namespace MobileCloud
                 //返回映射后的JSON数据
                 if (!string.IsNullOrEmpty(results))
                 {
-                    // A response that is not valid JSON throws and is swallowed by the catch
-                    // below, so the backup silently does not happen.
+                    // A response that is not valid JSON throws and is caught below, which
+                    // reports that the backup failed.
                     JObject Jsonobject = JObject.Parse(results);
                     var success = Convert.ToBoolean(MobileCloud.Util.GetJsonValue(Jsonobject.Children(), "success"));
                     // The list refresh is queued before the copy starts, so the view can show the
@@ -187,8 +187,8 @@ namespace MobileCloud
                         // form is gone.
                         if (data != null && data is JObject)
                         {
-                            // Throws if data has no id key; the exception ends up in the silent
-                            // catch.
+                            // Throws if data has no id key; the exception ends up in the catch
+                            // below, which shows an error.
                             var id = ((JObject)data)["id"].ToString();
                             if (!string.IsNullOrEmpty(id))
                             {
@@ -207,7 +207,14 @@ namespace MobileCloud
             }
             catch (Exception)
             {
-
+                Util.SyncBeginInvoke(Program.UI.MainForm, delegate
+                {
+                    if (!Program.IsValidMainForm())
+                    {
+                        return;
+                    }
+                    Util.ShowMessageBox("文件备份失败", ControlExs.MyMessageBoxIcon.Error, Program.UI.MainForm);
+                });
             }
         }
 
@@ -637,7 +644,7 @@ namespace MobileCloud
                     {
                         return;
                     }
-                    string url = Program.UI.BasicUrl + "/backup/create?ownerId=" + userInfo.UserId + "&ownerType=9&fileName=" + dir.Name + "&type=0&parentId=&path=system:root:normal" + Util.GetUserMustIds(userInfo);
+                    string url = Program.UI.BasicUrl + "/backup/create?ownerId=" + userInfo.UserId + "&ownerType=9&fileName=" + Uri.EscapeDataString(dir.Name) + "&type=0&parentId=&path=system:root:normal" + Util.GetUserMustIds(userInfo);
                     // A synchronous web request on the UI thread; the window does not respond
                     // until the server answers.
                     string response = WebToolkit.GetWebRequest(url, null);
@@ -712,7 +719,7 @@ namespace MobileCloud
                     {
                         return;
                     }
-                    string url = Program.UI.BasicUrl + "/backup/create?ownerId=" + userInfo.UserId + "&ownerType=9&fileName=" + dir.Name + "&type=0&parentId=&path=system:root:normal" + Util.GetUserMustIds(userInfo);
+                    string url = Program.UI.BasicUrl + "/backup/create?ownerId=" + userInfo.UserId + "&ownerType=9&fileName=" + Uri.EscapeDataString(dir.Name) + "&type=0&parentId=&path=system:root:normal" + Util.GetUserMustIds(userInfo);
                     string response = WebToolkit.GetWebRequest(url, null);
                     if (!string.IsNullOrEmpty(response))
                     {
