@@ -44,6 +44,7 @@ namespace MobileCloud
                                 // Opening a folder pushes its id and name, so pop that entry first
                                 // and rebuild the whole chain from the search result's id path.
                                 pathStack.Pop();//打开文件夹 会更新界面 所以把被点击的文件夹弹出 再放进去
+                                int pushedIds = 0;
                                 foreach (String id in idsarr)
                                 {
                                     // The Contains check skips ids already on the stack, so
@@ -53,23 +54,27 @@ namespace MobileCloud
                                     if (!pathStack.Contains(id))
                                     {
                                         pathStack.Push(id);
+                                        pushedIds++;
                                     }
                                 }
 
 
                                 String[] pathnamearr = fullPath.Split('/');
                                 pathNameStack.Pop();
+                                List<String> names = new List<String>();
                                 foreach (String fpath in pathnamearr)
                                 {
                                     // Empty segments, for example from a leading '/', are skipped
-                                    // here. Names that are already on the stack are also skipped,
-                                    // so two folders with the same name collapse into one
-                                    // breadcrumb entry. When that happens the name stack can end
-                                    // up shorter than the id stack.
-                                    if (!pathNameStack.Contains(fpath) && fpath != "")
+                                    // here. Only the deepest names are pushed, one for each id
+                                    // pushed above, so both stacks stay the same length.
+                                    if (fpath != "")
                                     {
-                                        pathNameStack.Push(fpath);
+                                        names.Add(fpath);
                                     }
+                                }
+                                for (int i = Math.Max(0, names.Count - pushedIds); i < names.Count; i++)
+                                {
+                                    pathNameStack.Push(names[i]);
                                 }
 
                                 // This removes the clicked folder from both stacks.
