@@ -731,10 +731,10 @@ namespace MobileCloud
                         }
                         if (sList.Count > 0)
                         {
-                            if (pathNameStack.Contains("搜索"))
+                            if ((pathStack.Top()?.Value as string ?? "").StartsWith("搜索："))
                                 pathNameStack.Pop();
                             pathNameStack.Push("搜索：" + Program.UI.MainForm.MainToolbar.GetSearchText());
-                            if (pathStack.Contains("搜索"))
+                            if ((pathStack.Top()?.Value as string ?? "").StartsWith("搜索："))
                                 pathStack.Pop();
                             pathStack.Push("搜索：" + Program.UI.MainForm.MainToolbar.GetSearchText());
                             fileInfoList.Clear();
