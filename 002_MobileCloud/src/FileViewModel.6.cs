@@ -481,7 +481,7 @@ namespace MobileCloud
                             }
                         }
                     }
-                    if (dirParam.result != DialogResult.Cancel || isSkipDir)
+                    if (dirParam.result != DialogResult.Cancel || isSkipDir || !upFileNames.Contains(Path.GetFileName(fileName)))
                     {
                         uploadFilePathList.Add(fileName);
                     }
@@ -504,7 +504,7 @@ namespace MobileCloud
                             }
                         }
                     }
-                    if (fileParam.result != DialogResult.Cancel || isSkipFile)
+                    if (fileParam.result != DialogResult.Cancel || isSkipFile || !upFileNames.Contains(Path.GetFileName(fileName)))
                     {
                         uploadFilePathList.Add(fileName);
                     }
