@@ -181,12 +181,17 @@ namespace MobileCloud
                             if (!File.Exists(file.Path))
                             {
                                 //默认位置不存在此文件
+                                return;
                             }
                             else
                             {
                                 System.Diagnostics.Process.Start("explorer", "/n," + file.Path);
                                 return;
                             }
+                        }
+                        else
+                        {
+                            return;
                         }
                     }
                     else
@@ -329,7 +334,7 @@ namespace MobileCloud
                         }
                         else if (ws == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE)
                         {//我的分享
-                            url = Program.UI.BasicUrl + "/d?versionType=0&fileId=" + file.Id + "&fileName=" + file.FileName + Util.GetUserMustIds(userInfo);
+                            url = Program.UI.BasicUrl + "/d?versionType=0&fileId=" + file.Id + "&fileName=" + Util.UrlEncodeUTF8(file.FileName) + Util.GetUserMustIds(userInfo);
                         }
                         else if (ws == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST)
                         {
