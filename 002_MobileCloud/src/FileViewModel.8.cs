@@ -116,8 +116,9 @@ namespace MobileCloud
                     {
                         // For received items, ReceiveType "1" means the server copy is checked
                         // first, and "0" means a local copy at file.Path may be opened directly.
-                        // For any other value, and for "1" with an empty or non-object reply,
-                        // param and fileId stay empty and are still written and passed on below.
+                        // For "0" with no local copy, and for any other value, nothing is opened.
+                        // For "1" with an empty or non-object reply, param and fileId stay empty
+                        // and are still written and passed on below.
                         if (file.ReceiveType == "1")
                         {
 
@@ -182,8 +183,12 @@ namespace MobileCloud
                             if (File.Exists(file.Path))
                             {
                                 Process.Start("explorer", "/n,\"" + file.Path + "\"");
-                                return;
                             }
+                            return;
+                        }
+                        else
+                        {
+                            return;
                         }
                     }
                     else
@@ -324,7 +329,7 @@ namespace MobileCloud
 
                             // For ReceiveType "1", this line first holds the check URL and is then
                             // overwritten with the real download URL. If the check fails, the
-                            // check URL itself is what gets queued below.
+                            // search dialog is shown and nothing is queued.
                             downurl = Program.UI.BasicUrl + "/FFTShare/checkFileExit?fftRelationId=" + file.Id
                                 + "&fileId=" + file.TargetFileId
                                 + Util.GetUserMustIds(Program.MainController.UserInfo);
@@ -341,6 +346,7 @@ namespace MobileCloud
                                 {
                                     var dlg = new FileSearchDialog(file);
                                     dlg.ShowOnScreenCenter(Program.UI.MainForm);
+                                    return;
                                 }
                                 else
                                 {
@@ -634,7 +640,8 @@ namespace MobileCloud
                     // In the QR-code workspace, the extension is replaced by a fixed image suffix.
                     // For example "report.pdf" becomes "report二维码.jpg". This makes the overwrite
                     // check look at the image file that will actually be written.
-                    url = url.Substring(0, url.LastIndexOf('.')) + "二维码.jpg";
+                    int dot = localName.LastIndexOf('.');
+                    url = path + "\\" + (dot >= 0 ? localName.Substring(0, dot) : localName) + "二维码.jpg";
                 }
 
                 if (item.IsFold())
@@ -666,9 +673,9 @@ namespace MobileCloud
                     // This check only runs for items that were not cancelled above. res1 starts as
                     // OK, so folders with no local copy are queued. After the user ticks "apply to
                     // all" (flag) and then chooses Cancel, isFolderDownAll stays false and res1
-                    // stays Cancel. From then on, every later folder is left out, even one that
-                    // does not exist locally.
-                    if (res1.result != DialogResult.Cancel || isFolderDownAll)
+                    // stays Cancel. From then on, every later folder that exists locally is left
+                    // out; one that does not is still queued.
+                    if (res1.result != DialogResult.Cancel || isFolderDownAll || !Directory.Exists(url))
                     {//检查存储文件的路径 下载
                         needDownloadList.Add(item);
                     }
@@ -694,7 +701,7 @@ namespace MobileCloud
                     }
                     // Same rule as for folders, kept separately in res2. A file-level "apply to
                     // all" never affects how folders are treated, and the reverse also holds.
-                    if (res2.result != DialogResult.Cancel || isFileDownAll)//检查存储文件的路径 下载
+                    if (res2.result != DialogResult.Cancel || isFileDownAll || !File.Exists(url))//检查存储文件的路径 下载
                     {
                         needDownloadList.Add(item);
                     }
