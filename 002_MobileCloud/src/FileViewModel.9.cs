@@ -46,9 +46,12 @@ namespace MobileCloud
                     officePro.StartInfo = new ProcessStartInfo(clsid, "norsarel://" + param.ToString());
                     
                     officePro.Start();
-                    // This call blocks the calling thread until the editor process exits, so
-                    // nothing after it in this thread runs while the document is open.
-                    officePro.WaitForExit();
+                    // The wait runs on a pool thread, so the calling thread is not held while
+                    // the document is open.
+                    System.Threading.ThreadPool.QueueUserWorkItem(o =>
+                    {
+                        try { officePro.WaitForExit(); } catch (Exception) { }
+                    });
                 }
                 catch (Exception)
                 {
