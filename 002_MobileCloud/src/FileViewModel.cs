@@ -679,16 +679,24 @@ namespace MobileCloud
                 case MsgType.QRCODE_NEW_WINDOW:
                     if (SelectedOnlyOneFile("请选择一个文件!"))
                     {
-                        // The workspace is switched before the selection is validated, so it stays
-                        // QRCODE even if the warning returns early.
-                        Program.MainController.CurrentWorkspace = WorkSpaceEnum.QRCODE;
+                        // The workspace is switched to QRCODE only after the selection is validated,
+                        // and the previous workspace is restored when the QR code window closes.
                         NorsarelFileInfo fileInfoEx = fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
                         if (fileInfoEx == null || fileInfoEx.FileType != 1)
                         {
                             Util.ShowMessageBox("请选择文件", MyMessageBoxIcon.Warning, Program.UI.MainForm);
                             return;
                         }
+                        WorkSpaceEnum previousWorkspace = Program.MainController.CurrentWorkspace;
+                        Program.MainController.CurrentWorkspace = WorkSpaceEnum.QRCODE;
                         QrcodeForm dlg = new QrcodeForm(fileInfoEx, userInfo);
+                        dlg.FormClosed += (s, e) =>
+                        {
+                            if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.QRCODE)
+                            {
+                                Program.MainController.CurrentWorkspace = previousWorkspace;
+                            }
+                        };
                         dlg.ShowOnScreenCenter(Program.UI.MainForm);
                     }
                     break;

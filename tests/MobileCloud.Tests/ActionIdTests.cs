@@ -214,6 +214,22 @@ namespace MobileCloud.Tests
             Assert.True(Web.Pump(() => fft() == null));
         }
 
+        /// 二维码 (action 46) shows the selected file's QR code; once its window closes, the list is 工作云盘's again.
+        [Fact]
+        public void QrCodeWindowHandsTheWorkDriveBackWhenItCloses()
+        {
+            Open();
+            string name = "二维码" + Tag() + ".txt";
+            Program.Instance.DoAction(79);
+            NewFile(name);
+            Program.MainController.DoAction(ActionConstant.BTN_TOOLBAR_UPDATE);
+            Item(name);
+            Program.MainController.DoAction(MsgType.QRCODE_NEW_WINDOW);
+            Assert.Equal(WorkSpaceEnum.QRCODE, Program.MainController.CurrentWorkspace);
+            Shown<MobileCloud.Dialog.QrcodeForm>().Close();
+            Assert.Equal(WorkSpaceEnum.PERSONAL_CENTER_MY_DOCUMENT, Program.MainController.CurrentWorkspace);
+        }
+
         /// A file forwarded from a chat (001's forwardFile: sendFtpFileDlg with request 37) goes out to the chosen user, and the dialog closes.
         [Fact]
         public void FileForwardedFromAChatGoesOutAndItsDialogCloses()
