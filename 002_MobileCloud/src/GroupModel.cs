@@ -124,10 +124,14 @@ namespace MobileCloud
                     } break;
                 case ActionType.ENTER_GROUP:
                     {
-                        Program.MainController.CurrentWorkspace = WorkSpaceEnum.GROUP_MANAGE_DETAILS;
-                        Program.UI.MainForm.MainMenubar.SetMenuByActionType(ActionType.ENTER_GROUP, false);
                         // Assumes an item is selected; an empty selection would throw here.
                         GroupManageEntity target = groupListView.SelectedItems[0].Tag as GroupManageEntity;
+                        if (target.Type != (int)GroupType.GROUPNAME)
+                        {
+                            break;
+                        }
+                        Program.MainController.CurrentWorkspace = WorkSpaceEnum.GROUP_MANAGE_DETAILS;
+                        Program.UI.MainForm.MainMenubar.SetMenuByActionType(ActionType.ENTER_GROUP, false);
                         EnterGroup(target, "name", "ASC");
                     } break;
                 default:
@@ -512,7 +516,7 @@ namespace MobileCloud
                 case DialogType.ADVANCE_CREATE_GROUP:
                     if (dialogResult == DialogResult.Retry)
                     {
-                        string oldGroupName = results[0] as string;
+                        string oldGroupName = HttpUtility.UrlDecode(results[0] as string, System.Text.Encoding.UTF8);
                         NewGroup createDlg = new NewGroup(1, this);
                         createDlg.InputContent = oldGroupName;
                         createDlg.DlgCallback = this;
