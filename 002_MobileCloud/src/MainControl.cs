@@ -1229,7 +1229,7 @@ namespace MobileCloud
                         string managerId = file.GetStringValueOfJson("managerId");
                         int nodeType = file.GetIntValueOfJson("nodeType");
                         // 0 创建者，1 管理员， 2编辑用户， 3只读用户
-                        mainForm.MainMenubar.MenuEpLibFile.SetBtnVisible(this.fileViewModel.CurrentParentFile.Tag.ToString(), file);
+                        mainForm.MainMenubar.MenuEpLibFile.SetBtnVisible(GetCurrentParentTag(), file);
                         if (file.IsFold()) {
                             mainForm.EplibDetailPanel.SetNodeDetailData(file);
                         } else {
@@ -1238,7 +1238,7 @@ namespace MobileCloud
                     }
                 } else {
                     EpLibData data = Program.UI.MainForm.MainMenubar.MenuEpLibFile.EpLibData;
-                    string managerId = this.fileViewModel.CurrentParentFile.GetStringValueOfJson("managerId");
+                    string managerId = this.fileViewModel.CurrentParentFile == null ? null : this.fileViewModel.CurrentParentFile.GetStringValueOfJson("managerId");
                     // When the folder has no managerId, including the literal string "null", the
                     // library data from entering the screen is used instead.
                     if (string.IsNullOrEmpty(managerId) || string.Equals(managerId, "null")) {
@@ -1254,7 +1254,7 @@ namespace MobileCloud
                         }
                     }
                     mainForm.EplibDetailPanel.SetEplibDetailData();
-                    mainForm.MainMenubar.MenuEpLibFile.SetBtnVisibleByPermission(this.fileViewModel.CurrentParentFile.Tag.ToString(), hasFold, fileList.Count, managerId);
+                    mainForm.MainMenubar.MenuEpLibFile.SetBtnVisibleByPermission(GetCurrentParentTag(), hasFold, fileList.Count, managerId);
                 }
             } else if (this.CurrentWorkspace == WorkSpaceEnum.MYRECEIVE_FILE) {
                 if (fileList.Count == 0) {
@@ -1274,6 +1274,15 @@ namespace MobileCloud
                     Program.UI.MainForm.MainMenubar.MenuRecieve.SetButtonEnabled(false, false, true);
                 }
             }
+        }
+
+        private string GetCurrentParentTag()
+        {
+            NorsarelFileInfo parent = this.fileViewModel.CurrentParentFile;
+            if (parent == null || parent.Tag == null) {
+                return string.Empty;
+            }
+            return parent.Tag.ToString();
         }
 
         /// <summary>
