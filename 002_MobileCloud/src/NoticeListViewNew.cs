@@ -208,7 +208,10 @@ namespace MobileCloud
                     if (jToken != null && jToken is JArray)
                     {
                         string msgListJson = jToken.ToString();
-                        letterList.Clear();
+                        lock (letterList)
+                        {
+                            letterList.Clear();
+                        }
                         letterList = JsonConvert.DeserializeObject<List<Letter>>(msgListJson);
                         UpdateNoticeListView();
                     }
