@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using MobileCloud.Dialog;
 using MobileCloud.SyncFile;
+using MobileCloud.SyncFile.Context;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -68,6 +69,17 @@ namespace MobileCloud.Tests
         {
             JArray data = (JArray)Web.Call("/fileShare/getEnterFileShare?" + Ids, "&otherType=0&parentId=" + parentId + "&start=0&limit=0&syncType=1")["data"];
             return data.Where(f => (string)f["fileName"] == name).Select(f => (string)f["fileId"]).FirstOrDefault();
+        }
+
+        /// A failed upload waits in the failed queue: until it is due, Dequeue gives nothing and keeps it.
+        [Fact]
+        public void FailedCommandWaitsInItsQueueUntilItIsDue()
+        {
+            var queue = new UpstreamCommandQueue();
+            string path = Path.Combine(Path.GetTempPath(), "failed.txt");
+            queue.Enqueue(new UpstreamFileChangeCommand(path, path, UpstreamCommandDestination.FailedQueue, WatcherChangeTypes.Changed));
+            Assert.Null(queue.Dequeue());
+            Assert.Equal(1, queue.Count);
         }
 
         [Fact]

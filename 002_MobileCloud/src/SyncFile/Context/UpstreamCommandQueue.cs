@@ -50,9 +50,13 @@ namespace MobileCloud.SyncFile.Context
                 }
                 else if (!failedQueue.IsEmpty)
                 {
-                    // This may yield null when no failed command is ready, and the null then
-                    // reaches the set removal below.
+                    // This may yield null when no failed command is ready, and then null is
+                    // returned.
                     command = failedQueue.RemoveExpiredCommand();
+                    if (command == null)
+                    {
+                        return null;
+                    }
                 }
                 else
                 {
