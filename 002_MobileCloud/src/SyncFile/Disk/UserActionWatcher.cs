@@ -93,6 +93,9 @@ namespace MobileCloud.SyncFile.Disk
             {
                 if (item.Key.Equals(root, StringComparison.InvariantCultureIgnoreCase))
                 {
+                    item.Value.fileWatcher.EnableRaisingEvents = true;
+                    item.Value.dirWatcher.EnableRaisingEvents = true;
+                    item.Value.rootWatcher.EnableRaisingEvents = true;
                     return true;
                 }
             }
@@ -144,7 +147,7 @@ namespace MobileCloud.SyncFile.Disk
 
         /// <summary>
         /// Only pauses the watchers; they stay in the dictionary undisposed, so a later
-        /// RootReadyToWatch on the same root returns true without re-enabling them.
+        /// RootReadyToWatch on the same root re-enables them and returns true.
         /// </summary>
         public void Stop()
         {
