@@ -540,7 +540,7 @@ namespace MobileCloud.SyncFile
         {
             // The chat button appears only when asked for and the folder has a non-empty
             // discussion group id.
-            if (flag == true&&!norsarelFileInfo.DiscuGroupId.Equals(null) && !norsarelFileInfo.DiscuGroupId.Equals(""))
+            if (flag == true&&!string.IsNullOrEmpty(norsarelFileInfo.DiscuGroupId))
             {
                 btnOpenChat.Visible = true;
             }
