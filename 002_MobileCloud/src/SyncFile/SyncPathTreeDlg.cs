@@ -223,6 +223,12 @@ namespace MobileCloud.SyncFile
         //绑定文件树目录
         private void UpdateFileTreeView(FileObject parent)
         {
+            TreeNode targetNode = FindNodeByTag(rootNode, parent);
+            if (targetNode == null)
+            {
+                return;
+            }
+            selectNode = targetNode;
             //清空树节点
             selectNode.Nodes.Clear();
             foreach (FileObject child in parent.Children)
@@ -258,6 +264,23 @@ namespace MobileCloud.SyncFile
                 }
             }
             selectNode.Expand();
+        }
+
+        private TreeNode FindNodeByTag(TreeNode node, FileObject tag)
+        {
+            if (ReferenceEquals(node.Tag, tag))
+            {
+                return node;
+            }
+            foreach (TreeNode child in node.Nodes)
+            {
+                TreeNode found = FindNodeByTag(child, tag);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         //目录结点双击
@@ -396,8 +419,19 @@ namespace MobileCloud.SyncFile
                 if (parent.FileLocationType == SyncFoldUnit.LOCATION_LOCAL || parent.FileLocationType == SyncFoldUnit.LOCATION_ALL)
                 {
                     DirectoryInfo parentDirectory = new DirectoryInfo(parent.LocalPath);
-                    FileInfo[] fis = parentDirectory.GetFiles();//文件目录
-                    DirectoryInfo[] dis = parentDirectory.GetDirectories();//文件夹目录
+                    FileInfo[] fis = new FileInfo[0];
+                    DirectoryInfo[] dis = new DirectoryInfo[0];
+                    try
+                    {
+                        fis = parentDirectory.GetFiles();//文件目录
+                        dis = parentDirectory.GetDirectories();//文件夹目录
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                    }
                     foreach (FileInfo fi in fis)
                     {
                         FileObject child = new FileObject();
@@ -526,8 +560,19 @@ namespace MobileCloud.SyncFile
                 if (parent.FileLocationType == SyncFoldUnit.LOCATION_LOCAL || parent.FileLocationType == SyncFoldUnit.LOCATION_ALL || parent.FileLocationType == SyncFoldUnit.LOCATION_SHARE)
                 {
                     DirectoryInfo parentDirectory = new DirectoryInfo(parent.LocalPath);
-                    FileInfo[] fis = parentDirectory.GetFiles();//文件目录
-                    DirectoryInfo[] dis = parentDirectory.GetDirectories();//文件夹目录
+                    FileInfo[] fis = new FileInfo[0];
+                    DirectoryInfo[] dis = new DirectoryInfo[0];
+                    try
+                    {
+                        fis = parentDirectory.GetFiles();//文件目录
+                        dis = parentDirectory.GetDirectories();//文件夹目录
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                    }
 
                     foreach (FileInfo fi in fis)
                     {
