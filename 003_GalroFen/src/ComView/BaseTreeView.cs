@@ -251,7 +251,7 @@ namespace GalroFen.ComView {
                         if (ImageList != null && ImageList.Images.Count > e.Node.ImageIndex) {
                             img = ImageList.Images[e.Node.ImageIndex];
                         }
-                    } else if (!string.IsNullOrEmpty(e.Node.ImageKey)) {
+                    } else if (ImageList != null && !string.IsNullOrEmpty(e.Node.ImageKey)) {
                         img = ImageList.Images[e.Node.ImageKey];
                     }
                     if (img != null) {
@@ -295,7 +295,7 @@ namespace GalroFen.ComView {
                         if (ImageList != null && ImageList.Images.Count > e.Node.ImageIndex) {
                             img = ImageList.Images[e.Node.ImageIndex];
                         }
-                    } else if (!string.IsNullOrEmpty(e.Node.ImageKey)) {
+                    } else if (ImageList != null && !string.IsNullOrEmpty(e.Node.ImageKey)) {
                         img = ImageList.Images[e.Node.ImageKey];
                     }
                     if (img != null) {
