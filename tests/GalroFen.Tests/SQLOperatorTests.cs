@@ -86,5 +86,16 @@ namespace GalroFen.Tests
             Assert.IsType<FatalException>(e.InnerException);
             Assert.Equal(0, db.Count());
         }
+
+        [Fact]
+        public void ADatabaseFileThatCannotBeMadeFailsInsteadOfHanging()
+        {
+            string notAFolder = Path.Combine(Root, Guid.NewGuid() + ".txt");
+            File.WriteAllText(notAFolder, "");
+            NotesDB db = new NotesDB(Path.Combine(notAFolder, "notes.db"));
+            var overwrite = System.Threading.Tasks.Task.Run(() => db.OverwriteDatabase());
+            Assert.True(System.Threading.Tasks.Task.WaitAny(new[] { overwrite }, 10000) == 0, "OverwriteDatabase still waits");
+            Assert.IsType<SQLiteException>(overwrite.Exception.InnerException);
+        }
     }
 }

@@ -127,14 +127,21 @@ namespace GalroFen.DAO
             DBFuture<Object> future = new DBFuture<Object>();
             AddTaskToQ(() =>
             {
-                // Close before deleting so the open connection does not hold the file. A later
-                // request opens a new connection on the same path.
-                CloseThreadLocalConn();
-                if (File.Exists(this.dataBaseFilePath))
+                try
                 {
-                    File.Delete(this.dataBaseFilePath);
+                    // Close before deleting so the open connection does not hold the file. A later
+                    // request opens a new connection on the same path.
+                    CloseThreadLocalConn();
+                    if (File.Exists(this.dataBaseFilePath))
+                    {
+                        File.Delete(this.dataBaseFilePath);
+                    }
+                    future.Set(null);
                 }
-                future.Set(null);
+                catch (Exception e)
+                {
+                    future.SetException(e);
+                }
             });
             future.Get();
         }
@@ -322,12 +329,19 @@ namespace GalroFen.DAO
             DBFuture<Object> future = new DBFuture<Object>();
             AddTaskToQ(() =>
             {
-                // Close first so the old file can be replaced.
-                CloseThreadLocalConn();
-                // delete file or create one accordingly
-                DirectoryUtils.PrepareEnvironmentForCreatingFile(this.dataBaseFilePath);
-                SQLiteConnection.CreateFile(this.dataBaseFilePath);
-                future.Set(null);
+                try
+                {
+                    // Close first so the old file can be replaced.
+                    CloseThreadLocalConn();
+                    // delete file or create one accordingly
+                    DirectoryUtils.PrepareEnvironmentForCreatingFile(this.dataBaseFilePath);
+                    SQLiteConnection.CreateFile(this.dataBaseFilePath);
+                    future.Set(null);
+                }
+                catch (Exception e)
+                {
+                    future.SetException(e);
+                }
             });
             if (log.IsDebugEnabled)
             {
