@@ -140,6 +140,7 @@ namespace GalroFen.Utils
             DirectoryInfo[] subDirArr = info.GetDirectories();
             foreach (DirectoryInfo subInfo in subDirArr)
             {
+                if (isNTFSReparsePoint(subInfo)) continue;
                 removeSystemAclWithExplicit(subInfo);
                 removeSystemAclOfSubDir(subInfo);
             }
@@ -228,8 +229,16 @@ namespace GalroFen.Utils
 
                     // setReadonly to current user
                     FileSystemRights rights = targetRule.FileSystemRights & ~FileSystemRights.Write;
+                    if (rights != 0)
+                    {
+                        pathAcl.AddAccessRule(new FileSystemAccessRule(currentUserSID,
+                            rights,
+                            InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
+                            PropagationFlags.None,
+                            targetRule.AccessControlType));
+                    }
                     FileSystemAccessRule newRule = new FileSystemAccessRule(currentUserSID,
-                        rights,
+                        FileSystemRights.Write,
                         InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
                         PropagationFlags.None,
                         newAccessType);
