@@ -64,13 +64,14 @@ namespace ImClient
                             MessageFile msgFile = messageNew.msgFile;
                             for (int i = 0; i < mfList.Count; i++)
                             {
-                                if ((mfList[i].outerLinkId != null) && mfList[i].outerLinkId.Equals(msgFile.outerLinkId))
+                                if (msgFile != null && (mfList[i].outerLinkId != null) && mfList[i].outerLinkId.Equals(msgFile.outerLinkId))
                                 {
                                     msgFile.messageId = history.id;
-                                    // The replacement is appended at the end, so the order of
-                                    // mfList changes while the loop is still running.
+                                    // The replacement is appended at the end, so the loop stops
+                                    // there.
                                     mfList.RemoveAt(i);
                                     mfList.Add(msgFile);
+                                    break;
                                 }
                             }
                         }
