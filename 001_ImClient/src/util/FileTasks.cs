@@ -64,7 +64,7 @@ namespace ImClient.util
             string query = HttpUtility.ParseQueryString(new Uri(breakPosUrl).Query)["token"];
             Execute(WebToolkit.BASE_URL + "/FFTShare/createFFTForUploadFile?ownerId=" + userParam.userId
                 + "&fileName=" + HttpUtility.UrlEncode(fi.Name) + "&size=" + fi.Length + "&hash=" + WebToolkit.GetMD5HashFromFile(filePath)
-                + "&needReplace=true&needCreateVersion=true&readDate=" + fcf.visitMinDt + "&uploadPassWd=" + fcf.uploadPWD
+                + "&needReplace=true&needCreateVersion=true&readDate=" + fcf.visitMinDt + "&uploadPassWd=" + HttpUtility.UrlEncode(fcf.uploadPWD)
                 + "&readCount=" + fcf.visitCount + "&uploadDate=" + fcf.uploadMinDt + "&userId=" + userParam.userId
                 + "&sessionId=" + userParam.sessionId + "&userIds=" + userIds + "&linkType=" + fcf.isUpload
                 + "&jsonStr=" + tempId + "&groupIds=" + groupIds + "&token=" + query, breakPosUrl);
