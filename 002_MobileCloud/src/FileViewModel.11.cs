@@ -228,7 +228,7 @@ namespace MobileCloud
                         ClearBackupSetting(fold);
                         
                         fold.LocalFoldPath = path;
-                        string createNewBackup = Program.UI.BasicUrl + "/backup/create?ownerId=" + userInfo.UserId + "&ownerType=9&fileName=" + selfdir.Name + "&type=0&parentId=&path=system:root:normal" + Util.GetUserMustIds(userInfo);
+                        string createNewBackup = Program.UI.BasicUrl + "/backup/create?ownerId=" + userInfo.UserId + "&ownerType=9&fileName=" + Uri.EscapeDataString(selfdir.Name) + "&type=0&parentId=&path=system:root:normal" + Util.GetUserMustIds(userInfo);
                         string createResult = WebToolkit.GetWebRequest(createNewBackup);
                         if (!string.IsNullOrEmpty(createResult))
                         {
