@@ -67,7 +67,7 @@ namespace MobileCloud.FileTransfer
 
         private bool UploadFold(string dir, string parentId)
         {
-            // The workspace's own paths and owner, as the new folder (FileViewModel.9) and UploadFileTask use them.
+            // The workspace's own paths and owner, as the new folder (FileViewModel.FileOperations) and UploadFileTask use them.
             bool lib = WorkSpace == WorkSpaceEnum.ENTERPRISE_LIB_FILE_LIST, share = WorkSpace == WorkSpaceEnum.PERSONAL_CENTER_SHARE_CENTER_FILE;
             string owner = "&ownerId=" + OwnerId + "&ownerType=" + (lib ? "1" : "0");
             string body = lib ? "&type=0&parentNodeId=" + parentId + "&path=&ownerType=1" : owner + "&type=0&parentId=" + parentId + "&path=" + (share ? "&shareId=" + ShareId : "");
