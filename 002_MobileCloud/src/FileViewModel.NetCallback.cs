@@ -337,7 +337,7 @@ namespace MobileCloud
                 {
                     string targetPath = Util.GetJsonValue(reJson.Children(), "data");
 
-                    try//#20162094 文件锁定  如果file#为文件锁请求，将“下载”改为“打开”，本地打开文件的请求加入文件监控。
+                    try//文件锁定  如果file#为文件锁请求，将“下载”改为“打开”，本地打开文件的请求加入文件监控。
                     {
                         if (Program.FileEditedLocally && result.Length >= 3 && result[2] != null && result[2] is MobileCloud.EditFile.FileEditTask)
                         {
