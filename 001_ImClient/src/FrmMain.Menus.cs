@@ -687,21 +687,21 @@ namespace ImClient
 
         private void toolCloudFile_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(79, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_MY_CLOUD_FILE, new object[0]);
             MobileCloud.Program.UI.MainForm.MainMenubar.SetsortType("action_sort_filename");
             MobileCloud.Program.UI.MainForm.MainMenubar.SetsortOrder(1);
         }
 
         private void toolShareCenter_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(81, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_SHARE_CENTER, new object[0]);
             MobileCloud.Program.UI.MainForm.MainMenubar.SetsortType("action_sort_filename");
             MobileCloud.Program.UI.MainForm.MainMenubar.SetsortOrder(1);
         }
 
         private void toolSafeFile_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(82, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_SAFE_BOX, new object[0]);
             MobileCloud.Program.UI.MainForm.MainMenubar.SetsortType("action_sort_filename");
             MobileCloud.Program.UI.MainForm.MainMenubar.SetsortOrder(1);
         }
@@ -716,17 +716,17 @@ namespace ImClient
 
         private void toolFileLink_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(86, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_FILE_LINK, new object[0]);
         }
 
         private void tool_ftp_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(85, new object[] { "", -1, -1, "" });
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_TRANSFER_FFT, new object[] { "", -1, -1, "" });
         }
 
         private void tool_receiveFile_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(102, new object[] { "", -1, -1, "" });
+            this.norsarelFileProgram.DoAction(ActionConstant.BIN_FILE_MYRECYEVE, new object[] { "", -1, -1, "" });
         }
 
         private void tool_FileManager_Click(object sender, EventArgs e)
@@ -739,22 +739,22 @@ namespace ImClient
 
         private void toolGroupManage_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(87, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_GROUP_MANAGE, new object[0]);
         }
 
         private void toolNotice_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(88, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_HOME, new object[0]);
         }
 
         private void toolMyBackup_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(95, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_MY_BACKUP, new object[0]);
         }
 
         private void toolRecycleBin_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(90, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_RECYCLE_BIN, new object[0]);
         }
 
         private void toolCooperation_Click(object sender, EventArgs e)
@@ -783,7 +783,7 @@ namespace ImClient
 
         private void toolEnterpriseFile_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(99, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.BTN_ENTERPRISEFLIE, new object[0]);
         }
 
         private void toolStripManager_Click(object sender, EventArgs e)
@@ -861,7 +861,7 @@ namespace ImClient
 
         private void toolSetting_Click(object sender, EventArgs e)
         {
-            this.norsarelFileProgram.DoAction(216, new object[0]);
+            this.norsarelFileProgram.DoAction(ActionConstant.ACTION_SETTING_DIALOG, new object[0]);
         }
 
         private void toolCheckUpdate_Click(object sender, EventArgs e)

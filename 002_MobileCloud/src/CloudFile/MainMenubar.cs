@@ -659,7 +659,7 @@ namespace MobileCloud.CloudFile
     {
       if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.PERSONAL_CENTER_MY_DOCUMENT)
       {
-        Program.MainController.DoAction(80);
+        Program.MainController.DoAction(ActionConstant.BTN_MY_LABEL);
         this.btn_show_type.Image = global::MobileCloud.Properties.Resources.normalview;
         this.btn_show_type.ToolTipText = "切换至：我的云盘";
       }
@@ -667,19 +667,19 @@ namespace MobileCloud.CloudFile
       {
         this.btn_show_type.Image = global::MobileCloud.Properties.Resources.labelview;
         this.btn_show_type.ToolTipText = "切换至：我的标签";
-        Program.MainController.DoAction(79);
+        Program.MainController.DoAction(ActionConstant.BTN_MY_CLOUD_FILE);
       }
       else if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.SAFE_BOX_MY_DOCUMENT)
       {
         this.btn_show_type.Image = global::MobileCloud.Properties.Resources.normalview;
         this.btn_show_type.ToolTipText = "切换至：我的文柜";
-        Program.MainController.DoAction(84);
+        Program.MainController.DoAction(ActionConstant.BTN_SAFE_BOX_MY_LABEL);
       }
       else if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.SAFE_BOX_MY_LABEL)
       {
         this.btn_show_type.Image = global::MobileCloud.Properties.Resources.labelview;
         this.btn_show_type.ToolTipText = "切换至：我的标签";
-        Program.MainController.DoAction(83);
+        Program.MainController.DoAction(ActionConstant.BTN_SAFE_BOX_MY_BOX);
       }
       else
       {

@@ -35,19 +35,19 @@ namespace MobileCloud.EnterpriseLibrary
         private void btnUnAudit_Click(object sender, EventArgs e)
         {
             SetButtonSelect(false, true, false);
-            Program.MainController.DoAction(258, new object[0]);
+            Program.MainController.DoAction(ActionConstant.ACTION_EPLIB_PEND_LIST, new object[0]);
         }
 
         private void btnAudited_Click(object sender, EventArgs e)
         {
             SetButtonSelect(false, false, true);
-            Program.MainController.DoAction(259, new object[0]);
+            Program.MainController.DoAction(ActionConstant.ACTION_EPLIB_CHECKED_LIST, new object[0]);
         }
 
         private void btnMyRequest_Click(object sender, EventArgs e)
         {
             SetButtonSelect(true, false, false);
-            Program.MainController.DoAction(260, new object[0]);
+            Program.MainController.DoAction(ActionConstant.ACTION_EPLIB_APPLY_LIST, new object[0]);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace MobileCloud.EnterpriseLibrary
         /// </summary>
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(261, new object[0]);
+            Program.MainController.DoAction(ActionConstant.ACTION_EPLIB_DELETE_APPLY, new object[0]);
         }
 
         public void DeleteButtonVisible(bool v)

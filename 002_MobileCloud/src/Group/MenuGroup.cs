@@ -12,29 +12,29 @@ namespace MobileCloud.Group
 
         private void btn_createNew_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(146);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_NEW);
         }
 
         private void btn_memberManage_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(149);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_MEMBER_MANAGE);
             
         }
 
         private void btn_rename_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(150);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_RENAME);
         }
 
         private void btn_delete_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(148);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_DELETE);
         }
 
 
         private void btn_removeMember_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(151);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_REMOVE_MEMBER);
         }
 
         public void ShowSetting(string permisson = "11111")
@@ -53,23 +53,23 @@ namespace MobileCloud.Group
 
         private void toolOpen_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(153);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_MEMBER_LIST);
         }
 
         private void toolMenberManage_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(149);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_MEMBER_MANAGE);
 
         }
 
         private void toolRename_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(150);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_RENAME);
         }
 
         private void toolDelete_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(148);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_DELETE);
         }
 
         public ContextMenuStrip GroupPopmenu
@@ -80,12 +80,12 @@ namespace MobileCloud.Group
 
         private void toolOpenGroup_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(153);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_MEMBER_LIST);
         }
 
         private void toolMove_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction(151);
+            Program.MainController.DoAction(ActionConstant.ACTION_GROUP_REMOVE_MEMBER);
         }
 
 

@@ -14,21 +14,21 @@ namespace MobileCloud.Notice
         {
             SetSelectedStatus(false);
             btn_information.Selected = true;
-            Program.MainController.DoAction(91, true);
+            Program.MainController.DoAction(ActionConstant.BTN_HOME_INFORMATIN, true);
         }
 
         private void btn_notice_Click(object sender, EventArgs e)
         {
             SetSelectedStatus(false);
             btn_notice.Selected = true;
-            Program.MainController.DoAction(93, true);
+            Program.MainController.DoAction(ActionConstant.BTN_HOME_NOTICE, true);
         }
 
         private void btn_reminding_Click(object sender, EventArgs e)
         {
             SetSelectedStatus(false);
             btn_reminding.Selected = true;
-            Program.MainController.DoAction(94);
+            Program.MainController.DoAction(ActionConstant.BTN_HOME_REMIND);
         }
 
         private void SetSelectedStatus(bool selected)
