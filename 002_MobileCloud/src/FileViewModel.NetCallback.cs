@@ -912,7 +912,7 @@ namespace MobileCloud
                         //本地单步设置权限问题  增加多级权限设置 在设置文件扩展信息的回调中将根目录的权限放到data
                         currentParentFile.Tag = oldPermission;
 
-                        currentParentFile.Tag2 = (object)Util.ObjToInt32(dataObject["sendMessageFlag"]);         //设置权限后是否发消息
+                        currentParentFile.Tag2 = Util.ObjToInt32(dataObject["sendMessageFlag"]);         //设置权限后是否发消息
 
                         string managerId = CurrentParentFile.GetStringValueOfJson("managerId");//取旧的managerId
                         if (string.IsNullOrEmpty(managerId) || string.Equals(managerId, "null"))

@@ -493,12 +493,6 @@ namespace WinPowerPointControl
         {
             this.deactivateevents = true;
             this.filename = t_filename;
-            object fileName = this.filename;
-            object confirmConversions = (object)false;
-            object readOnly = (object)0;
-            object addToRecentFiles = (object)false;
-            object format = (object)true;
-            object missingType = System.Reflection.Missing.Value;
             
             try
             {

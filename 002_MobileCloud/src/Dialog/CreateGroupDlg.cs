@@ -140,7 +140,7 @@ namespace MobileCloud.Dialog
                             // the query string, escaped.
                             string param = "&hasNumberGroup=false&userSiteIds=" + userSiteIds + "&groupIds=" + groupIds + "&userIds=" + userIds;
                             NetRequestTask tsk = new NetRequestTask((int)EnumNetRequestType.CREATE_NUMBER_GROUP, this, null);
-                            tsk.Execute(url, (object)param, true);
+                            tsk.Execute(url, param, true);
                         }
                     }
                     catch (Exception e)
@@ -160,7 +160,7 @@ namespace MobileCloud.Dialog
                             string url = Program.UI.BasicUrl + "/groupManage/setNumberGroup?groupId=" + groupId + "&newGroupName=" + Uri.EscapeDataString(groupName) + Util.GetUserMustIds(Program.MainController.UserInfo);
                             string param = "&hasNumberGroup=false&userSiteIds=" + userSiteIds + "&groupIds=" + groupIds + "&userIds=" + userIds;
                             NetRequestTask tsk = new NetRequestTask((int)EnumNetRequestType.EDIT_NUMBER_GROUP, this, null);
-                            tsk.Execute(url, (object)param, true);
+                            tsk.Execute(url, param, true);
                         }
                     }
                     catch (Exception e)

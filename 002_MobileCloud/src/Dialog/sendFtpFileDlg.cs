@@ -461,7 +461,7 @@ namespace MobileCloud.Dialog
                             JToken fftJson = data_content["fftRelationInfos"];
                             if (fftJson != null && fftJson is JArray)
                             {
-                                Program.IMFormCallback.ActionCallback(GroupChatActionType.CREATE_FFT_LINK_SHARE, ((object)fftJson).ToString(), ftpInfo);//文件发送成功后调用接口发生消息
+                                Program.IMFormCallback.ActionCallback(GroupChatActionType.CREATE_FFT_LINK_SHARE, fftJson.ToString(), ftpInfo);//文件发送成功后调用接口发生消息
                             }
                         }
                     }
@@ -490,7 +490,7 @@ namespace MobileCloud.Dialog
                                 // posted directly and the object lookup below is skipped.
                                 if (data_json is JArray)
                                 {
-                                    Program.IMFormCallback.ActionCallback(GroupChatActionType.CREATE_FFT_LINK_SHARE, ((object)data_json).ToString(), ftpInfo);//文件发送成功后调用接口发生消息
+                                    Program.IMFormCallback.ActionCallback(GroupChatActionType.CREATE_FFT_LINK_SHARE, data_json.ToString(), ftpInfo);//文件发送成功后调用接口发生消息
                                     return;
                                 }
                                 string data = data_json.ToString();
@@ -498,7 +498,7 @@ namespace MobileCloud.Dialog
                                 JToken fftJson = data_content["fftRelationInfos"];
                                 if (fftJson != null && fftJson is JArray)
                                 {
-                                    Program.IMFormCallback.ActionCallback(GroupChatActionType.CREATE_FFT_LINK_SHARE, ((object)fftJson).ToString(), ftpInfo);//文件发送成功后调用接口发生消息
+                                    Program.IMFormCallback.ActionCallback(GroupChatActionType.CREATE_FFT_LINK_SHARE, fftJson.ToString(), ftpInfo);//文件发送成功后调用接口发生消息
                                 }
                             }
                         }

@@ -304,7 +304,7 @@ namespace GalroFen.Utils
                 }
                 catch (Exception e)
                 {
-                    log.Info((object) "can't delete temp file", e);
+                    log.Info("can't delete temp file", e);
                     //noop
                 }
                 // Runs after the purge because PurgeTempDir enumerates this folder and would fail
@@ -366,7 +366,7 @@ namespace GalroFen.Utils
         /// </summary>
         public static void DeleteUserData(UserDataPath dataPath)
         {
-            log.Warn((object) ("we are going to delete user data: " + dataPath.Account));
+            log.Warn("we are going to delete user data: " + dataPath.Account);
             try
             {
                 Directory.Delete(dataPath.GetDbDir(), true);
