@@ -441,9 +441,9 @@ namespace ImClient
                             "/share/downloadShareFile?ownerId=" + userParam.userId + "&versionType=0&fileId=" + file.enterFFTId
                             + "&userId=" + userParam.userId + "&sessionId=" + userParam.sessionId;
 
-                    DownloadFileTask dwft = new DownloadFileTask(32, this);
-                    dwft.Execute(url, downloadPath, Convert.ToInt64(file.fileSize), file);
-                    dwft.Start();
+                    DownloadFileTask downloadTask = new DownloadFileTask(32, this);
+                    downloadTask.Execute(url, downloadPath, Convert.ToInt64(file.fileSize), file);
+                    downloadTask.Start();
                 }
             }
 

@@ -956,10 +956,10 @@ namespace ImClient
                 {
                     bool isSelection = false;
                     ChatModel model;
-                    WebBrowser sconl = (WebBrowser)contextMenuOp.SourceControl;
+                    WebBrowser browser = (WebBrowser)contextMenuOp.SourceControl;
                     // webBrowser1 maps to the live view model, and any other browser maps to
                     // hisModel.
-                    model = sconl.Name.Equals("webBrowser1") ? this.model : this.hisModel;
+                    model = browser.Name.Equals("webBrowser1") ? this.model : this.hisModel;
                     Clipboard.SetDataObject(model.GetWebBrowserSelectText(out isSelection));
                 }
             }

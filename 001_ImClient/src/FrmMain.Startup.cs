@@ -43,7 +43,7 @@ namespace ImClient
 
         private string uploadLimitDocType = "";
 
-        private int? hg = null;
+        private int? heightBeforeDock = null;
         #region 成员变量
 
         private string discussionName = string.Empty;
@@ -476,7 +476,7 @@ namespace ImClient
         {
             if (ISVERSION2)
             {
-                if ((object)norsarelFileProgram != null && norsarelFileProgram.GetMainForm().Visible == true)
+                if (norsarelFileProgram != null && norsarelFileProgram.GetMainForm().Visible == true)
                 {
 
                     this.ClearMemory();
@@ -623,9 +623,9 @@ namespace ImClient
                     switch (Aanhor)
                     {
                         case AnchorStyles.Left:
-                            if (hg == null)
+                            if (heightBeforeDock == null)
                             {
-                                hg = this.Height;
+                                heightBeforeDock = this.Height;
                             }
                             this.Height = this.MaximumSize.Height;
                             this.Top = 0;
@@ -636,9 +636,9 @@ namespace ImClient
                             this.Left = 0;
                             break;
                         case AnchorStyles.Right:
-                            if (hg == null)
+                            if (heightBeforeDock == null)
                             {
-                                hg = this.Height;
+                                heightBeforeDock = this.Height;
                             }
                             this.Height = this.MaximumSize.Height;
                             this.Top = 0;
@@ -656,12 +656,12 @@ namespace ImClient
                             this.Top = 0;
                             break;
                     }
-                    if (hg != null)
+                    if (heightBeforeDock != null)
                     {
                         if (this.Left > 0 && this.Left < Screen.PrimaryScreen.Bounds.Width - this.Width)
                         {
-                            this.Height = hg.Value;
-                            hg = null;
+                            this.Height = heightBeforeDock.Value;
+                            heightBeforeDock = null;
                         }
                     }
                 }
@@ -672,9 +672,9 @@ namespace ImClient
                         case AnchorStyles.Left:
                             if (this.Left != form_left_old)
                             {
-                                for (int ar1 = 0; ar1 >= form_left_old; ar1 -= 20)
+                                for (int left = 0; left >= form_left_old; left -= 20)
                                 {
-                                    this.Left = ar1;
+                                    this.Left = left;
                                 }
                                 this.Left = form_left_old;
                             }
@@ -682,9 +682,9 @@ namespace ImClient
                         case AnchorStyles.Right:
                             if (this.Left != form_right_old)
                             {
-                                for (int ar2 = SW - this.Width; ar2 <= form_right_old; ar2 += 20)
+                                for (int left = SW - this.Width; left <= form_right_old; left += 20)
                                 {
-                                    this.Left = ar2;
+                                    this.Left = left;
                                 }
                                 this.Left = form_right_old;
                             }
@@ -692,9 +692,9 @@ namespace ImClient
                         case AnchorStyles.Top:
                             if (this.Top != form_top_old)
                             {
-                                for (int ar3 = 0; ar3 >= form_top_old; ar3 -= 2)
+                                for (int top = 0; top >= form_top_old; top -= 2)
                                 {
-                                    this.Top = ar3;
+                                    this.Top = top;
                                 }
                                 this.Top = form_top_old;
                             }

@@ -482,11 +482,11 @@ namespace MobileCloud
             else
             {
                 //选择文件下载目录
-                GalroFen.Dialog.FolderBrowserDialogThread fbdth = new GalroFen.Dialog.FolderBrowserDialogThread(Program.UI.MainForm, "请选择文件保存路径：");
+                GalroFen.Dialog.FolderBrowserDialogThread folderDialog = new GalroFen.Dialog.FolderBrowserDialogThread(Program.UI.MainForm, "请选择文件保存路径：");
                 // Downloading to a folder the user chooses is carried out by this handler once the
                 // dialog closes.
-                fbdth.handle += FolderBrowserForDownloadFiles;
-                fbdth.Show();
+                folderDialog.handle += FolderBrowserForDownloadFiles;
+                folderDialog.Show();
 
             }
         }

@@ -134,10 +134,10 @@ namespace WordInDOTNET
                 link.Substring(prefix.Length),
                 Encoding.GetEncoding("utf-8"));
 
-            int length3 = Path.Length;
-            if (Path[length3 - 1] == '/')
+            int pathLength = Path.Length;
+            if (Path[pathLength - 1] == '/')
             {
-                Path = Path.Substring(0, length3 - 1);
+                Path = Path.Substring(0, pathLength - 1);
             }
 
             StringBuilder builder = new StringBuilder();
@@ -159,13 +159,11 @@ namespace WordInDOTNET
             string argstring = HttpUtility.UrlDecode(builder.ToString(),
               Encoding.GetEncoding("utf-8"));
 
-            string constr = argstring;
-
-            string[] CS1 = constr.Split('&');
+            string[] pairs = argstring.Split('&');
             Dictionary<string, string> UrlParam = new Dictionary<string, string>();
-            foreach (var dd in CS1)
+            foreach (var pair in pairs)
             {
-                string[] stKeyValue = dd.Split('=');
+                string[] stKeyValue = pair.Split('=');
                 if (stKeyValue.Length > 1)
                 {
                     UrlParam.Add(stKeyValue[0], stKeyValue[1]);

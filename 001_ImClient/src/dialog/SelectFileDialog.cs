@@ -173,9 +173,9 @@ namespace ImClient.dialog
 		/// </summary>
 		private void GetCloudFileList(string parentId)
 		{
-			string text = "fileName";
-			string text2 = "asc";
-			string cloudFileListUrl = this.base_url + "/personalcontrol/userfilelist?ownerId=" + this.userParam.userId + "&ownerType=0&parentId=" + parentId + "&path=system:root:normal&start=-1&limit=-1&order=" + text + "&asc=" + text2 + "&userId=" + this.userParam.userId + "&sessionId=" + this.userParam.sessionId;
+			string sortField = "fileName";
+			string sortOrder = "asc";
+			string cloudFileListUrl = this.base_url + "/personalcontrol/userfilelist?ownerId=" + this.userParam.userId + "&ownerType=0&parentId=" + parentId + "&path=system:root:normal&start=-1&limit=-1&order=" + sortField + "&asc=" + sortOrder + "&userId=" + this.userParam.userId + "&sessionId=" + this.userParam.sessionId;
 			NetRequestTask task = new NetRequestTask(1, this);
 			task.Execute(cloudFileListUrl, null);
 		}
@@ -915,21 +915,21 @@ namespace ImClient.dialog
 
 		public void GetEnterFileShare(NorsarelFileInfo file)
 		{
-			string text = "fileName";
-			string text2 = "asc";
-			string text3 = file.GetStringValueOfJson("otherType");
+			string sortField = "fileName";
+			string sortOrder = "asc";
+			string otherType = file.GetStringValueOfJson("otherType");
 			string shareId = file.GetStringValueOfJson("shareId");
 			string url = this.base_url + "/fileShare/getEnterFileShare?userId=" + this.userParam.userId + "&sessionId=" + this.userParam.sessionId;
-			string postData = "&otherType=" + text3 + "&parentId=" + file.Id + "&start=0&limit=0&order=" + text + "&asc=" + text2 + "&setPermissionStatus=0&shareId=" + shareId;
+			string postData = "&otherType=" + otherType + "&parentId=" + file.Id + "&start=0&limit=0&order=" + sortField + "&asc=" + sortOrder + "&setPermissionStatus=0&shareId=" + shareId;
 			// otherType "0" (own share) sends the permission views as parentPermission with an
 			// empty permission. otherType "1" (received share) sends otherPermisson, falling back
 			// to permission when that is empty.
-			if (text3.Equals("0"))
+			if (otherType.Equals("0"))
 			{
 				string parentPermission = file.GetStringValueOfJson("fileSharePermissionViews");
 				postData = postData + "&parentPermission=" + parentPermission + "&permission=";
 			}
-			else if (text3.Equals("1"))
+			else if (otherType.Equals("1"))
 			{
 				string permission = file.GetStringValueOfJson("otherPermisson");
 				if (string.IsNullOrEmpty(permission))

@@ -81,11 +81,11 @@ namespace MobileCloud.CloudFile
                 }
 
                
-                int pathName = 20;
+                int maxCrumbLength = 20;
 
                 // Names over 20 characters keep their first 20 and gain "...", so a 25-character
                 // name shows as 23.
-                string sone = s.Length > pathName ? s.Substring(0, pathName) + "..." : s;
+                string crumbText = s.Length > maxCrumbLength ? s.Substring(0, maxCrumbLength) + "..." : s;
                 System.Drawing.Graphics g;
                 System.Drawing.Bitmap flagBmp = new System.Drawing.Bitmap(1, 1);
                 g = System.Drawing.Graphics.FromImage(flagBmp);
@@ -93,9 +93,9 @@ namespace MobileCloud.CloudFile
                 format.FormatFlags = System.Drawing.StringFormatFlags.MeasureTrailingSpaces;
                 // Each crumb is sized to its text in linkLabel1's font within a 500 px layout
                 // width, and 3 px is added to that width.
-                System.Drawing.SizeF sf = g.MeasureString(sone, linkLabel1.Font, 500, format);
+                System.Drawing.SizeF sf = g.MeasureString(crumbText, linkLabel1.Font, 500, format);
                 LinkLabel label = new LinkLabel();
-                label.Text = sone;//如果文件夹字符串有长度限制
+                label.Text = crumbText;//如果文件夹字符串有长度限制
 
                 label.AutoSize = false;
                 label.Height = flowLayoutPanel1.Height - flowLayoutPanel1.Padding.Top - flowLayoutPanel1.Padding.Bottom;
@@ -280,18 +280,18 @@ namespace MobileCloud.CloudFile
                     flowLayoutPanel1.Controls.Add(l);
                 }
 
-                int pathName = 40;
-                string sone = s.Length > pathName ? s.Substring(0, pathName) + "..." : s;
+                int maxCrumbLength = 40;
+                string crumbText = s.Length > maxCrumbLength ? s.Substring(0, maxCrumbLength) + "..." : s;
 
                 System.Drawing.Graphics g;
                 System.Drawing.Bitmap flagBmp = new System.Drawing.Bitmap(1, 1);
                 g = System.Drawing.Graphics.FromImage(flagBmp);
                 System.Drawing.StringFormat format = new System.Drawing.StringFormat();
                 format.FormatFlags = System.Drawing.StringFormatFlags.MeasureTrailingSpaces;
-                System.Drawing.SizeF sf = g.MeasureString(sone, linkLabel1.Font, 500, format);
+                System.Drawing.SizeF sf = g.MeasureString(crumbText, linkLabel1.Font, 500, format);
 
                 LinkLabel label = new LinkLabel();
-                label.Text = sone;//如果文件夹字符串有长度限制
+                label.Text = crumbText;//如果文件夹字符串有长度限制
 
                 label.AutoSize = false;
 
@@ -410,8 +410,8 @@ namespace MobileCloud.CloudFile
                     JToken jt = jo["data"];
                     if (jt != null && jt is JArray)
                     {
-                        string sconlist = jt.ToString();
-                        List<SearchObject> SearchList = JsonConvert.DeserializeObject<List<SearchObject>>(sconlist);
+                        string searchJson = jt.ToString();
+                        List<SearchObject> SearchList = JsonConvert.DeserializeObject<List<SearchObject>>(searchJson);
 
                         // An empty or missing "data" list keeps the previous history entries.
                         if (SearchList != null && SearchList.Count > 0)

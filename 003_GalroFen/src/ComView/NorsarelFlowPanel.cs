@@ -172,9 +172,9 @@ namespace GalroFen.ComView
             }
 
             {
-                int tempcu = Math.Min(PageSize, Datalist.Count);
-                Control[] tempControls = new Control[tempcu];
-                for (int i = 0; i < tempcu; i++)
+                int slotCount = Math.Min(PageSize, Datalist.Count);
+                Control[] tempControls = new Control[slotCount];
+                for (int i = 0; i < slotCount; i++)
                 {
                     if ((PageNo * PageSize + i) >= (Datalist.Count)) break;
                     tempControls[i] = (Datalist[PageNo * PageSize + i]);
