@@ -208,40 +208,36 @@ namespace MobileCloud.Com
 					sPanelGroup.Visible = false;
 					gbUser.Selected = true;
 					cbSelectUser.Visible = true;
-					int num = 0;
+					int checkedCount = 0;
 					if (callType == 0)
 					{
 						pageDataGridView1.PermissionList = permissionList;
-						MyCheckBox obj = cbSelectUser;
-						string text;
+						string caption;
 						if (GetPerCount(0, permissionList) > 0)
 						{
-							int perCount = GetPerCount(0, permissionList);
-							num = perCount;
-							text = "只显示已勾选用户(" + num.ToString() + ")";
+							checkedCount = GetPerCount(0, permissionList);
+							caption = "只显示已勾选用户(" + checkedCount.ToString() + ")";
 						}
 						else
 						{
-							text = "只显示已勾选用户";
+							caption = "只显示已勾选用户";
 						}
-						obj.Text = text;
+						cbSelectUser.Text = caption;
 					}
 					else
 					{
 						pageDataGridView1.CompanyLibPermissionList = companyLibPermissionList;
-						MyCheckBox obj = cbSelectUser;
-						string text;
+						string caption;
 						if (GetPerCount(0, companyLibPermissionList) > 0)
 						{
-							int perCount2 = GetPerCount(0, companyLibPermissionList);
-							num = perCount2;
-							text = "只显示已勾选用户(" + num.ToString() + ")";
+							checkedCount = GetPerCount(0, companyLibPermissionList);
+							caption = "只显示已勾选用户(" + checkedCount.ToString() + ")";
 						}
 						else
 						{
-							text = "只显示已勾选用户";
+							caption = "只显示已勾选用户";
 						}
-						obj.Text = text;
+						cbSelectUser.Text = caption;
 					}
 					pageDataGridView1.GetUserTreeData();
 					pageDataGridView1.Callback = this;
@@ -254,40 +250,36 @@ namespace MobileCloud.Com
 					sPanelGroup.Visible = true;
 					gbGroup.Selected = true;
 					cbSelectUser.Visible = true;
-					int num2 = 0;
+					int checkedCount = 0;
 					if (callType == 0)
 					{
 						pageDataGridView1.PermissionList = permissionList;
-						MyCheckBox obj = cbSelectUser;
-						string text;
+						string caption;
 						if (GetPerCount(1, permissionList) > 0)
 						{
-							int perCount3 = GetPerCount(1, permissionList);
-							num2 = perCount3;
-							text = "只显示已勾选成员组(" + num2.ToString() + ")";
+							checkedCount = GetPerCount(1, permissionList);
+							caption = "只显示已勾选成员组(" + checkedCount.ToString() + ")";
 						}
 						else
 						{
-							text = "只显示已勾选成员组";
+							caption = "只显示已勾选成员组";
 						}
-						obj.Text = text;
+						cbSelectUser.Text = caption;
 					}
 					else
 					{
 						pageDataGridView1.CompanyLibPermissionList = companyLibPermissionList;
-						MyCheckBox obj = cbSelectUser;
-						string text;
+						string caption;
 						if (GetPerCount(1, companyLibPermissionList) > 0)
 						{
-							int perCount4 = GetPerCount(1, companyLibPermissionList);
-							num2 = perCount4;
-							text = "只显示已勾选成员组(" + num2.ToString() + ")";
+							checkedCount = GetPerCount(1, companyLibPermissionList);
+							caption = "只显示已勾选成员组(" + checkedCount.ToString() + ")";
 						}
 						else
 						{
-							text = "只显示已勾选成员组";
+							caption = "只显示已勾选成员组";
 						}
-						obj.Text = text;
+						cbSelectUser.Text = caption;
 					}
 					pageDataGridView1.GetGroupList();
 					pageDataGridView1.Callback = this;
@@ -322,7 +314,7 @@ namespace MobileCloud.Com
 				}
 				// setType 1 counts entry type 0 (users) and setType 2 counts entry type 1
 				// (groups). For example, setType 2 counts entries whose type is 1.
-				int num3 = (pageDataGridView1.PermissionList == null) ? 0 : GetPerCount(setType - 1, pageDataGridView1.PermissionList);
+				int checkedCount = (pageDataGridView1.PermissionList == null) ? 0 : GetPerCount(setType - 1, pageDataGridView1.PermissionList);
 				if (setType == 1)
 				{
 					sPanelUser.Visible = true;
@@ -331,7 +323,7 @@ namespace MobileCloud.Com
 					pageDataGridView1.GetUserTreeData();
 					pageDataGridView1.Callback = this;
 					cbSelectUser.Visible = true;
-					cbSelectUser.Text = "只显示已勾选用户(" + num3.ToString() + ")";
+					cbSelectUser.Text = "只显示已勾选用户(" + checkedCount.ToString() + ")";
 					return;
 				}
 				if (setType == 2)
@@ -342,67 +334,67 @@ namespace MobileCloud.Com
 					pageDataGridView1.GetGroupList();
 					pageDataGridView1.Callback = this;
 					cbSelectUser.Visible = true;
-					cbSelectUser.Text = "只显示已勾选成员组(" + num3.ToString() + ")";
+					cbSelectUser.Text = "只显示已勾选成员组(" + checkedCount.ToString() + ")";
 				}
 			}
 		}
 
 		private int GetPerCount(int type, List<FileSharePermissionView> list)
 		{
-			int num = 0;
+			int count = 0;
 			for (var i = 0; i < list.Count; i++)
 			{
 				if (list[i].type == type)
 				{
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 
 		private int GetPerCount(int type, List<CompanyLibPermission> list)
 		{
-			int num = 0;
+			int count = 0;
 			for (var i = 0; i < list.Count; i++)
 			{
 				// The signed-in user's own entry is never counted, so company-library counts can
 				// be one lower than the list length.
 				if (list[i].type == type && !list[i].userId.Equals(Program.MainController.UserInfo.UserId))
 				{
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 
 		public void NetCallback(int requestType, params object[] param)
 		{
 			// param[0] is expected to be the response body. An empty body is ignored without a
 			// message.
-			var text = param[0] as string;
-			if (string.IsNullOrEmpty(text))
+			var response = param[0] as string;
+			if (string.IsNullOrEmpty(response))
 			{
 				return;
 			}
-			var jobject = JObject.Parse(text);
-			var flag = Convert.ToBoolean(Util.GetJsonValue(jobject.Children(), "success"));
+			var jobject = JObject.Parse(response);
+			var success = Convert.ToBoolean(Util.GetJsonValue(jobject.Children(), "success"));
 			var jsonValue = Util.GetJsonValue(jobject.Children(), "msg");
 			// On failure the server's msg is shown and nothing else runs.
-			if (!flag)
+			if (!success)
 			{
 				Util.ShowMessageBox("操作失败：" + jsonValue, MyMessageBoxIcon.Warning, Program.UI.MainForm);
 				return;
 			}
 			if (requestType == 154)
 			{
-				var jtoken = jobject["data"];
-				if (jtoken != null)
+				var data = jobject["data"];
+				if (data != null)
 				{
-					var jobject2 = (JObject)jtoken;
-					var jtoken2 = jobject2["datas"];
-					if (jtoken2 != null && jtoken2 is JArray)
+					var dataObject = (JObject)data;
+					var datas = dataObject["datas"];
+					if (datas != null && datas is JArray)
 					{
-						JsonConvert.DeserializeObject<List<MemberInfo>>(jtoken2.ToString());
+						JsonConvert.DeserializeObject<List<MemberInfo>>(datas.ToString());
 						pageDataGridView1.PermissionList = permissionList;
 						pageDataGridView1.GetUserTreeData();
 						return;
@@ -413,12 +405,12 @@ namespace MobileCloud.Com
 			{
 				// Reply to the enterGroup request from action 5. The dialog needs groupId and
 				// groupName, which action 5 sets before sending.
-				var jtoken3 = jobject["data"];
-				if (jtoken3 != null && jtoken3 is JArray)
+				var data = jobject["data"];
+				if (data != null && data is JArray)
 				{
-					var text2 = jtoken3.ToString();
-					var list = JsonConvert.DeserializeObject<List<GroupManageEntity>>(text2);
-					var createGroupDlg = new Dialog.CreateGroupDlg(list, groupName, groupId)
+					var json = data.ToString();
+					var groups = JsonConvert.DeserializeObject<List<GroupManageEntity>>(json);
+					var createGroupDlg = new Dialog.CreateGroupDlg(groups, groupName, groupId)
 					{
 						Callback = this,
 						StartPosition = FormStartPosition.CenterScreen
@@ -459,9 +451,9 @@ namespace MobileCloud.Com
 				// For these call types the grid holds the edited list, so it is read back before
 				// building the result.
 				permissionList = pageDataGridView1.PermissionList;
-				var text = "0,";
-				var text2 = "";
-				var text3 = "";
+				var userSiteIds = "0,";
+				var groupIds = "";
+				var userIds = "";
 				if (permissionList == null)
 				{
 					if (MyMessageBox.Show(null, "请选择人员！", "人员选择提示", MyMessageBoxIcon.Warning,
@@ -476,34 +468,34 @@ namespace MobileCloud.Com
 					if (permissionList[i].type == 0)
 					{
 						// Builds comma-joined ids per kind. Users u1 and u2 with group g give
-						// text3 "u1,u2" and text2 "g" once the trailing commas are trimmed.
-						text3 = text3 + permissionList[i].targetId + ",";
-						text += ",";
+						// userIds "u1,u2" and groupIds "g" once the trailing commas are trimmed.
+						userIds = userIds + permissionList[i].targetId + ",";
+						userSiteIds += ",";
 					}
 					else if (permissionList[i].type == 1)
 					{
-						text2 = text2 + permissionList[i].targetId + ",";
+						groupIds = groupIds + permissionList[i].targetId + ",";
 					}
 				}
-				if (text3.EndsWith(","))
+				if (userIds.EndsWith(","))
 				{
-					text3 = text3.Substring(0, text3.Length - 1);
+					userIds = userIds.Substring(0, userIds.Length - 1);
 				}
-				if (text2.EndsWith(","))
+				if (groupIds.EndsWith(","))
 				{
-					text2 = text2.Substring(0, text2.Length - 1);
+					groupIds = groupIds.Substring(0, groupIds.Length - 1);
 				}
-				if (text.EndsWith(","))
+				if (userSiteIds.EndsWith(","))
 				{
-					text = text.Substring(0, text.Length - 1);
+					userSiteIds = userSiteIds.Substring(0, userSiteIds.Length - 1);
 				}
-				// The caller receives (user ids, text, group ids) in that order, with callType as
+				// The caller receives (user ids, userSiteIds, group ids) in that order, with callType as
 				// the request type.
 				actCallback.ActionCallback(callType, new object[]
 				{
-					text3,
-					text,
-					text2
+					userIds,
+					userSiteIds,
+					groupIds
 				});
 			}
 		}
@@ -576,44 +568,41 @@ namespace MobileCloud.Com
 					{
 						return;
 					}
-					var list = results[0] as List<CompanyLibPermission>;
-					var num = 0;
+					var permissions = results[0] as List<CompanyLibPermission>;
+					var checkedCount = 0;
 					// Maps the tab to an entry type: users tab (setType 1) counts type 0, groups
 					// tab (setType 2) counts type 1.
 					var type = (setType != 1) ? 1 : 0;
-					MyCheckBox obj;
-					string text;
-					if (list != null)
+					string caption;
+					if (permissions != null)
 					{
-						if ((num = GetPerCount(type, list)) != 0)
+						if ((checkedCount = GetPerCount(type, permissions)) != 0)
 						{
-							var obj2 = cbSelectUser;
-							string text2;
+							string countCaption;
 							if (setType != 1)
 							{
-								text2 = "只显示已勾选成员组(" + num.ToString() + ")";
+								countCaption = "只显示已勾选成员组(" + checkedCount.ToString() + ")";
 							}
 							else
 							{
-								text2 = "只显示已勾选用户(" + num.ToString() + ")";
+								countCaption = "只显示已勾选用户(" + checkedCount.ToString() + ")";
 							}
-							obj2.Text = text2;
+							cbSelectUser.Text = countCaption;
 							return;
 						}
 					}
 					// With no ticked entries, the filter is switched off and the count is dropped
 					// from the label.
 					cbSelectUser.Checked = false;
-					obj = cbSelectUser;
 					if (setType == 1)
 					{
-						text = "只显示已勾选用户";
+						caption = "只显示已勾选用户";
 					}
 					else
 					{
-						text = "只显示已勾选成员组";
+						caption = "只显示已勾选成员组";
 					}
-					obj.Text = text;
+					cbSelectUser.Text = caption;
 					return;
 				}
 				else
@@ -622,41 +611,38 @@ namespace MobileCloud.Com
 					{
 						return;
 					}
-					var list2 = results[0] as List<FileSharePermissionView>;
-					var num2 = 0;
+					var permissions = results[0] as List<FileSharePermissionView>;
+					var checkedCount = 0;
 					// Same tab-to-type mapping as the company-library branch above.
-					var type2 = (setType != 1) ? 1 : 0;
-					MyCheckBox obj3;
-					string text3;
-					if (list2 != null)
+					var type = (setType != 1) ? 1 : 0;
+					string caption;
+					if (permissions != null)
 					{
-						if ((num2 = GetPerCount(type2, list2)) != 0)
+						if ((checkedCount = GetPerCount(type, permissions)) != 0)
 						{
-							var obj4 = cbSelectUser;
-							string text4;
+							string countCaption;
 							if (setType != 1)
 							{
-								text4 = "只显示已勾选成员组(" + num2.ToString() + ")";
+								countCaption = "只显示已勾选成员组(" + checkedCount.ToString() + ")";
 							}
 							else
 							{
-								text4 = "只显示已勾选用户(" + num2.ToString() + ")";
+								countCaption = "只显示已勾选用户(" + checkedCount.ToString() + ")";
 							}
-							obj4.Text = text4;
+							cbSelectUser.Text = countCaption;
 							return;
 						}
 					}
 					cbSelectUser.Checked = false;
-					obj3 = cbSelectUser;
 					if (setType == 1)
 					{
-						text3 = "只显示已勾选用户";
+						caption = "只显示已勾选用户";
 					}
 					else
 					{
-						text3 = "只显示已勾选成员组";
+						caption = "只显示已勾选成员组";
 					}
-					obj3.Text = text3;
+					cbSelectUser.Text = caption;
 					return;
 				}
 			case 2:
@@ -664,18 +650,18 @@ namespace MobileCloud.Com
 				// Bulk-rights result is [tab type, permission index, flag]. setType is overwritten
 				// by the dialog's value and stays 0 if the result has another length.
 				setType = 0;
-				var num3 = 4;
+				var permissionIndex = 4;
 				if (results.Length == 3)
 				{
 					setType = Convert.ToInt16(results[0]);
-					num3 = Convert.ToInt16(results[1]);
+					permissionIndex = Convert.ToInt16(results[1]);
 					if (setType == 1 || setType == 2)
 					{
-						pageDataGridView1.UpdateAllUserPermission(Convert.ToBoolean(results[2]), num3);
+						pageDataGridView1.UpdateAllUserPermission(Convert.ToBoolean(results[2]), permissionIndex);
 					}
 					if (setType == 0)
 					{
-						pageDataGridView1.UpdateAllDepPermission(Convert.ToBoolean(results[2]), num3);
+						pageDataGridView1.UpdateAllDepPermission(Convert.ToBoolean(results[2]), permissionIndex);
 						return;
 					}
 				}
@@ -688,28 +674,28 @@ namespace MobileCloud.Com
 					// Departments chosen in the department dialog are added as type 2 entries with
 					// a default permission string. The string is nine characters for company
 					// libraries and five for file shares.
-					var list3 = (List<DepartmetnTreeNode>)results[0];
+					var departments = (List<DepartmetnTreeNode>)results[0];
 					if (callType == 4)
 					{
-						for (var i = 0; i < list3.Count; i++)
+						for (var i = 0; i < departments.Count; i++)
 						{
 							var companyLibPermission = new CompanyLibPermission();
-							companyLibPermission.userId = list3[i].id;
+							companyLibPermission.userId = departments[i].id;
 							companyLibPermission.permission = "110000000";
 							companyLibPermission.type = 2;
-							companyLibPermission.userName = list3[i].name;
-							var flag = false;
+							companyLibPermission.userName = departments[i].name;
+							var alreadyListed = false;
 							// An id already in the list is skipped, so picking a department twice
 							// adds it once.
 							for (var j = 0; j < companyLibPermissionList.Count; j++)
 							{
-								if (companyLibPermissionList[j].userId.Equals(list3[i].id))
+								if (companyLibPermissionList[j].userId.Equals(departments[i].id))
 								{
-									flag = true;
+									alreadyListed = true;
 									break;
 								}
 							}
-							if (!flag)
+							if (!alreadyListed)
 							{
 								companyLibPermissionList.Add(companyLibPermission);
 							}
@@ -718,23 +704,23 @@ namespace MobileCloud.Com
 					}
 					else
 					{
-						for (var k = 0; k < list3.Count; k++)
+						for (var k = 0; k < departments.Count; k++)
 						{
 							var fileSharePermissionView = new FileSharePermissionView();
-							fileSharePermissionView.targetId = list3[k].id;
+							fileSharePermissionView.targetId = departments[k].id;
 							fileSharePermissionView.permission = "11000";
 							fileSharePermissionView.type = 2;
-							fileSharePermissionView.name = list3[k].name;
-							var flag2 = false;
+							fileSharePermissionView.name = departments[k].name;
+							var alreadyListed = false;
 							for (var l = 0; l < permissionList.Count; l++)
 							{
-								if (permissionList[l].targetId.Equals(list3[k].id))
+								if (permissionList[l].targetId.Equals(departments[k].id))
 								{
-									flag2 = true;
+									alreadyListed = true;
 									break;
 								}
 							}
-							if (!flag2)
+							if (!alreadyListed)
 							{
 								permissionList.Add(fileSharePermissionView);
 							}
@@ -776,29 +762,29 @@ namespace MobileCloud.Com
 				try
 				{
 					setType = 0;
-					var list4 = new List<int>();
+					var permissionValues = new List<int>();
 					// Same as action 2 but with a list of permission values. Only a list of
 					// exactly 4 is applied, and other lengths are ignored.
 					if (results.Length == 3)
 					{
 						setType = Convert.ToInt16(results[0]);
-						list4 = (results[1] as List<int>);
-						if (list4.Count == 4)
+						permissionValues = (results[1] as List<int>);
+						if (permissionValues.Count == 4)
 						{
 							if (setType == 1 || setType == 2)
 							{
-								pageDataGridView1.UpdateAllUserPermission(Convert.ToBoolean(results[2]), list4);
+								pageDataGridView1.UpdateAllUserPermission(Convert.ToBoolean(results[2]), permissionValues);
 							}
 							if (setType == 0)
 							{
-								pageDataGridView1.UpdateAllDepPermission(Convert.ToBoolean(results[2]), list4);
+								pageDataGridView1.UpdateAllDepPermission(Convert.ToBoolean(results[2]), permissionValues);
 							}
 						}
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					Console.WriteLine(ex2.Message);
+					Console.WriteLine(ex.Message);
 				}
 				break;
 			}
