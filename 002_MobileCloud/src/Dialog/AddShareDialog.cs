@@ -592,33 +592,32 @@ namespace MobileCloud.Dialog
         /// </summary>
         public void ActionCallback(int requestType, params object[] results)
         {
-            int num = requestType;
-            switch (num)
+            switch (requestType)
             {
                 case 1:
                     this.checkBoxAllUser.Checked = false;
                     break;
                 case 2:
                     {
-                        bool flag = true;
+                        bool allChecked = true;
                         for (int i = 0; i < this.flowLayoutPanel.DataCount(); i++)
                         {
                             object value = this.flowLayoutPanel.Datalist[i];
                             ShareItemData shareItemData = value as ShareItemData;
                             if (!shareItemData.CheckBoxInfoChecked)
                             {
-                                flag = false;
+                                allChecked = false;
                                 break;
                             }
                         }
-                        if (flag)
+                        if (allChecked)
                         {
                             this.checkBoxAllUser.Checked = true;
                         }
                         break;
                     }
                 default:
-                    switch (num)
+                    switch (requestType)
                     {
                         case 13:
                             {
@@ -651,7 +650,7 @@ namespace MobileCloud.Dialog
                                 break;
                             }
                         default:
-                            switch (num)
+                            switch (requestType)
                             {
                                 case 15:
                                     // Single-node adds only apply on the user tab (index 0), as
@@ -669,12 +668,12 @@ namespace MobileCloud.Dialog
                                     break;
                                 case 273:
                                     {
-                                        string text = results[0] as string;
+                                        string searchText = results[0] as string;
                                         // An empty search text leaves search mode and shows the
                                         // full list again.
-                                        this.IsSearchView = !string.IsNullOrEmpty(text);
+                                        this.IsSearchView = !string.IsNullOrEmpty(searchText);
                                         this.flowLayoutPanel.IsSearchView = this.IsSearchView;
-                                        this.flowLayoutPanel.DoSearch(text);
+                                        this.flowLayoutPanel.DoSearch(searchText);
                                         break;
                                     }
                                 case 274:
@@ -683,10 +682,10 @@ namespace MobileCloud.Dialog
                                     // argument changes nothing.
                                     if (results != null)
                                     {
-                                        object obj = results[0];
-                                        if (obj != null && obj is TreeNode)
+                                        object node = results[0];
+                                        if (node != null && node is TreeNode)
                                         {
-                                            List<string> allUserAtNode = this.userTreeview.GetAllUserAtNode(obj as TreeNode);
+                                            List<string> allUserAtNode = this.userTreeview.GetAllUserAtNode(node as TreeNode);
                                             this.flowLayoutPanel.DoSearchByNode(allUserAtNode);
                                         }
                                     }
@@ -765,17 +764,17 @@ namespace MobileCloud.Dialog
                     }
                     else if (shareItemData != null && this.isSearchView)
                     {
-                        bool flag = false;
-                        foreach (object current2 in this.flowLayoutPanel.Datalist)
+                        bool alreadyListed = false;
+                        foreach (object listed in this.flowLayoutPanel.Datalist)
                         {
-                            ShareItemData shareItemData2 = current2 as ShareItemData;
-                            if (shareItemData2 != null && current.id == shareItemData2.FileSharePermissionView.targetId)
+                            ShareItemData listedItem = listed as ShareItemData;
+                            if (listedItem != null && current.id == listedItem.FileSharePermissionView.targetId)
                             {
-                                flag = true;
+                                alreadyListed = true;
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!alreadyListed)
                         {
                             this.flowLayoutPanel.Datalist.Add(shareItemData);
                         }
@@ -785,31 +784,31 @@ namespace MobileCloud.Dialog
             else
             {
                 List<GroupManageEntity> selectGroupList = this.userTreeview.GetSelectGroupList();
-                foreach (GroupManageEntity current3 in selectGroupList)
+                foreach (GroupManageEntity group in selectGroupList)
                 {
-                    ShareItemData shareItemData3 = this.IsContainShareItemData(current3);
-                    if (shareItemData3 == null)
+                    ShareItemData shareItemData = this.IsContainShareItemData(group);
+                    if (shareItemData == null)
                     {
                         // Type 1 marks a member group; users are created with type 0.
-                        shareItemData3 = this.createShareItemDomain(current3.Name, current3.Id, current3.siteId, 1);
-                        shareItemData3.SetCheckState(false, false, false, true);
-                        this.flowLayoutPanel.Add(shareItemData3, false);
+                        shareItemData = this.createShareItemDomain(group.Name, group.Id, group.siteId, 1);
+                        shareItemData.SetCheckState(false, false, false, true);
+                        this.flowLayoutPanel.Add(shareItemData, false);
                     }
                     else if (this.isSearchView)
                     {
-                        bool flag2 = false;
-                        foreach (object current4 in this.flowLayoutPanel.Datalist)
+                        bool alreadyListed = false;
+                        foreach (object listed in this.flowLayoutPanel.Datalist)
                         {
-                            ShareItemData shareItemData4 = current4 as ShareItemData;
-                            if (shareItemData4 != null && current3.Id == shareItemData4.FileSharePermissionView.targetId)
+                            ShareItemData listedItem = listed as ShareItemData;
+                            if (listedItem != null && group.Id == listedItem.FileSharePermissionView.targetId)
                             {
-                                flag2 = true;
+                                alreadyListed = true;
                                 break;
                             }
                         }
-                        if (!flag2)
+                        if (!alreadyListed)
                         {
-                            this.flowLayoutPanel.Datalist.Add(shareItemData3);
+                            this.flowLayoutPanel.Datalist.Add(shareItemData);
                         }
                     }
                 }
@@ -926,7 +925,7 @@ namespace MobileCloud.Dialog
         {
             this.okbtn.Enabled = false;
             Thread.Sleep(200);
-            FileSharePermissionView[] array = new FileSharePermissionView[this.flowLayoutPanel.AllDataCount()];
+            FileSharePermissionView[] permissionViews = new FileSharePermissionView[this.flowLayoutPanel.AllDataCount()];
             for (int i = 0; i < this.flowLayoutPanel.AllDataCount(); i++)
             {
                 object value = this.flowLayoutPanel.AllDataList()[i];
@@ -934,45 +933,45 @@ namespace MobileCloud.Dialog
                 FileSharePermissionView fileSharePermissionView = shareItemData.FileSharePermissionView;
                 string permission = shareItemData.getPermission();
                 fileSharePermissionView.permission = permission;
-                array[i] = fileSharePermissionView;
+                permissionViews[i] = fileSharePermissionView;
             }
-            string text = JsonConvert.SerializeObject(array);
+            string fileShares = JsonConvert.SerializeObject(permissionViews);
             // ActionType 0 comes from the fileId constructor and creates a new share. ActionType 1
             // comes from the share-info constructor and edits an existing one.
             if (this.ActionType == 0)
             {
-                this.createFileShare(this.fileId, text);
+                this.createFileShare(this.fileId, fileShares);
             }
             else if (this.ActionType == 1)
             {
                 this.shareInfo.GetJObjectofJson("fileSharePermissionViews");
                 // Falls back to the item's own Id when the share info carries no "shareId".
-                string text2 = this.shareInfo.GetStringValueOfJson("shareId");
-                if (string.IsNullOrEmpty(text2))
+                string shareId = this.shareInfo.GetStringValueOfJson("shareId");
+                if (string.IsNullOrEmpty(shareId))
                 {
-                    text2 = this.shareInfo.Id;
+                    shareId = this.shareInfo.Id;
                 }
                 string stringValueOfJson = this.shareInfo.GetStringValueOfJson("fileSharePermissionViews");
                 string url = Program.UI.BasicUrl + "/fileShare/addSharePersonGroup?" + Util.GetUserMustIds(Program.MainController.UserInfo);
                 // The old permission list is sent next to the new one. The checkbox bool is
                 // concatenated as "True" or "False".
-                string text3 = string.Concat(new object[]
+                string postData = string.Concat(new object[]
 				{
 					"fileId=",
 					this.shareInfo.GetStringValueOfJson("fileId"),
 					"&fileShares=",
-					HttpUtility.UrlEncode(text, Encoding.UTF8),
+					HttpUtility.UrlEncode(fileShares, Encoding.UTF8),
 					"&oldFileShares=",
 					HttpUtility.UrlEncode(stringValueOfJson, Encoding.UTF8),
 					"&shareId=",
-					text2,
+					shareId,
 					"&hasNumberGroup=",
 					this.skinCheckBox1.Checked,
 					"&sourcePath=",
 					HttpUtility.UrlEncode(this.shareInfo.FileName, Encoding.UTF8)
 				});
-                NetRequestTask t = new NetRequestTask(1, this, null);
-                t.Execute(url, text3, true);
+                NetRequestTask request = new NetRequestTask(1, this, null);
+                request.Execute(url, postData, true);
             }
             else
             {
@@ -994,20 +993,20 @@ namespace MobileCloud.Dialog
         public void NetCallback(int requestType, params object[] param)
         {
             this.okbtn.Enabled = true;
-            string text = param[0] as string;
-            if (string.IsNullOrEmpty(text))
+            string response = param[0] as string;
+            if (string.IsNullOrEmpty(response))
             {
                 return;
             }
-            JObject jObject = JObject.Parse(text);
-            bool flag = Convert.ToBoolean(Util.GetJsonValue(jObject.Children(), "success"));
+            JObject jObject = JObject.Parse(response);
+            bool success = Convert.ToBoolean(Util.GetJsonValue(jObject.Children(), "success"));
             string jsonValue = Util.GetJsonValue(jObject.Children(), "msg");
-            if (!flag)
+            if (!success)
             {
                 Util.ShowMessageBox("操作失败：" + jsonValue, MyMessageBoxIcon.Error, this);
                 return;
             }
-            if (flag)
+            if (success)
             {
                 // Request types 2 and 3 are the group create/set and rename calls. These only
                 // refresh the group list and keep the dialog open. Every other request is a share
@@ -1116,28 +1115,28 @@ namespace MobileCloud.Dialog
             }
             else if (dialogType == 8)
             {
-                string text = results[0] as string;
+                string newName = results[0] as string;
                 if (dialogResult == DialogResult.OK)
                 {
                     // Checked in order: unchanged name, then empty, then longer than 100
                     // characters. Only a name that passes all three is sent to the server.
-                    if (this.modifyGroup.Name == text)
+                    if (this.modifyGroup.Name == newName)
                     {
                         Util.ShowMessageBox("群组名没有做任何修改", MyMessageBoxIcon.Error, this);
                     }
-                    else if (string.IsNullOrEmpty(text))
+                    else if (string.IsNullOrEmpty(newName))
                     {
                         Util.ShowMessageBox("群组名称为空，组名修改失败", MyMessageBoxIcon.Error, this);
                     }
-                    else if (text.Length > 100)
+                    else if (newName.Length > 100)
                     {
                         Util.ShowMessageBox("群组名称太长，组名修改失败", MyMessageBoxIcon.Error, this);
                     }
                     else
                     {
-                        string url = Program.UI.BasicUrl + "/groupManage/renameGroup?groupId=" + this.modifyGroup.Id + "&newName=" + Util.UrlEncodeUTF8(text) + Util.GetUserMustIds(Program.MainController.UserInfo);
-                        NetRequestTask t = new NetRequestTask(3, this, null);
-                        t.Execute(url, true);
+                        string url = Program.UI.BasicUrl + "/groupManage/renameGroup?groupId=" + this.modifyGroup.Id + "&newName=" + Util.UrlEncodeUTF8(newName) + Util.GetUserMustIds(Program.MainController.UserInfo);
+                        NetRequestTask request = new NetRequestTask(3, this, null);
+                        request.Execute(url, true);
                     }
                 }
                 else if (dialogResult == DialogResult.Ignore)
@@ -1151,10 +1150,10 @@ namespace MobileCloud.Dialog
                 // decoded before being shown again.
                 if (dialogResult == DialogResult.Retry)
                 {
-                    string text2 = results[0] as string;
+                    string encodedName = results[0] as string;
                     new NewGroup(1, this)
                     {
-                        InputContent = HttpUtility.UrlDecode(text2),
+                        InputContent = HttpUtility.UrlDecode(encodedName),
                         DlgCallback = this,
                         DialogType = 7,
                         TopMost = true
@@ -1165,30 +1164,29 @@ namespace MobileCloud.Dialog
                     // results[4] holds the tags set in FirstOk, so element 0 is the already
                     // URL-encoded group name. Entries 0 to 3 are the member parameters, passed
                     // through as they are.
-                    object[] array = (object[])results[4];
-                    string text3 = array[0] as string;
-                    string text4 = results[0] as string;
-                    string text5 = results[1] as string;
-                    string text6 = results[2] as string;
-                    string text7 = results[3] as string;
-                    string url2 = Program.UI.BasicUrl + "/groupManage/createNumberGroup?groupName=" + text3 + Util.GetUserMustIds(Program.MainController.UserInfo);
-                    string param = "&hasNumberGroup=" + text4 + "&userSiteIds=" + text5 + "&groupIds=" + text6 + "&userIds=" + text7;
-                    NetRequestTask t2 = new NetRequestTask(2, this, null);
-                    t2.Execute(url2, param, true);
+                    object[] tags = (object[])results[4];
+                    string groupName = tags[0] as string;
+                    string hasNumberGroup = results[0] as string;
+                    string userSiteIds = results[1] as string;
+                    string groupIds = results[2] as string;
+                    string userIds = results[3] as string;
+                    string url = Program.UI.BasicUrl + "/groupManage/createNumberGroup?groupName=" + groupName + Util.GetUserMustIds(Program.MainController.UserInfo);
+                    string param = "&hasNumberGroup=" + hasNumberGroup + "&userSiteIds=" + userSiteIds + "&groupIds=" + groupIds + "&userIds=" + userIds;
+                    NetRequestTask request = new NetRequestTask(2, this, null);
+                    request.Execute(url, param, true);
                 }
             }
             else if (dialogType == 10 && dialogResult == DialogResult.OK)
             {
-                object[] array2 = (object[])results[4];
-                object obj = array2[0];
-                string text8 = results[0] as string;
-                string text9 = results[1] as string;
-                string text10 = results[2] as string;
-                string text11 = results[3] as string;
-                string url3 = Program.UI.BasicUrl + "/groupManage/setNumberGroup?groupId=" + this.modifyGroup.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
-                string param2 = "&hasNumberGroup=" + text8 + "&userSiteIds=" + text9 + "&groupIds=" + text10 + "&userIds=" + text11;
-                NetRequestTask t3 = new NetRequestTask(2, this, null);
-                t3.Execute(url3, param2, true);
+                object[] tags = (object[])results[4];
+                string hasNumberGroup = results[0] as string;
+                string userSiteIds = results[1] as string;
+                string groupIds = results[2] as string;
+                string userIds = results[3] as string;
+                string url = Program.UI.BasicUrl + "/groupManage/setNumberGroup?groupId=" + this.modifyGroup.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
+                string param = "&hasNumberGroup=" + hasNumberGroup + "&userSiteIds=" + userSiteIds + "&groupIds=" + groupIds + "&userIds=" + userIds;
+                NetRequestTask request = new NetRequestTask(2, this, null);
+                request.Execute(url, param, true);
             }
         }
     }

@@ -69,42 +69,42 @@ namespace MobileCloud.Dialog
 				// the access password, 1 adds the download password, 2 adds the access then the
 				// upload password, and 3 adds the upload password. An empty linkType, any other
 				// value, or an empty password adds nothing.
-				string text = "";
+				string password = "";
 				if (jsonValue != "")
 				{
 					switch (Convert.ToInt32(jsonValue))
 					{
 					case 0:
-						text = Util.GetJsonValue(jObject.Children(), "readPassword");
-						if (text != "")
+						password = Util.GetJsonValue(jObject.Children(), "readPassword");
+						if (password != "")
 						{
-							url = url + "访问密码:" + text;
+							url = url + "访问密码:" + password;
 						}
 						break;
 					case 1:
-						text = Util.GetJsonValue(jObject.Children(), "downPassword");
-						if (text != "")
+						password = Util.GetJsonValue(jObject.Children(), "downPassword");
+						if (password != "")
 						{
-							url = url + "下载密码:" + text;
+							url = url + "下载密码:" + password;
 						}
 						break;
 					case 2:
-						text = Util.GetJsonValue(jObject.Children(), "readPassword");
-						if (text != "")
+						password = Util.GetJsonValue(jObject.Children(), "readPassword");
+						if (password != "")
 						{
-							url = url + "访问密码:" + text;
+							url = url + "访问密码:" + password;
 						}
-						text = Util.GetJsonValue(jObject.Children(), "uploadPassword");
-						if (text != "")
+						password = Util.GetJsonValue(jObject.Children(), "uploadPassword");
+						if (password != "")
 						{
-							url = url + "上传密码:" + text;
+							url = url + "上传密码:" + password;
 						}
 						break;
 					case 3:
-						text = Util.GetJsonValue(jObject.Children(), "uploadPassword");
-						if (text != "")
+						password = Util.GetJsonValue(jObject.Children(), "uploadPassword");
+						if (password != "")
 						{
-							url = url + "上传密码:" + text;
+							url = url + "上传密码:" + password;
 						}
 						break;
 					}
@@ -130,35 +130,34 @@ namespace MobileCloud.Dialog
 				{
 					return;
 				}
-				string text = waterTextBox1.Text;
-				text = text.Replace(',', ' ');
-				text = text.Replace(';', ' ');
-				text = text.Replace('；', ' ');
-				text = text.Replace('，', ' ');
-				text = text.Replace("\r\n", " ");
-				text = text.Trim();
-				string[] array = text.Split(new char[1]
+				string emails = waterTextBox1.Text;
+				emails = emails.Replace(',', ' ');
+				emails = emails.Replace(';', ' ');
+				emails = emails.Replace('；', ' ');
+				emails = emails.Replace('，', ' ');
+				emails = emails.Replace("\r\n", " ");
+				emails = emails.Trim();
+				string[] addresses = emails.Split(new char[1]
 				{
 					' '
 				});
-				text = "";
-				string[] array2 = array;
-				foreach (string text2 in array2)
+				emails = "";
+				foreach (string address in addresses)
 				{
-					string text3 = text2.Trim();
-					if (!string.IsNullOrEmpty(text3))
+					string email = address.Trim();
+					if (!string.IsNullOrEmpty(email))
 					{
-						if (!IsEmail(text3))
+						if (!IsEmail(email))
 						{
 							// One invalid address clears the whole list, so it is rejected with
 							// the same warning as empty input.
-							text = "";
+							emails = "";
 							break;
 						}
-						text = text + text3 + ";";
+						emails = emails + email + ";";
 					}
 				}
-				if (string.IsNullOrEmpty(text))
+				if (string.IsNullOrEmpty(emails))
 				{
 					Util.ShowMessageBox("请检查邮箱地址!", ControlExs.MyMessageBoxIcon.Warning, null);
 				}
@@ -168,7 +167,7 @@ namespace MobileCloud.Dialog
 				}
 				else
 				{
-					new NetRequestTask(1, this, null).Execute(Program.UI.BasicUrl + "/share/sendEmail?email=" + text + "&outerLinkId=" + outerLinkId + "&content=" + Util.UrlEncodeUTF8(waterTextBox2.Text) + Util.GetUserMustIds(Program.MainController.UserInfo), true);
+					new NetRequestTask(1, this, null).Execute(Program.UI.BasicUrl + "/share/sendEmail?email=" + emails + "&outerLinkId=" + outerLinkId + "&content=" + Util.UrlEncodeUTF8(waterTextBox2.Text) + Util.GetUserMustIds(Program.MainController.UserInfo), true);
 				}
 			}
 			catch (Exception)
@@ -180,9 +179,9 @@ namespace MobileCloud.Dialog
 		{
 			// share.html is loaded from the application folder and must define a script function
 			// named "share".
-			string text = "file:///" + Application.StartupPath + "/html/share.html";
+			string pageUrl = "file:///" + Application.StartupPath + "/html/share.html";
 			webBrowser.IsWebBrowserContextMenuEnabled = false;
-			webBrowser.Navigate(text);
+			webBrowser.Navigate(pageUrl);
 		}
 
 		private void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
@@ -237,10 +236,10 @@ namespace MobileCloud.Dialog
 			{
 				// param[0] is the response body. An empty or null body is ignored, and parse
 				// errors are swallowed.
-				string text = param[0] as string;
-				if (!string.IsNullOrEmpty(text))
+				string response = param[0] as string;
+				if (!string.IsNullOrEmpty(response))
 				{
-					JObject jObject = JObject.Parse(text);
+					JObject jObject = JObject.Parse(response);
 					bool result = Convert.ToBoolean(Util.GetJsonValue(jObject.Children(), "success"));
 					string jsonValue = Util.GetJsonValue(jObject.Children(), "msg");
 					if (!result)
