@@ -50,8 +50,7 @@ namespace MobileCloud.Dialog
                         NorsarelFileInfo norsarelFileInfo = this.fileInfoList[i];
                         if (norsarelFileInfo != null)
                         {
-                            bool flag = norsarelFileInfo.GetIntValueOfJson("otherType") == 1;
-                            if (flag)
+                            if (norsarelFileInfo.GetIntValueOfJson("otherType") == 1)
                             {
                                 MobileCloud.SyncFile.SyncVisiableItem item = new MobileCloud.SyncFile.SyncVisiableItem(norsarelFileInfo);
                                 this.flowLayoutPanel.Controls.Add(item);
@@ -68,12 +67,11 @@ namespace MobileCloud.Dialog
 
         public void RequestAllFileShare()
         {
-            string text = Program.UI.BasicUrl + "/fileShare/getAllFileShare?start=-1&limit=-1&order=fileName&asc=asc&hideType=0&permissionFlag=true" + Util.GetUserMustIds(Program.MainController.UserInfo);
-            bool flag = !string.IsNullOrEmpty(text);
-            if (flag)
+            string url = Program.UI.BasicUrl + "/fileShare/getAllFileShare?start=-1&limit=-1&order=fileName&asc=asc&hideType=0&permissionFlag=true" + Util.GetUserMustIds(Program.MainController.UserInfo);
+            if (!string.IsNullOrEmpty(url))
             {
                 NetRequestTask netRequestTask = new NetRequestTask(119, this, null);
-                netRequestTask.Execute(text, false);
+                netRequestTask.Execute(url, false);
             }
         }
 
@@ -83,42 +81,37 @@ namespace MobileCloud.Dialog
             {
                 string value = param[0] as string;
                 JObject jObject = JObject.Parse(value);
-                bool flag = Convert.ToBoolean(Util.GetJsonValue(jObject.Children(), "success"));
-                string text = Util.GetJsonValue(jObject.Children(), "msg");
-                bool flag2 = !flag;
-                if (flag2)
+                bool success = Convert.ToBoolean(Util.GetJsonValue(jObject.Children(), "success"));
+                string message = Util.GetJsonValue(jObject.Children(), "msg");
+                if (!success)
                 {
-                    Util.ShowMessageBox("操作失败：" + text, MyMessageBoxIcon.Error, this);
+                    Util.ShowMessageBox("操作失败：" + message, MyMessageBoxIcon.Error, this);
                 }
                 else
                 {
-                    bool flag3 = requestType == 119;
-                    if (flag3)
+                    if (requestType == 119)
                     {
-                        JToken jToken = jObject["data"];
-                        bool flag4 = jToken != null && jToken is JObject;
-                        if (flag4)
+                        JToken data = jObject["data"];
+                        if (data != null && data is JObject)
                         {
-                            JToken jToken2 = ((JObject)jToken)["fileShareViews"];
-                            bool flag5 = jToken2 != null && jToken2 is JArray;
-                            if (flag5)
+                            JToken fileShareViews = ((JObject)data)["fileShareViews"];
+                            if (fileShareViews != null && fileShareViews is JArray)
                             {
-                                JArray jArray = (JArray)jToken2;
+                                JArray jArray = (JArray)fileShareViews;
                                 JEnumerable<JToken> jEnumerable = jArray.Children();
                                 IEnumerator enumerator = jEnumerable.GetEnumerator();
                                 this.fileInfoList.Clear();
                                 while (enumerator.MoveNext())
                                 {
                                     JToken token = (JToken)enumerator.Current;
-                                    bool flag6 = token is JObject || ((JProperty)(object)token).Value is JObject;
-                                    if (flag6)
+                                    if (token is JObject || ((JProperty)token).Value is JObject)
                                     {
-                                        JObject jObject2 = (JObject)(object)token;
+                                        JObject fileShareView = (JObject)token;
                                         NorsarelFileInfo norsarelFileInfo = new NorsarelFileInfo();
-                                        norsarelFileInfo.ObjData = jObject2;
-                                        norsarelFileInfo.Id = Util.objToString(jObject2["fileId"]);
-                                        norsarelFileInfo.FileType = Convert.ToInt32(Util.objToString(jObject2["fileType"]));
-                                        norsarelFileInfo.FileName = Util.objToString(jObject2["fileName"]);
+                                        norsarelFileInfo.ObjData = fileShareView;
+                                        norsarelFileInfo.Id = Util.objToString(fileShareView["fileId"]);
+                                        norsarelFileInfo.FileType = Convert.ToInt32(Util.objToString(fileShareView["fileType"]));
+                                        norsarelFileInfo.FileName = Util.objToString(fileShareView["fileName"]);
                                         norsarelFileInfo.ObjType = FileObjectType.FileShareView;
                                         this.fileInfoList.Add(norsarelFileInfo);
                                     }
@@ -129,11 +122,9 @@ namespace MobileCloud.Dialog
                     }
                     else
                     {
-                        bool flag7 = requestType == 177;
-                        if (flag7)
+                        if (requestType == 177)
                         {
-                            bool flag8 = flag;
-                            if (flag8)
+                            if (success)
                             {
                                 this.DialogResult = DialogResult.OK;
                                 this.Close();
@@ -165,44 +156,39 @@ namespace MobileCloud.Dialog
 
         private void UpdateHiddenSetting()
         {
-            bool flag = false;
-            string text = "";
+            bool hasSyncedFolder = false;
+            string shareIds = "";
             foreach (Control control in this.flowLayoutPanel.Controls)
             {
                 MobileCloud.SyncFile.SyncVisiableItem syncVisiableItem = control as MobileCloud.SyncFile.SyncVisiableItem;
-                bool flag2 = syncVisiableItem != null && !syncVisiableItem.IsChecked();
-                if (flag2)
+                if (syncVisiableItem != null && !syncVisiableItem.IsChecked())
                 {
-                    bool flag3 = Program.MainController.SyncFileModel.GetSyncFoldUnit(syncVisiableItem.NorsarelFileInfo) != null;
-                    if (flag3)
+                    if (Program.MainController.SyncFileModel.GetSyncFoldUnit(syncVisiableItem.NorsarelFileInfo) != null)
                     {
-                        flag = true;
+                        hasSyncedFolder = true;
                     }
-                    string stringValueOfJson = syncVisiableItem.NorsarelFileInfo.GetStringValueOfJson("shareId");
-                    text = text + stringValueOfJson + ",";
+                    string shareId = syncVisiableItem.NorsarelFileInfo.GetStringValueOfJson("shareId");
+                    shareIds = shareIds + shareId + ",";
                 }
             }
-            bool flag4 = text.EndsWith(",");
-            if (flag4)
+            if (shareIds.EndsWith(","))
             {
-                text = text.Substring(0, text.Length - 1);
+                shareIds = shareIds.Substring(0, shareIds.Length - 1);
             }
-            string text2 = Program.UI.BasicUrl + "/fileShare/setFileShareHide?shareIds=" + text + "&sendType=1" + Util.GetUserMustIds(Program.MainController.UserInfo);
-            bool flag5 = !string.IsNullOrEmpty(text2);
-            if (flag5)
+            string url = Program.UI.BasicUrl + "/fileShare/setFileShareHide?shareIds=" + shareIds + "&sendType=1" + Util.GetUserMustIds(Program.MainController.UserInfo);
+            if (!string.IsNullOrEmpty(url))
             {
-                bool flag6 = flag;
-                if (flag6)
+                if (hasSyncedFolder)
                 {
                     MyMessageBox.Show(this, "有文件夹已被同步到本地,隐藏操作将取消同步,确定要隐藏?", "隐藏提示", MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 46, new object[]
                     {
-                        text2
+                        url
                     });
                 }
                 else
                 {
                     NetRequestTask netRequestTask = new NetRequestTask(177, this, null);
-                    netRequestTask.Execute(text2, false);
+                    netRequestTask.Execute(url, false);
                 }
             }
         }
@@ -219,14 +205,12 @@ namespace MobileCloud.Dialog
 
         public void MsgboxCallback(int dialogType, DialogResult dialogResult, params object[] results)
         {
-            bool flag = dialogType == 46 && dialogResult == DialogResult.OK;
-            if (flag)
+            if (dialogType == 46 && dialogResult == DialogResult.OK)
             {
                 foreach (Control control in this.flowLayoutPanel.Controls)
                 {
                     MobileCloud.SyncFile.SyncVisiableItem syncVisiableItem = control as MobileCloud.SyncFile.SyncVisiableItem;
-                    bool flag2 = syncVisiableItem != null && !syncVisiableItem.IsChecked();
-                    if (flag2)
+                    if (syncVisiableItem != null && !syncVisiableItem.IsChecked())
                     {
                         Program.MainController.SyncFileModel.DeleteSyncFold(syncVisiableItem.NorsarelFileInfo, false, -1, true);
                     }
@@ -239,8 +223,7 @@ namespace MobileCloud.Dialog
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
