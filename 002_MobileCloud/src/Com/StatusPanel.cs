@@ -153,15 +153,15 @@ namespace MobileCloud.Com {
                             while (items.MoveNext()) {
                                 JToken item = items.Current;
                                 if ((item is JObject) || (((JProperty)item).Value is JObject)) {
-                                    JObject itemo = (JObject)item;
+                                    JObject shareView = (JObject)item;
                                     NorsarelFileInfo info = new NorsarelFileInfo();
-                                    info.ObjData = (JObject)itemo;
-                                    info.Id = Util.objToString(itemo["fileId"]);
-                                    info.FileType = Convert.ToInt32(Util.objToString(itemo["fileType"]));
-                                    info.FileName = Util.objToString(itemo["fileName"]);
+                                    info.ObjData = shareView;
+                                    info.Id = Util.objToString(shareView["fileId"]);
+                                    info.FileType = Convert.ToInt32(Util.objToString(shareView["fileType"]));
+                                    info.FileName = Util.objToString(shareView["fileName"]);
                                     // 设置数据类型
                                     info.ObjType = FileObjectType.FileShareView;
-                                    info.DiscuGroupId = Util.objToString(itemo["discuGroupId"]);
+                                    info.DiscuGroupId = Util.objToString(shareView["discuGroupId"]);
                                     this.fileInfoList.Add(info);
                                 }
                             }

@@ -215,12 +215,12 @@ namespace MobileCloud.Dialog
                             fftObjList.Clear();
                             while (jtokensEnumerator.MoveNext())
                             {
-                                JToken jotk = jtokensEnumerator.Current;
+                                JToken token = jtokensEnumerator.Current;
                                 // Same element shape check as in SafeFileTreeDialog: anything that
                                 // is neither an object nor a property throws on the cast.
-                                if (jotk is JObject || ((JProperty)jotk).Value is JObject)
+                                if (token is JObject || ((JProperty)token).Value is JObject)
                                 {
-                                    JObject fileObj = (JObject)jotk;
+                                    JObject fileObj = (JObject)token;
                                     FFTObject fftFileObj = new FFTObject();
                                     fftFileObj.Id = Util.objToString(fileObj["id"]);
                                     fftFileObj.Name = Util.objToString(fileObj["floadName"]);

@@ -263,12 +263,12 @@ namespace MobileCloud.Dialog
                             fileInfoList.Clear();
                             while (jtokensEnumerator.MoveNext())
                             {
-                                JToken jotk = jtokensEnumerator.Current;
+                                JToken token = jtokensEnumerator.Current;
                                 // The cast to JProperty throws if an array element is neither an
                                 // object nor a property.
-                                if (jotk is JObject || ((JProperty)jotk).Value is JObject)
+                                if (token is JObject || ((JProperty)token).Value is JObject)
                                 {
-                                    fileInfoList.Add(parseFileObject((JObject)jotk));
+                                    fileInfoList.Add(parseFileObject((JObject)token));
                                 }
                             }
                             UpdateFileTreeView();
@@ -440,12 +440,12 @@ namespace MobileCloud.Dialog
             //以下为dialogtype=20时，接口的回调        
             if (dialogType == 20 && dialogResult == DialogResult.OK)
             {
-                Object[] obatj = (Object[])results[1];
+                Object[] tags = (Object[])results[1];
                 string strName = (string)results[0];
                 string[] retvalue = null;
-                retvalue = Program.MainController.FileViewModel.NewFolder(strName, int.Parse(obatj[0].ToString()), "", "");
+                retvalue = Program.MainController.FileViewModel.NewFolder(strName, int.Parse(tags[0].ToString()), "", "");
                 // Saved so that the type-20 reply relists the folder that was just created in.
-                requestId = obatj[1].ToString();
+                requestId = tags[1].ToString();
                 if (retvalue != null)
                 {
                     string actionUrl = retvalue[0];

@@ -105,23 +105,22 @@ namespace MobileCloud.Dialog
         /// FileSize is 0 rather than a parse failure, but an empty "fileType" still makes
         /// Convert.ToInt32 throw, which NetCallback's catch reports.
         /// </summary>
-        private NorsarelFileInfo parseFileObject(JObject jobj)
+        private NorsarelFileInfo parseFileObject(JObject fileObject)
         {
-            JObject obj = (JObject)jobj;
             return new NorsarelFileInfo()
             {
-                Id = Util.objToString(obj["id"]),
-                ParentId = Util.objToString(obj["parentId"]),
-                OwnerType = Util.objToString(obj["ownerType"]),
-                OwnerId = Util.objToString(obj["ownerId"]),
-                FileType = Convert.ToInt32(Util.objToString(obj["fileType"])),
-                FileName = Util.objToString(obj["fileName"]),
-                NorsarelFileName = Util.objToString(obj["norsarelFileName"]),
-                FileSize = Convert.ToInt64(string.IsNullOrEmpty(Util.objToString(obj["size"]))
-                                                                   ? "0" : Util.objToString(obj["size"])),
-                Hash = Util.objToString(obj["hash"]),
-                Ctime = Util.objToString(obj["ctime"]),
-                Mtime = Util.objToString(obj["mtime"])
+                Id = Util.objToString(fileObject["id"]),
+                ParentId = Util.objToString(fileObject["parentId"]),
+                OwnerType = Util.objToString(fileObject["ownerType"]),
+                OwnerId = Util.objToString(fileObject["ownerId"]),
+                FileType = Convert.ToInt32(Util.objToString(fileObject["fileType"])),
+                FileName = Util.objToString(fileObject["fileName"]),
+                NorsarelFileName = Util.objToString(fileObject["norsarelFileName"]),
+                FileSize = Convert.ToInt64(string.IsNullOrEmpty(Util.objToString(fileObject["size"]))
+                                                                   ? "0" : Util.objToString(fileObject["size"])),
+                Hash = Util.objToString(fileObject["hash"]),
+                Ctime = Util.objToString(fileObject["ctime"]),
+                Mtime = Util.objToString(fileObject["mtime"])
             };
         }
 
