@@ -2433,7 +2433,7 @@ namespace MobileCloud.Dialog
 
             string url = Program.UI.BasicUrl + "/cooperation/submitCooperInterDoc?editor=" + Program.MainController.UserInfo.UserId
                 + "&fromType=" + fromType + "&oldFileId=" + selectFileIds + "&coopId=" + sourcePath + "&sourceName="
-                + Uri.EscapeDataString(sourceName ?? "") + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
+                + Util.UrlEncodeUTF8(sourceName) + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
 
             this.btnOK.Enabled = false;
             NetRequestTask task = new NetRequestTask(241, this);
@@ -2476,7 +2476,7 @@ namespace MobileCloud.Dialog
 
             string url = Program.UI.BasicUrl + "/cooperation/submitdocbyintegertor?integeration=" + Program.MainController.UserInfo.UserId
                 + "&fromType=" + fromType + "&oldFileId=" + selectFileIds + "&coopId=" + sourcePath + "&sourceName="
-                + Uri.EscapeDataString(sourceName ?? "") + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
+                + Util.UrlEncodeUTF8(sourceName) + "&fileId=" + fileInfo.Id + Util.GetUserMustIds(Program.MainController.UserInfo);
 
             this.btnOK.Enabled = false;
             NetRequestTask task = new NetRequestTask(245, this);

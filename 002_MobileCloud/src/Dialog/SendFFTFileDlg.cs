@@ -289,7 +289,7 @@ namespace MobileCloud.Dialog
                                     + "&needReplace=" + needReplace
                                     + "&needCreateVersion=" + needCreateVersion
                                     + "&readDate=" + ftpInfo.Readdate
-                                    + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd)
+                                    + "&uploadPassWd=" + Util.UrlEncodeUTF8(ftpInfo.Uploadpawd)
                                     + "&readCount=" + ftpInfo.Readcount
                                     + "&uploadDate=" + ftpInfo.Uploaddate
                                     + "&numberGroupIds=" + member
@@ -332,7 +332,7 @@ namespace MobileCloud.Dialog
                                         url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + 
                                             Program.MainController.UserInfo.UserId
                                             + "&readDate=" + ftpInfo.Readdate
-                                            + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd)
+                                            + "&uploadPassWd=" + Util.UrlEncodeUTF8(ftpInfo.Uploadpawd)
                                             + "&readCount=" + ftpInfo.Readcount
                                             + "&uploadDate=" + ftpInfo.Uploaddate
                                             + "&linkType=" + ftpInfo.LinkType
@@ -356,7 +356,7 @@ namespace MobileCloud.Dialog
                                     {
                                         url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + Program.MainController.UserInfo.UserId
                                             + "&readDate=" + ftpInfo.Readdate
-                                            + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd)
+                                            + "&uploadPassWd=" + Util.UrlEncodeUTF8(ftpInfo.Uploadpawd)
                                             + "&readCount=" + ftpInfo.Readcount
                                             + "&uploadDate=" + ftpInfo.Uploaddate
                                             + "&linkType=" + ftpInfo.LinkType

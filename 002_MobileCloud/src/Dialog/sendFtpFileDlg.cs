@@ -354,7 +354,7 @@ namespace MobileCloud.Dialog
                 UploadFileTask task = new UploadFileTask(TaskActionType.FILE_UPLOAD_COMMON, this, fileName, WorkSpaceEnum.NONE);
                 // The token is MachineId followed directly by the file's MD5 hash, with no
                 // separator.
-                string url = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + Program.MainController.UserInfo.UserId +Util.GetUserMustIds(Program.MainController.UserInfo)+ "&linkType="+ftpInfo.LinkType+"&fileName=" + Uri.EscapeDataString(localFileInfo.Name) + "&size=" + localFileInfo.Length + "&hash=" + MD5Hash + "&needReplace=" + needReplace + "&needCreateVersion=" + needCreateVersion + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&numberGroupIds=" + groupIds + "&token=" + Program.MainController.MachineId + MD5Hash;
+                string url = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + Program.MainController.UserInfo.UserId +Util.GetUserMustIds(Program.MainController.UserInfo)+ "&linkType="+ftpInfo.LinkType+"&fileName=" + Uri.EscapeDataString(localFileInfo.Name) + "&size=" + localFileInfo.Length + "&hash=" + MD5Hash + "&needReplace=" + needReplace + "&needCreateVersion=" + needCreateVersion + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Util.UrlEncodeUTF8(ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&numberGroupIds=" + groupIds + "&token=" + Program.MainController.MachineId + MD5Hash;
                 task.Execute(url, userIds);
                 task.Start();
             }
@@ -371,7 +371,7 @@ namespace MobileCloud.Dialog
                  }
                  else if (Program.MainController.CurrentWorkspace == WorkSpaceEnum.MYRECEIVE_FILE || flag)
                  {
-                     string url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + Program.MainController.UserInfo.UserId + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&linkType=" + ftpInfo.LinkType + Util.GetUserMustIds(Program.MainController.UserInfo);
+                     string url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + Program.MainController.UserInfo.UserId + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Util.UrlEncodeUTF8(ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&linkType=" + ftpInfo.LinkType + Util.GetUserMustIds(Program.MainController.UserInfo);
                      string param = "&fileIds=" + fileIds + "&userIds=" + userIds + "&groupIds=" + groupIds;
                      task.Execute(url, param, true);
                  }
@@ -383,7 +383,7 @@ namespace MobileCloud.Dialog
                 // local files first.
                 if (index == 0 || index == 1)//共享文件，我传输的文件
                 {
-                    string url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + Program.MainController.UserInfo.UserId + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&linkType=" + ftpInfo.LinkType+Util.GetUserMustIds(Program.MainController.UserInfo);
+                    string url = Program.UI.BasicUrl + "/FFTShare/createFFTForFileIds?ownerId=" + Program.MainController.UserInfo.UserId + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Util.UrlEncodeUTF8(ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&linkType=" + ftpInfo.LinkType+Util.GetUserMustIds(Program.MainController.UserInfo);
                     string param = "&fileIds=" + fileIds + "&userIds=" + userIds + "&groupIds=" + groupIds;
                     task.Execute(url, param, true);
                 }
@@ -401,7 +401,7 @@ namespace MobileCloud.Dialog
                             bool needReplace = true;
                             bool needCreateVersion = true;
                             FileTransfer.UploadFileTask task1 = new FileTransfer.UploadFileTask(TaskActionType.FILE_UPLOAD_COMMON, this, localFile, WorkSpaceEnum.NONE);
-                            string url1 = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + Program.MainController.UserInfo.UserId + Util.GetUserMustIds(Program.MainController.UserInfo) + "&linkType=" + ftpInfo.LinkType + "&fileName=" + Uri.EscapeDataString(fileInfo.Name) + "&size=" + fileInfo.Length + "&hash=" + MD5Hash + "&needReplace=" + needReplace + "&needCreateVersion=" + needCreateVersion + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Uri.EscapeDataString("" + ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&numberGroupIds=" + groupIds + "&token=" + Program.MainController.MachineId + MD5Hash;
+                            string url1 = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + Program.MainController.UserInfo.UserId + Util.GetUserMustIds(Program.MainController.UserInfo) + "&linkType=" + ftpInfo.LinkType + "&fileName=" + Uri.EscapeDataString(fileInfo.Name) + "&size=" + fileInfo.Length + "&hash=" + MD5Hash + "&needReplace=" + needReplace + "&needCreateVersion=" + needCreateVersion + "&readDate=" + ftpInfo.Readdate + "&uploadPassWd=" + Util.UrlEncodeUTF8(ftpInfo.Uploadpawd) + "&readCount=" + ftpInfo.Readcount + "&uploadDate=" + ftpInfo.Uploaddate + "&numberGroupIds=" + groupIds + "&token=" + Program.MainController.MachineId + MD5Hash;
                             task1.Execute(url1, userIds);
                             task1.Start();
                         }

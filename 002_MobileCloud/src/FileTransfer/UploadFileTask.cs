@@ -877,7 +877,7 @@ namespace MobileCloud.FileTransfer
             {
                 string result = "";
                 string parmStr = Program.UI.BasicUrl + "/FFTShare/createFFTForCheckCode?ownerId=" + ownerId + "&hash=" + md5
-               + "&fileName=" + fileUrlName + "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Uri.EscapeDataString(uploadPwd ?? "")
+               + "&fileName=" + fileUrlName + "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Util.UrlEncodeUTF8(uploadPwd)
                + "&uploadDate=" + uploadDate + "&readDate=" + readDate + "&readCount=" + readCount + "&linkType=" + linkType
                + Util.GetUserMustIds(Program.MainController.UserInfo);
                 result = WebToolkit.GetWebRequest(parmStr);
@@ -938,7 +938,7 @@ namespace MobileCloud.FileTransfer
                     string pp = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + ownerId + "&fileName=" + fileUrlName
                         + "&hash=" + md5 +
                         "&needReplace=true&needCreateVersion=true&startPos=" + Convert.ToString(breakPos) + "&size=" + Convert.ToString(fileInfo.Length) +
-                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Uri.EscapeDataString(uploadPwd ?? "")
+                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Util.UrlEncodeUTF8(uploadPwd)
                            + "&uploadDate=" + uploadDate + "&readDate=" + readDate + "&readCount=" + readCount + "&linkType=" + linkType
                         + Util.GetUserMustIds(Program.MainController.UserInfo);
                     e.Result = HttpPostData(fileStream, pp, filePath, fileInfo.Length, out uploadSize, sender, e);
@@ -960,7 +960,7 @@ namespace MobileCloud.FileTransfer
                         string pp = Program.UI.BasicUrl + "/FFTShare/createFFTForUploadFile?ownerId=" + ownerId + "&fileName=" + fileUrlName
                        + "&hash=" + md5 +
                         "&needReplace=true&needCreateVersion=true&startPos=" + Convert.ToString(breakPos) + "&size=" + Convert.ToString(fileInfo.Length) +
-                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Uri.EscapeDataString(uploadPwd ?? "")
+                        "&discuGroupId=" + discuGroupId + "&userIds=" + userIds + "&groupIds=" + groupIds + "&uploadPassWd=" + Util.UrlEncodeUTF8(uploadPwd)
                            + "&uploadDate=" + uploadDate + "&readDate=" + readDate + "&readCount=" + readCount + "&linkType=" + linkType
                         + Util.GetUserMustIds(Program.MainController.UserInfo);
                         urlpos = pp;
