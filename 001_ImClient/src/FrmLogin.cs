@@ -501,9 +501,9 @@ namespace ImClient
                                                 string url = WebToolkit.BASE_URL
                                                     + "/userManage/firstModifyPassword?userId="
                                                     + userParam.userId + "&sessionId=" + userParam.sessionId
-                                                    + "&password=" + newPwd + "&client=pc";
+                                                    + "&client=pc";
                                                 NetRequestTask httpTask = new NetRequestTask(10000, this);
-                                                httpTask.Execute(url, null);
+                                                httpTask.Execute(url, "&password=" + newPwd);
                                             }
                                         }
                                         else

@@ -435,13 +435,13 @@ namespace ImClient
                                                                          ImClient.util.WebToolkit.USER_TREE_URL +
                                                                          "?userId=" + userId + "&sessionId=" + sessionId +
                                                                          "&isRemoveOwn=true&id=" + node.id +
-                                                                         "&isHasUser=true&isNeedSite=true&siteUrl=" +
-                                                                         node.siteUrl + "&siteManager=" + node.siteManager +
-                                                                         "&sitePassword=" + node.sitePassword;
+                                                                         "&isHasUser=true&isNeedSite=true";
                                                         NetRequestTask tempTask = new NetRequestTask(
                                                             ImClient.util.WebToolkit.FETCH_SITE_CHILD_COLLEAGUE,
                                                             this);
-                                                        tempTask.Execute(tempUrl, null);
+                                                        tempTask.Execute(tempUrl, "&siteUrl=" + CommonUtil.UrlEncodeUTF8(node.siteUrl) +
+                                                                         "&siteManager=" + CommonUtil.UrlEncodeUTF8(node.siteManager) +
+                                                                         "&sitePassword=" + CommonUtil.UrlEncodeUTF8(node.sitePassword));
                                                     }
                                                     catch (Exception e)
                                                     {
@@ -482,13 +482,13 @@ namespace ImClient
                                                                          ImClient.util.WebToolkit.USER_TREE_URL +
                                                                          "?userId=" + userId + "&sessionId=" + sessionId +
                                                                          "&isRemoveOwn=true&id=" + node.id +
-                                                                         "&isHasUser=true&isNeedSite=true&siteUrl=" +
-                                                                         node.siteUrl + "&siteManager=" + node.siteManager +
-                                                                         "&sitePassword=" + node.sitePassword;
+                                                                         "&isHasUser=true&isNeedSite=true";
                                                         NetRequestTask tempTask = new NetRequestTask(
                                                             ImClient.util.WebToolkit.FETCH_SITE_CHILD_COLLEAGUE,
                                                             this);
-                                                        tempTask.Execute(tempUrl, null);
+                                                        tempTask.Execute(tempUrl, "&siteUrl=" + CommonUtil.UrlEncodeUTF8(node.siteUrl) +
+                                                                         "&siteManager=" + CommonUtil.UrlEncodeUTF8(node.siteManager) +
+                                                                         "&sitePassword=" + CommonUtil.UrlEncodeUTF8(node.sitePassword));
                                                     }
                                                     catch (Exception e)
                                                     {

@@ -832,7 +832,7 @@ MyMessageBoxIcon.Question, MyMessageBoxButtons.OKCancel, this, 51);
                 case 225:
                     break;
                 case 224:
-                    var file = fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
+                    var file = fileListView.SelectedItems.Count == 0 ? null : fileListView.SelectedItems[0].Tag as NorsarelFileInfo;
                     if (file != null && file.ObjType == FileObjectType.BackupFileView)
                     {
                         SyncFoldUnit unit = GetSyncFoldUnit(file.Tag as SyncFoldInfo);

@@ -339,7 +339,6 @@ namespace MobileCloud
         public const int CancelAutoBakcup = 222;
         public const int Open = 4;
         public const int Refresh = 76;
-        public const int Rename = 9;
     }
     public static class EventCmdEnum
     {

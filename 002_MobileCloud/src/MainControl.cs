@@ -168,10 +168,12 @@ namespace MobileCloud
 
         /// <summary>
         /// Inside the limited-time window this pauses all sync once, and only if nothing is already
-        /// paused or pausing. When the window ends it resumes once.
+        /// paused or pausing. When the window ends it resumes once. The flag is worked out again
+        /// from the clock on every tick.
         /// </summary>
         private void timerSyncState_Tick(object sender, EventArgs e)
         {
+            Program.SetSyncLimiteTimeFlag();
             if (Program.SYNC_LIMITED_TIME_BOOLEAN) {
                 // Remembers that this controller entered the limited window, so resume is sent
                 // only on the transition out and not on every tick.

@@ -79,7 +79,7 @@ namespace MobileCloud
         /// </summary>
         public static string CACHE_LOCATION = System.IO.Path.Combine(Util.GetUserDocumentPath(), "Norsarel");
         /// <summary>
-        /// 定时同步本地标记 true--可以同步 false --不能同步
+        /// 定时同步本地标记 true--不能同步 false --可以同步
         /// </summary>
         public static bool SYNC_LIMITED_TIME_BOOLEAN = false;
         /// <summary>
@@ -696,8 +696,8 @@ namespace MobileCloud
         /// <summary>
         /// 定时同步本地标记
         /// 设置本地标记 当前时间 相当于大于等于开始时间  小于结束时间
-        /// true--可以同步
-        /// false --不能进行同步
+        /// true--不能进行同步
+        /// false --可以同步
         /// </summary>
         public static void SetSyncLimiteTimeFlag()
         {
@@ -724,18 +724,18 @@ namespace MobileCloud
                     DateTime startTime = new DateTime(datetime.Year, datetime.Month, datetime.Day, startHour, startMinute, startSecond);
                     DateTime endTime = new DateTime(datetime.Year, datetime.Month, datetime.Day, endHour, endMinute, endSecond);
 
-                    // The window includes the start and excludes the end. The flag is false inside
-                    // the window and true outside it. For "8@&$0@&$0@&$18@&$0@&$0", 12:00:00 gives
-                    // false and 18:00:00 gives true. If the start is not before the end, no time
-                    // falls inside, so the flag is always true.
+                    // The window includes the start and excludes the end. The flag is true inside
+                    // the window and false outside it. For "8@&$0@&$0@&$18@&$0@&$0", 12:00:00 gives
+                    // true and 18:00:00 gives false. If the start is not before the end, no time
+                    // falls inside, so the flag is always false.
                     if (DateTime.Compare(startTime, datetime) <= 0 && DateTime.Compare(datetime, endTime) < 0)
                     {
-                        Program.SYNC_LIMITED_TIME_BOOLEAN = false;
+                        Program.SYNC_LIMITED_TIME_BOOLEAN = true;
                         return;
                     }
                     else
                     {
-                        Program.SYNC_LIMITED_TIME_BOOLEAN = true;
+                        Program.SYNC_LIMITED_TIME_BOOLEAN = false;
                         return;
                     }
                 }

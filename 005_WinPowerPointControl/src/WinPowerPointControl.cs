@@ -273,14 +273,13 @@ namespace WinPowerPointControl
 
                 if (pro != null)
                 {
-                    // result becomes true as soon as a host presentation is found, before Save
-                    // runs.
-                    result = true;
                     bool t_savedCanDownload = this.canDownload;
                     // canDownload is raised only for the duration of the save and then set back to
                     // its previous value.
                     this.canDownload = true;
                     pro.GetPresentation.Save();
+                    // result becomes true only once Save has returned.
+                    result = true;
                     this.canDownload = t_savedCanDownload;
                 }
             }

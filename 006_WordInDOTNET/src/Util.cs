@@ -97,6 +97,10 @@ namespace WordInDOTNET
             }
             catch (WebException webE)
             {
+                if (webE.Response != null)
+                {
+                    webE.Response.Close();
+                }
                 Console.WriteLine(webE.Message);
                 JObject result = new JObject(
                 new JProperty("success", false),
@@ -163,7 +167,11 @@ namespace WordInDOTNET
             {//遍历一级
                 if (jt is JObject || ((JProperty)jt).Value is JObject)
                 {//返回的对象继续遍历
-                    return GetJsonValue(jt.Children(), key);
+                    String value = GetJsonValue(jt.Children(), key);
+                    if (value != null)
+                    {
+                        return value;
+                    }
                 }
                 else
                 {

@@ -71,6 +71,10 @@ namespace ImClient.Tests
                 closed = RunClosingDialogs(() => login.NetCallback(1, LoginReply("2", true)));
                 Assert.Contains(nameof(FirstModifyPassDialog), closed);
                 Assert.False(login.IsDisposed);
+
+                // "success" after the nested "data" object is still found.
+                closed = RunClosingDialogs(() => login.NetCallback(1, "{\"data\":" + Newtonsoft.Json.Linq.JObject.Parse(LoginReply("2", true))["data"] + ",\"success\":true}"));
+                Assert.Contains(nameof(FirstModifyPassDialog), closed);
                 Assert.Equal(0, shown);
             }
             finally

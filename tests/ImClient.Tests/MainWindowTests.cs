@@ -255,6 +255,18 @@ namespace ImClient.Tests
                 chat.NetCallback(7, "{\"success\":true,\"msg\":\"\",\"data\":{\"id\":\"m1\",\"message\":\"hello\"}}");   // a text's reply, with a file in the list
                 Assert.True(Pump(() => Web("/talk/getMessageHistory?userId=1001&sessionId=" + zhangsan.sessionId + "&toUserId=1002&isGroupChat=0")["data"]
                     .Any(m => ((string)m["message"]).Contains(text))));
+
+                // 发送文件 → 本地文件, picked twice: both picks are sent.
+                SelectFileDialog pick = new SelectFileDialog(zhangsan, chat, null);
+                string[] local = { Path.Combine(Path.GetTempPath(), "第一批" + text + ".txt"), Path.Combine(Path.GetTempPath(), "第二批" + text + ".txt") };
+                foreach (string path in local)
+                {
+                    File.WriteAllText(path, "x");
+                    Call(pick, "OpenFileDialogThreadHandle", null, new OpenFileDialog { FileName = path });
+                }
+                ((SkinTabControl)Field(pick, "selectSkinTabControl1")).SelectedIndex = 2;
+                Call(pick, "skinButton2_Click", null, EventArgs.Empty);
+                Assert.Equal(local.Select(Path.GetFileName), ((List<MessageFile>)Field(chat, "mfList")).Skip(1).Select(m => m.fileName));
                 chat.Dispose();
             });
         }

@@ -53,6 +53,9 @@ namespace MobileCloud.Tests
         /// 001's main window as the cloud window calls it back (here it takes the calls and does nothing).
         class ImWindow : IActionCallback { public void ActionCallback(int requestType, params object[] results) { } }
 
+        /// A dialog's owner that notes whether the dialog had closed when it was told OK.
+        class Owner : MobileCloud.Model.IDialogCallback { public Form Dialog; public bool? ClosedWhenTold; public void DialogCallback(int dialogType, DialogResult dialogResult, params object[] results) { ClosedWhenTold = Dialog.IsDisposed; } }
+
         static JObject Call(string path, string body = null) { return Web.Call(path + (path.Contains("?") ? "&" : "?") + Ids, body); }
         static JToken Data(string path, string body = null) { return Call(path, body)["data"]; }
 
@@ -178,13 +181,14 @@ namespace MobileCloud.Tests
         public void FftIsCreatedSetClosedForwardedAndDeleted()
         {
             Open();
-            string name = "FFT" + Tag();
+            string name = "FFT&" + Tag();
             Program.DoChange_NewVersion(85, "", -1, -1, "");          // btn_FFT on the transfer bar
             Assert.Equal(WorkSpaceEnum.TRANSFER_FFT, Program.MainController.CurrentWorkspace);
             Assert.True(Program.UI.MainForm.MainFileManger.Enabled, "the transfer bar stays");
             Program.MainController.DoAction(180);                    // 新建FFT
             MobileCloud.Dialog.CreateFFTDialog create = Shown<MobileCloud.Dialog.CreateFFTDialog>();
             Find(create, "text_FFT_name").Text = name;
+            ((CheckBox)Find(create, "check_allow_upload")).Checked = true;   // 允许上传, no 限时上传
             ((Button)Find(create, "btnOk")).PerformClick();
             Func<JToken> fft = () => ((JArray)Data("/FFTShare/getShareFFT?order=outerLinkDate&asc=desc")).FirstOrDefault(f => (string)f["floadName"] == name);
             Assert.True(Web.Pump(() => fft() != null), "the FFT is created");
@@ -196,6 +200,16 @@ namespace MobileCloud.Tests
             Find(set, "text_visit_count").Text = "5";
             ((Button)Find(set, "btnOk")).PerformClick();
             Assert.True(Web.Pump(() => (string)fft()["readNumber"] == "5"));
+            Assert.Equal("", (string)fft()["uploadValidDate"]);
+
+            Owner owner = new Owner();                               // 转入 a file by FFTSelectDialog
+            var into = new MobileCloud.Dialog.FFTSelectDialog(NewFile("转入" + Tag() + ".txt")) { DlgCallback = owner };
+            owner.Dialog = into;
+            into.Show();
+            Assert.True(Web.Pump(() => ((ComboBox)Find(into, "comboBox1")).Items.Contains(name)));
+            ((ComboBox)Find(into, "comboBox1")).SelectedItem = name;
+            typeof(MobileCloud.Dialog.FFTSelectDialog).GetMethod("btnOk_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(into, new object[] { null, EventArgs.Empty });
+            Assert.True(Web.Pump(() => owner.ClosedWhenTold == true), "told OK once the file is in and the dialog closed");
             Item(name);
             Program.MainController.DoAction(182);                    // 关闭
             Assert.True(Web.Pump(() => (string)fft()["ftpStatus"] == "1"));
@@ -435,6 +449,9 @@ namespace MobileCloud.Tests
             Web.Pump(() => false, 1500);
             File.WriteAllText(copy, "改后的内容");
             Assert.True(Web.Pump(() => ((JArray)Data("/personalcontrol/showVersions?fileId=" + fileId)).Count > 1, 30000), "the edit is a new version");
+            Item(name);
+            typeof(MobileCloud.CloudFile.MenuBackup).GetMethod("historyVersionItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Program.UI.MainForm.MainMenubar.MenuBackup, new object[] { null, EventArgs.Empty });   // 历史版本 (MenuBackup)
+            Shown<MobileCloud.Dialog.HistoryVersionDialog>().Close();
         }
 
         [Fact]
@@ -462,6 +479,8 @@ namespace MobileCloud.Tests
             dlg.Controls[0].Controls.OfType<TextBox>().First().Text = dir;
             dlg.AcceptButton.PerformClick();
             Assert.True(Web.Pump(() => syncs().Any(s => (string)s["localFoldPath"] == dir)), "the auto backup is created");
+            List.SelectedItems.Clear();
+            Program.MainController.DoAction(CloudFileAction.BackupHis);   // 备份历史 with nothing selected
             Item(Path.GetFileName(dir));
             Answer("取消提示");
             Program.MainController.DoAction(CloudFileAction.CancelAutoBakcup);   // 取消自动备份

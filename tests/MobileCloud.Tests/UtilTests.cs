@@ -31,10 +31,15 @@ namespace MobileCloud.Tests
                 Assert.Equal(FileLimitedType.SYNC_MYSELF_LIMITE, Util.SyncFileLimited(exe, false, false));
                 Assert.Equal(FileLimitedType.OK, Util.SyncFileLimited(exe, true, false));
                 Assert.Equal(FileLimitedType.OK, Util.SyncFileLimited(doc, false, false));
+
+                Program.SYNC_LIMITED_TIME = "0@&$0@&$0@&$23@&$59@&$59";
+                Program.SetSyncLimiteTimeFlag();
+                Assert.True(Program.SYNC_LIMITED_TIME_BOOLEAN);
             }
             finally
             {
                 Program.uploadFileLimitSizeFlag = false; Program.uploadLimitDocTypeFlag = false; Program.SYNC_LIMITED_FORMAT = "";
+                Program.SYNC_LIMITED_TIME = ""; Program.SetSyncLimiteTimeFlag();
                 Directory.Delete(dir, true);
             }
         }

@@ -148,6 +148,10 @@ namespace WordInDOTNET.Tests
             server.Upload(auth, new byte[] { 1, 2, 3 });
             form.SaveDocument();
             Assert.Equal(server.Deck, server.Content(auth));
+            File.Delete(local);
+            Directory.CreateDirectory(local);   // a save that cannot be written
+            Assert.False(control.Push());
+            Directory.Delete(local);
 
             form.Close();
             Assert.False(Util.GetLock(server.Host, file, User(server.Login("lisi"))));

@@ -626,9 +626,15 @@ namespace ImClient.dialog
 
 		private void skinButton2_Click(object sender, EventArgs e)
 		{
-			// Rebuilds fileInfoList from the current tab's tree right before acting on it, so it
-			// reflects the current checks or selection and not a stale list from an earlier event.
+			// Rebuilds fileInfoList from the current tab's tree, and fileNames from the local files
+			// shown in the panel, right before acting on them, so they reflect the current checks,
+			// picks and removals and not a stale list from an earlier event.
 			this.fileInfoList.Clear();
+			this.fileNames = new string[this.flowLayoutPanel1.Controls.Count];
+			for (int i = 0; i < this.fileNames.Length; i++)
+			{
+				this.fileNames[i] = ((MobileCloud.FileFFT.localFileItem)this.flowLayoutPanel1.Controls[i]).getName();
+			}
 			if (this.selectSkinTabControl1.SelectedIndex == 1)
 			{
 				this.getCheckedNode(this.treeView2.Nodes);
@@ -653,7 +659,7 @@ namespace ImClient.dialog
 				}
 				if (this.selectSkinTabControl1.SelectedIndex == 2)
 				{
-					// fileNames stays null until the local file picker has returned.
+					// fileNames is empty when the panel shows no local file.
 					if (this.fileNames.Length != 0)
 					{
 						if (this.isGroup)
@@ -955,8 +961,8 @@ namespace ImClient.dialog
 		private void OpenFileDialogThreadHandle(object sender, object dialog)
 		{
 			OpenFileDialog openfile = dialog as OpenFileDialog;
-			// fileNames holds only the latest pick, even though the panel keeps the items from
-			// earlier picks. A path already shown in the panel is not added twice.
+			// fileNames holds only the latest pick here; 发送 rebuilds it from the panel, which keeps
+			// the items from earlier picks. A path already shown in the panel is not added twice.
 			this.fileNames = openfile.FileNames;
 			string[] array = this.fileNames;
 			foreach (string fileName in array)

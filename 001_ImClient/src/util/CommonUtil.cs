@@ -193,9 +193,9 @@ namespace ImClient.util
             }
         }
         /// <summary>
-        /// Depth-first search that stops at the first nested object and returns its result, even
-        /// null, so later siblings are never searched. Tokens that are neither JObject nor
-        /// JProperty throw on the cast.
+        /// Depth-first search: a nested object is searched first, and when the key is not in it
+        /// the later siblings are searched. Tokens that are neither JObject nor JProperty throw
+        /// on the cast.
         /// </summary>
         public static string GetJsonValue(JEnumerable<JToken> jToken, string key)
         {
@@ -203,7 +203,12 @@ namespace ImClient.util
             {
                 if (item is JObject || ((JProperty)item).Value is JObject)
                 {
-                    return GetJsonValue(item.Children(), key);
+                    string value = GetJsonValue(item.Children(), key);
+                    if (value != null)
+                    {
+                        return value;
+                    }
+                    continue;
                 }
                 if (((JProperty)item).Name == key)
                 {

@@ -142,7 +142,7 @@ namespace MobileCloud.CloudFile
         /// <param name="e"></param>
         private void historyVersionItem_Click(object sender, EventArgs e)
         {
-            Program.MainController.DoAction((int)CloudFileAction.Rename);
+            Program.MainController.DoAction((int)ActionCmdEnum.ACTION_HISTORY_VERSION);
         }
         /// <summary>
         /// 备份菜单

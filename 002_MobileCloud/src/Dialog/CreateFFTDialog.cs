@@ -190,8 +190,8 @@ namespace MobileCloud.Dialog
         }
 
         /// <summary>
-        /// Creates a new link. Fields are added to the query string without URL encoding, so a name
-        /// holding '&amp;' or '=' would split into extra parameters.
+        /// Creates a new link. The name and the upload password are URL-encoded, so a name holding
+        /// '&amp;' or '=' stays one parameter.
         /// </summary>
         private void SaveShareFtp()
         {
@@ -250,8 +250,8 @@ namespace MobileCloud.Dialog
             {
                 strUrl = Program.Pre_adress + browserID + Program.DOMAIN_FRE + "/share/saveShareFtp?"
                     + "fileIds=" + fileIds + Util.GetUserMustIds(Program.MainController.UserInfo);
-                param = "&ftpName=" + this.text_FFT_name.Text + "&readPassWd=" + readPassWd + "&readCount=" + readCount
-                                         + "&readDate=" + readDate + "&updatePassWd=" + updatePassWd + "&updateDate=" + updateDate
+                param = "&ftpName=" + Util.UrlEncodeUTF8(this.text_FFT_name.Text) + "&readPassWd=" + readPassWd + "&readCount=" + readCount
+                                         + "&readDate=" + readDate + "&updatePassWd=" + Util.UrlEncodeUTF8(updatePassWd) + "&updateDate=" + updateDate
                                          + "&linkType=" + linkType;
             }
             else
@@ -259,8 +259,8 @@ namespace MobileCloud.Dialog
                 strUrl = Program.UI.BasicUrl + "/share/saveShareFtp?"
                     + "fileIds=" + fileIds + Util.GetUserMustIds(Program.MainController.UserInfo);
 
-                param  = "&ftpName=" + this.text_FFT_name.Text + "&readPassWd=" + readPassWd + "&readCount=" + readCount
-                                         + "&readDate=" + readDate + "&updatePassWd=" + updatePassWd + "&updateDate=" + updateDate
+                param  = "&ftpName=" + Util.UrlEncodeUTF8(this.text_FFT_name.Text) + "&readPassWd=" + readPassWd + "&readCount=" + readCount
+                                         + "&readDate=" + readDate + "&updatePassWd=" + Util.UrlEncodeUTF8(updatePassWd) + "&updateDate=" + updateDate
                                          + "&linkType=" + linkType;
             }
             networkTask.Execute(strUrl, param, true);
@@ -334,12 +334,12 @@ namespace MobileCloud.Dialog
             if (Program.DOMAIN_FLAG)
             {
                 strUrl = Program.Pre_adress + browserID + Program.DOMAIN_FRE + "/share/updateShareFtp" + Util.GetOnlyUserMustIds(Program.MainController.UserInfo);
-                param = "&outerLinkInfo=" + ftps.ToString();
+                param = "&outerLinkInfo=" + Util.UrlEncodeUTF8(ftps.ToString());
             }
             else
             {
                 strUrl = Program.UI.BasicUrl + "/share/updateShareFtp" + Util.GetOnlyUserMustIds(Program.MainController.UserInfo);
-                param = "&outerLinkInfo=" + ftps.ToString();
+                param = "&outerLinkInfo=" + Util.UrlEncodeUTF8(ftps.ToString());
             }
             NetRequestTask networkTask = new NetRequestTask(181, this, null);
             networkTask.Execute(strUrl, param, true);
@@ -445,7 +445,11 @@ namespace MobileCloud.Dialog
         /// </summary>
         private void CreateFFTDialog_Load(object sender, EventArgs e)
         {
+            // Raising MinDate may move the value and so run the upload handler; the upload limit
+            // keeps the tick it had.
+            bool limitUpload = this.check_limit_upload.Checked;
             this.dtPicker_limit_upload.MinDate = DateTime.Now;
+            this.check_limit_upload.Checked = limitUpload;
             this.dtPicker_limit_visit.MinDate = DateTime.Now;
         }
 

@@ -135,9 +135,6 @@ namespace MobileCloud.Dialog
         private void btnOk_Click(object sender, EventArgs e)
         {
            AddFileToFTP();
-           // Reports OK to the owner right after sending the request, before the server replies
-           // and even when no FFT was chosen.
-           DlgCallback.DialogCallback(DialogType, DialogResult.OK);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -252,9 +249,10 @@ namespace MobileCloud.Dialog
             {
                 if (success)
                 {
-                    // The dialog closes only on success; a failure shows a message above and
-                    // leaves it open.
+                    // The dialog closes and reports OK to the owner only on success; a failure
+                    // shows a message above and leaves it open.
                     this.Close();
+                    DlgCallback.DialogCallback(DialogType, DialogResult.OK);
                 }
             }
         }

@@ -276,9 +276,10 @@ namespace MobileCloud.Dialog
         }
         private void SetPassword()
         {
-            string url = Program.UI.BasicUrl + "/userManage/modifypassword?oldPassword=" + Util.GetMd5Hash(oldPassword.Text) + "&password="+Util.GetMd5Hash(password.Text) + Util.GetUserMustIds(Program.MainController.UserInfo);
+            string url = Program.UI.BasicUrl + "/userManage/modifypassword" + Util.GetOnlyUserMustIds(Program.MainController.UserInfo);
+            string param = "&oldPassword=" + Util.GetMd5Hash(oldPassword.Text) + "&password=" + Util.GetMd5Hash(password.Text);
             NetRequestTask task = new NetRequestTask(208, this, null);
-            task.Execute(url, true);
+            task.Execute(url, param, true);
         }
         private void cancelbtn_Click(object sender, EventArgs e)
         {

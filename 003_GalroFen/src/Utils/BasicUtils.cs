@@ -141,7 +141,7 @@ namespace GalroFen.Utils
 
         private static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-            return true;
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         public static void SyncBeginInvoke(ContainerControl control, MethodInvoker del)
