@@ -961,10 +961,9 @@ namespace ImClient.dialog
 		private void OpenFileDialogThreadHandle(object sender, object dialog)
 		{
 			OpenFileDialog openfile = dialog as OpenFileDialog;
-			// fileNames holds only the latest pick here; 发送 rebuilds it from the panel, which keeps
-			// the items from earlier picks. A path already shown in the panel is not added twice.
-			this.fileNames = openfile.FileNames;
-			string[] array = this.fileNames;
+			// Each pick is added to the panel, from which 发送 builds fileNames. A path already shown
+			// in the panel is not added twice.
+			string[] array = openfile.FileNames;
 			foreach (string fileName in array)
 			{
 				if (!this.FileContain(fileName))
