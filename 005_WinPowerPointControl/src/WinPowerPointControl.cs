@@ -217,17 +217,18 @@ namespace WinPowerPointControl
             {
                 this.deactivateevents = false;
                 this.canDownload = false;
+                this.openedPresentations.Clear();
                 // Cleanup sits in finally so leftover editor processes are ended even when Close
                 // or Quit throws.
                 this.CleanUnhandledAppInstance();
             }
 
-            if (this.folder != null)
+            if (this.folder != null && Directory.Exists(this.folder))
             {
                 // Every file in the working folder is deleted one by one. The folder itself is
-                // removed only if none of the deletions failed.
+                // removed only if none of the deletions failed and it holds no subfolder.
                 string[] files = Directory.GetFiles(folder);
-                bool canDeleteFolder = true;
+                bool canDeleteFolder = Directory.GetDirectories(folder).Length == 0;
                 if (files != null)
                 {
                     foreach (string file in files)
@@ -387,13 +388,14 @@ namespace WinPowerPointControl
             }
             catch { }
             this.deactivateevents = false;
+            this.openedPresentations.Remove(this.filename);
             // Close removes the current working file. The folder is deleted only when nothing else
             // is left in it.
             if (File.Exists(this.filename))
             {
                 File.Delete(this.filename);
             }
-            String[] files = Directory.GetFiles(this.folder);
+            String[] files = Directory.GetFileSystemEntries(this.folder);
             if ((files != null) && (files.Length == 0))
             {
                 Directory.Delete(this.folder);
@@ -504,7 +506,7 @@ namespace WinPowerPointControl
                     {
                         CustomPresentation pre = new CustomPresentation(presentation , isHost);
                         // The key is the file path, so loading the same path twice makes Add
-                        // throw. The empty catch below swallows that.
+                        // throw, and the caller gets that exception.
                         openedPresentations.Add(filename, pre);
                         pptWnd = FindWindow("PPTFrameClass", null);
                         SetParent(pptWnd, this.Handle.ToInt32());
@@ -513,16 +515,15 @@ namespace WinPowerPointControl
                 }
                 if (presentation == null)
                 {
-                    // This exception only reaches the empty catch, so a failed load is not
-                    // reported to the caller; presentation is simply left null.
+                    // A failed load reaches the caller as this exception.
                     throw new ValidPresentationsException();
                 }
             }
-            catch
+            finally
             {
+                // The event gate is reset after a load whether it succeeded or failed.
+                this.deactivateevents = false;
             }
-            // The event gate is reset after a load whether it succeeded or failed.
-            this.deactivateevents = false;
         }
 
         public void RestoreWord() 

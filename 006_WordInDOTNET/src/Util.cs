@@ -239,6 +239,12 @@ namespace WordInDOTNET
                     str_OfficeVersion_Return = "Office2013";
                     str_Path = @"Path";
                 }
+                if (regSubKey == null)//找 office2016 Path
+                {
+                    regSubKey = HKLM.OpenSubKey(@"SOFTWARE\Microsoft\Office\16.0\Common\InstallRoot", false);
+                    str_OfficeVersion_Return = "Office2016";
+                    str_Path = @"Path";
+                }
                 if (regSubKey == null)//找 office2007 Path
                 {
                     regSubKey = HKLM.OpenSubKey(@"SOFTWARE\Microsoft\Office\12.0\Common\InstallRoot", false);

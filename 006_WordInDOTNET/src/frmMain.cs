@@ -221,7 +221,16 @@ namespace WordInDOTNET
             this.Controls.Add(pptControl);
             pptControl.BringToFront();
             pptControl.PreActivate();
-            pptControl.LoadDocument0(localFile, true);
+            try
+            {
+                pptControl.LoadDocument0(localFile, true);
+            }
+            catch (Exception e)
+            {
+                log.Error("open " + localFile, e);
+                Tell("文档打开失败：" + e.Message);
+                return;
+            }
             btnSave.Enabled = !readOnly;
             btnPrint.Enabled = true;
         }

@@ -109,6 +109,12 @@ namespace MobileCloud.Tests
             string group = (string)Lisi("/talk/createDisGroup?name=" + Uri.EscapeDataString("推送组"), "&userIds=1001")["data"]["id"];
             Lisi("/talk/dismissDisGroup?discussGroupId=" + group);
             Assert.True(Until(() => seen.Contains("[system];[talk];[groupAdd];" + group) && seen.Contains("[system];[talk];[dismiss];" + group)), "the group list is re-read, then the group dropped");
+
+            // A sync unit that failed shows why, not 同步完成.
+            var gone = new SyncFoldUnit(new SyncFoldInfo { CloudFoldId = share[0], LocalFoldPath = Path.Combine(Path.GetTempPath(), "gone" + share[0]) }, Program.MainController.UserInfo, Program.MainController.FileViewModel);
+            gone.StartSync();
+            Item(share[0]).SetFileCount(1, gone);
+            Assert.Equal(" 本地同步目录不存在", Child(Item(share[0]), "stateText").Text);
         }
 
         /// A file zhangsan uploads into his own share is pushed to his account too, for his sync folders.

@@ -120,12 +120,15 @@ namespace WordInDOTNET.Tests
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory, repo = dir;
             while (!File.Exists(Path.Combine(repo, "006_WordInDOTNET", "start.sh"))) repo = Path.GetDirectoryName(repo);
-            string registry = Path.Combine(Path.GetTempPath(), "wordtest-registry");
+            string registry = Path.Combine(Path.GetTempPath(), "wordtest-registry-" + Guid.NewGuid().ToString("N"));
             var psi = new ProcessStartInfo("bash", "\"" + Path.Combine(repo, "006_WordInDOTNET", "start.sh") + "\" --register") { UseShellExecute = false };
             psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
             psi.EnvironmentVariables["EXE"] = Path.Combine(dir, "WordInDOTNET.exe");
             Process.Start(psi).WaitForExit();
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            string office = Path.Combine(registry, "LocalMachine", "software", "microsoft", "office"), version, officePath;
+            Directory.Move(Path.Combine(office, "15.0"), Path.Combine(office, "16.0"));   // only a newer Office
+            Assert.True(Util.IsInstallOffice(out version, out officePath));
 
             string auth = server.Login("zhangsan");
             var form = new frmMain();
@@ -142,6 +145,7 @@ namespace WordInDOTNET.Tests
             Assert.NotNull(control.presentation);
             string local = control.getActiveFileName();
             Assert.Equal(server.Deck, File.ReadAllBytes(local));
+            Assert.Throws<ArgumentException>(() => control.LoadDocument0(local, false));   // the same path twice is refused to the caller
             var file = new FileObject { FileId = new[] { server.FileId } };
             Assert.Equal("张三", Util.GetLockName(server.Host, file, User(server.Login("lisi"))));
 
@@ -153,9 +157,23 @@ namespace WordInDOTNET.Tests
             Assert.False(control.Push());
             Directory.Delete(local);
 
+            // Once closed, the same path loads and saves anew.
+            control.Close();
+            Directory.CreateDirectory(Path.GetDirectoryName(local));
+            File.WriteAllBytes(local, server.Deck);
+            control.LoadDocument0(local, true);
+            Assert.True(control.Push());
+            // A subfolder keeps the working folder; a folder already gone is passed over.
+            string sub = Path.Combine(Path.GetDirectoryName(local), "sub");
+            Directory.CreateDirectory(sub);
+            control.Close();
+            Directory.Delete(sub);
+            control.Close();
+
             form.Close();
             Assert.False(Util.GetLock(server.Host, file, User(server.Login("lisi"))));
             Assert.False(Directory.Exists(Path.GetDirectoryName(local)));
+            Directory.Delete(registry, true);
         }
     }
 }

@@ -589,9 +589,13 @@ namespace MobileCloud.SyncFile
                 {
                     this.stateText.Text = " 同步暂停中...";
                 }
-                else
+                else if (syncFoldUnit.SyncComplete)
                 {
                     this.stateText.Text = " 同步完成" + count;
+                }
+                else
+                {
+                    this.stateText.Text = " " + syncFoldUnit.FailedReasion;
                 }
             }
         }
